@@ -459,8 +459,8 @@ namespace DailyReportOutput
 
                     TimeSpan tmpTimeSpan = tmpEndTime - tmpStartTime;
 
-                    // Skips a piece whose end comes before its start, for example after clamping.
-                    if (tmpTimeSpan.TotalMinutes < 0)
+                    // Skips an empty piece, or one whose end comes before its start, for example after clamping.
+                    if (tmpTimeSpan.TotalMinutes <= 0)
                     {
                         continue;
                     }

@@ -6,7 +6,7 @@ using System.Threading;
 
 using CommonClassLib.Types;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
-using CommonClassLib.Globals;
+using static CommonClassLib.Globals;
 
 using CommonControlsLib.Controls;
 

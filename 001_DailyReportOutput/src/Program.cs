@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.IO;
 using CommonClassLib;
 using CommonClassLib.Initialize;
-using CommonClassLib.Utility;
 using System.Reflection;
 using CommonClassLib.Accessor;
 using CommonProcessLib.Types;

@@ -1,0 +1,22 @@
+namespace CommonControlsLib.Controls
+{
+    /// <summary>
+    /// CustomComboBox の項目（ID と表示名）
+    /// </summary>
+    public class CustomComboBoxItemType
+    {
+        public string Id { get; set; }
+        public string Name { get; set; }
+
+        public CustomComboBoxItemType(string id, string name)
+        {
+            Id = id;
+            Name = name;
+        }
+
+        public override string ToString()
+        {
+            return Name;
+        }
+    }
+}
