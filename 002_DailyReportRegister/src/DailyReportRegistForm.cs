@@ -3,19 +3,18 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using Color = System.Drawing.Color;
 using System.Windows.Forms;                                    
 
 using CommonClassLib;
-using CommonClassLib.Query;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
 using CommonProcessLib;
 using CommonProcessLib.Control.ControlData;
 using CommonControlsLib.Controls;
 using DailyReportRegister.Control;
 
-using DailyReportRegister.Data;
-using DailyReportRegister.Check;
-using CommonClassLib.Types.Authentication;
+using Data = WrkPln.Data;
+using Check = WrkPln.Check;
 using DailyReportRegister.Action.Entry;
                    
 using CommonProcessLib.Process;
@@ -366,14 +365,10 @@ namespace DailyReportRegister
                 this.StartDateForPickup = new DateTime(StartDateForPickup.Year, StartDateForPickup.Month, StartDateForPickup.Day, startHour, startMinute, 0);
 
                 
-                // One minute before the window start. Only its hour and minute are used, to close
-                // the window just before the next work day begins.
-                DateTime startForStartDate = StartDateForPickup.AddMinutes(-1);
-
                 this.EndDateForPickup = Convert.ToDateTime(dtpEndDateForPickup.Value).Date.AddDays(1);
                 // Example: with "0500" and end day E, the window closes at E+1 04:59:59. That
                 // covers E's work day up to the next change time.
-                this.EndDateForPickup = new DateTime(EndDateForPickup.Year, EndDateForPickup.Month, EndDateForPickup.Day, startForStartDate.Hour, startForStartDate.Minute, 59);
+                this.EndDateForPickup = EndDateForPickup.AddHours(startHour).AddMinutes(startMinute - 1).AddSeconds(59);
 
 
                 Boolean check = Check.Check.CheckStartDateANDEndDate(StartDateForPickup, EndDateForPickup);
@@ -398,6 +393,7 @@ namespace DailyReportRegister
 
 
                 // The grid is cleared before the query, so a failed query leaves an empty grid.
+                this.dgvControl.FormatDeleteBuffer();
                 this.dgvControl.DeleteRowAll();
 
                 List<日報データテーブルTableDataSetType> DailyReportDatas = DailyReportDataInfo.GetDatasByForNULL(int.Parse(this.drpName.SelectedItem.Id), StartDateForPickup, EndDateForPickup);
@@ -1057,7 +1053,7 @@ namespace DailyReportRegister
                      * 
                      * 
                      * **/
-                string judgmentDivision = DailyReportRegister.Check.Check.GetJudgmentDivision(productionID,workID);
+                string judgmentDivision = Check.Check.GetJudgmentDivision(productionID,workID);
 
                 if ("0".Equals(judgmentDivision))
                 {
@@ -1152,6 +1148,7 @@ namespace DailyReportRegister
                 if (result == DialogResult.Yes)
                 {
                     ClearForTxt_Err();
+                    this.dgvControl.FormatDeleteBuffer();
                     this.dgvControl.DeleteRowAll();
                     btnRegist.Enabled = false;
                 }

@@ -15,7 +15,7 @@ using System.Collections.Generic;
 
 using CommonClassLib.Accessor.Db.Tables.PostgreSQL;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
-using CommonClassLib.Globals;
+using static CommonClassLib.Globals;
 
 namespace ProcessDirective
 {

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ProcessDirective.SubWindow;
 
-using CommonClassLib.Globals;
+using static CommonClassLib.Globals;
 
 namespace ProcessDirective
 {

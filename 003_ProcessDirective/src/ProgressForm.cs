@@ -291,7 +291,7 @@ namespace ProcessDirective
                     index = (int)data.担当者ID;
                 }
 
-               ClientPersonInChargeData cipData =  CommonProcessLib.Process.ClientPersonInCharge.GetCIPDatas(index);
+               ClientPersonInChargeData cipData =  CommonProcessLib.Process.ClientPersonInCharge.GetCIPDatas(data.顧客ID ?? 0, index);
 
                 // Unset slots stay null, for example the customer column when there is no customer
                 // ID or no customer record.

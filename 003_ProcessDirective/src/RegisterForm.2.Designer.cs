@@ -31,7 +31,7 @@ namespace ProcessDirective
 
         private enum ClearMode
         {
-            ClearButton, SearchButton
+            ClearButton, SearchButton, ALL
         }
 
         private enum RowIndex

@@ -9,7 +9,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using CommonClassLib;
-using CommonClassLib.Globals;
+using static CommonClassLib.Globals;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
 using CommonControlsLib;
 using CommonControlsLib.Controls;
@@ -28,19 +28,12 @@ namespace ProcessDirective
     public partial class RegisterForm : Form
     {
         #region デリゲートセット
-        private const String DEFAULT_Time = "00:00";
         private TextBox[] partsTexts      = new TextBox[10];
         private PictureBox[] picBoxs      = new PictureBox[10];
         private Button[] picButtons       = new Button[10];
         private Button[] delButtons       = new Button[10];
         private Label[] invisiblLabels     = new Label[10];
         private Label[] invisiblEntryLabels = new Label[10];
-        private bool initFlag = false;
-        private int CUST_ID;
-        private int CIP_ID;
-
-        private string cmbClientText;
-        private string cmbMakerText;
 
         private PDFConvert converter = new PDFConvert();
         private List<業務マスターTableDataSetType> registData
@@ -819,7 +812,7 @@ namespace ProcessDirective
                 String currentPath = System.IO.Directory.GetCurrentDirectory();
                 String deleteImgPath = string.Format("{0}\\{1}", currentPath, "Img");
                 //画像ファイルファイル名
-                resultFileName = string.Format("{0}\\{1}{2}", deleteImgPath, headerName, ".jpg");
+                resultFileName = string.Format("{0}\\{1}{2}", deleteImgPath, headerName, ".jpg").Replace('\\', Path.DirectorySeparatorChar);
 
                 // A name collision never overwrites an earlier image: each pass inserts the
                 // current tick count before ".jpg", so "a.jpg" becomes for example
@@ -833,7 +826,7 @@ namespace ProcessDirective
                 }
                 ///////////////////////////////////////////
                 //Convert 実行
-                converter.Convert(info.FullName, resultFileName);
+                if (!converter.Convert(info.FullName, resultFileName)) throw new Exception();
             }
             catch (Exception)
             {

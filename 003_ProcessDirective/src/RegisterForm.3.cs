@@ -3,22 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Excel;
-using CommonProcessLib.Util;
-using CommonProcessLib.Util.ImageData;
-using CommonProcessLib.Extensions.Drawing;
-using CommonProcessLib.Extensions.System;
-using CommonProcessLib.Extensions.Drawing.Imaging;
-using CommonProcessLib.Extensions.System.Collections.Generic;
-using CommonProcessLib.Extensions.System.Windows.Forms;
 using CommonProcessLib.Process;
-using CommonProcessLib.Constants;
 using CommonProcessLib.Control.Data;
 using CommonProcessLib.Control;
-using CommonProcessLib.WindowClasses;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
-using CommonClassLib.Types.Db.Tables.SqlServer;
-using CommonClassLib.Types.Db.Tables.PostgreSQL.Noninheritance;
 
 
 namespace ProcessDirective
@@ -82,7 +70,7 @@ namespace ProcessDirective
                 // is an int.
                 List<List<object>> dBList = accesser.SelectData("SELECT MAX(業務id) FROM 業務マスター");
                 List<object> dBListRow = dBList[0];
-                int returnVal = (int)dBListRow[0];
+                int returnVal = (int)(dBListRow[0] as int? ?? 0);
 
                 indicationTableType.業務ID = returnVal + 1;
 
@@ -323,8 +311,7 @@ namespace ProcessDirective
 
                 // The same rule applies to material, colour, finish, coating and supplier. An
                 // empty cell sets no ID. A name found in the master list takes that entry's ID.
-                // Any other name is added to the master with a new ID. If the master list is
-                // empty, the loop never runs, so even an empty cell leads to an insert.
+                // Any other name is added to the master with a new ID.
                 List<材質硬度マスターTableDataSetType> materialHardness = CommonProcessLib.Process.MaterialHardness._GetDatas();
 
                 foreach (材質硬度マスターTableDataSetType tempTableData in materialHardness)
@@ -345,7 +332,7 @@ namespace ProcessDirective
                 }
 
                 //材質硬度の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (zairyoKodoFlg == false)
+                if (zairyoKodoFlg == false && parts[5].value != "")
                 {
                     材質硬度マスターTableDataSetType hardInf = new 材質硬度マスターTableDataSetType();
 
@@ -402,7 +389,7 @@ namespace ProcessDirective
                 }
 
                 //色の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (iroFlg == false)
+                if (iroFlg == false && parts[6].value != "")
                 {
                     色マスターTableDataSetType colorInf = new 色マスターTableDataSetType();
 
@@ -458,7 +445,7 @@ namespace ProcessDirective
                 }
 
                 //表面処理の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (hyomenShorigFlg == false)
+                if (hyomenShorigFlg == false && parts[7].value != "")
                 {
                     表面処理マスターTableDataSetType surInf = new 表面処理マスターTableDataSetType();
 
@@ -511,7 +498,7 @@ namespace ProcessDirective
                 }
 
                 //塗装仕様の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (tosoShiyoFlg == false)
+                if (tosoShiyoFlg == false && parts[8].value != "")
                 {
                     塗装仕様マスターTableDataSetType coatInf = new 塗装仕様マスターTableDataSetType();
 
@@ -565,7 +552,7 @@ namespace ProcessDirective
                 }
 
                 //手配先の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (tehaiSakiFlg == false)
+                if (tehaiSakiFlg == false && parts[9].value != "")
                 {
                     手配先マスターTableDataSetType arraInf = new 手配先マスターTableDataSetType();
 
@@ -768,7 +755,7 @@ namespace ProcessDirective
                     this.picBoxs[i].Image.Dispose();
                     this.picBoxs[i].Image = null;
                 }
-                this.picBoxs[i].BackColor = Color.Empty;
+                this.picBoxs[i].BackColor = System.Drawing.Color.Empty;
             }
 
             this.TargetPath = string.Empty;
@@ -878,7 +865,8 @@ namespace ProcessDirective
                     return;
                 }
 
-                this.dgvPartsInfo.Rows[i].Cells[1].Value = i + 1;
+                // Mono では値を入れると同じ値でも（新規入力行では毎回）CellValueChanged が起きるので、入力行の番号が違うときだけ
+                if (!this.dgvPartsInfo.Rows[i].IsNewRow && !Equals(this.dgvPartsInfo.Rows[i].Cells[1].Value, i + 1)) this.dgvPartsInfo.Rows[i].Cells[1].Value = i + 1;
 
                 if (this.initFlag && this.partsTexts[i] == null)
                 {

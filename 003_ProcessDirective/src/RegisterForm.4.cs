@@ -111,7 +111,7 @@ namespace ProcessDirective
                     List<object> maxlist = max[0];
                     // The new customer ID is one above the current maximum, read inside the same
                     // transaction. Example: a highest 顧客id of 57 gives 58.
-                    CUST_ID = (int)maxlist[0] + 1;
+                    CUST_ID = (int)(maxlist[0] as int? ?? 0) + 1;
 
                     CommonClassLib.Types.Db.Tables.PostgreSQL.顧客マスターTableDataSetType client = 
                         new CommonClassLib.Types.Db.Tables.PostgreSQL.顧客マスターTableDataSetType();
@@ -170,7 +170,7 @@ namespace ProcessDirective
                     if (rankMax.Count != 0)
                     {
                         List<object> rankMaxList = rankMax[0];
-                        rankID = (int)rankMaxList[0];
+                        rankID = (int)(rankMaxList[0] as int? ?? 0);
                     }
                     rankID++;
                     rank.ランクID = rankID;
@@ -259,7 +259,7 @@ namespace ProcessDirective
                             // The update is a delete followed by an insert of the loaded row under
                             // the same IDs. Both run in this transaction, so a failure between
                             // them is rolled back.
-                            CommonProcessLib.Process.ClientPersonInCharge.DeleteData((int)cidEmpty[0], CUST_ID);
+                            CommonProcessLib.Process.ClientPersonInCharge.DeleteData(CUST_ID, (int)cidEmpty[0]);
                             CommonProcessLib.Process.ClientPersonInCharge.InsertData(cPerson);
                         }
                         // This is reached only when a contact person is entered and the directive
@@ -350,7 +350,7 @@ namespace ProcessDirective
                     // The delivery method is matched by name. A new method gets one above the
                     // largest numeric 納入方法ID. Example: IDs "2" and "11" give "12".
                     string name = "SELECT 納入方法id FROM 納入方法マスター WHERE " +
-                        "納入方法 = '" + escapeSqlLiteral(cmbHowToDelivery.Text) + "'";
+                        "納入方法名 = '" + escapeSqlLiteral(cmbHowToDelivery.Text) + "'";
                     List<List<object>> outsoutParam2 = dataBaseObj.SelectData(name);
                     if (outsoutParam2.Count == 0)
                     {
@@ -393,7 +393,7 @@ namespace ProcessDirective
                 string setName = "SELECT MAX(業務id) FROM 業務マスター";
                 List<List<object>> setdata = dataBaseObj.SelectData(setName);
                 List<object> maxid = setdata[0];
-                int getID = (int)maxid[0];
+                int getID = (int)(maxid[0] as int? ?? 0);
 
                 bool deleteFlag = false;
                 System.Collections.Hashtable selRe =
@@ -560,7 +560,7 @@ namespace ProcessDirective
             {
                 for (int j = i + 1; j < outList.Count; j++)
                 {
-                    if (i != outList.Count - 1 && j != outList.Count - 1)
+                    if (i != outList.Count - 1)
                     {
                         if (outList[i].メーカー名 == outList[j].メーカー名)
                         {

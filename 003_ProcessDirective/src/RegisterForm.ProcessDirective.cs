@@ -492,7 +492,7 @@ namespace ProcessDirective
                     System.IO.FileInfo info = new System.IO.FileInfo(fbDialog.SelectedPath);
                     // Keeps only the last folder name for txtDataFolder, e.g. "C:\\data\\job01"
                     // gives "job01"; the full path goes into TargetPath.
-                    int num = fbDialog.SelectedPath.LastIndexOf("\\");
+                    int num = fbDialog.SelectedPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
                     string str = fbDialog.SelectedPath.Substring((num + 1));
 
@@ -960,7 +960,7 @@ namespace ProcessDirective
                 }
 
                 obj[5] = materialHardness.材質硬度ID; 
-                obj[6] = color.色ID; 
+                obj[6] = color?.色ID; 
                 obj[7] = surface.表面処理ID;
                 obj[8] = coatingSpecification.塗装仕様ID;
                 obj[9] = arrangement.手配先ID;

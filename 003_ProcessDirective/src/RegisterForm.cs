@@ -1,5 +1,4 @@
 using CommonClassLib;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using CommonControlsLib.Controls;
 using ProcessDirective.SubWindow;

@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CommonClassLib.Db;
-using CommonClassLib.ExceptionHander;
-using CommonClassLib.Globals;
-using CommonClassLib.Log;
+using static CommonClassLib.Globals;
 using CommonProcessLib.DirectDbAccess.display.task;
 using CommonProcessLib.DirectDbAccess.process;
 using CommonProcessLib.Process;
@@ -302,7 +300,7 @@ namespace ProcessDirective
                 {
                     cPIC = data.担当者ID.Value;
                 }
-                CommonProcessLib.Types.ClientPersonInChargeData cIP = ClientPersonInCharge.GetCIPDatas(cPIC);
+                CommonProcessLib.Types.ClientPersonInChargeData cIP = ClientPersonInCharge.GetCIPDatas(data.顧客ID ?? 0, cPIC);
 
                 // Indexes follow RowIndex; cells that are not set stay null.
                 var datarow = new object[21];

@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using CommonProcessLib.DirectDbAccess.process;
-using CommonClassLib.Globals;
-using CommonProcessLib.Domain;
+using static CommonClassLib.Globals;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
 using CommonControlsLib.Controls;
 using ProcessDirective;
@@ -175,7 +174,7 @@ namespace ProcessDirective
                     //更新用のSQL分を格納
                     strUpdateSQL = getSQL(intRowCount); 
                     DbAccess = new DbAccesser();
-                    DbAccess.UpdateData(strUpdateSQL);
+                    DbAccess.UpdateData(strUpdateSQL, sqlValues);
                 }
 
                 //格納完了のメッセージ
@@ -196,6 +195,41 @@ namespace ProcessDirective
                                 MessageBoxDefaultButton.Button1);
             }
         }     
+
+        /// <summary>
+        /// getSQL が作った SQL の値（@p0 …）
+        /// </summary>
+        private object[] sqlValues;
+
+        /// <summary>
+        /// 1行分の業務マスター更新SQLを作り、値を sqlValues に置く
+        /// </summary>
+        /// <param name="rowIndex">行番号</param>
+        /// <returns>更新SQL</returns>
+        private string getSQL(int rowIndex)
+        {
+            DataGridViewCellCollection cells = dgvSummaryRegist.Rows[rowIndex].Cells;
+            Func<RowIndex, object> count = col =>
+            {
+                string text = Convert.ToString(cells[(int)col].Value);
+                return text == "" ? null : (object)int.Parse(text);
+            };
+            Func<RowIndex, object> value = col => cells[(int)col].Value;
+
+            sqlValues = new object[]
+            {
+                count(RowIndex.DESIGN), count(RowIndex.MEC_DESIGN), count(RowIndex.SCANNING), count(RowIndex.MEDELING),
+                count(RowIndex.光造形), count(RowIndex.シリコン型), count(RowIndex.注型品), count(RowIndex.塗装),
+                count(RowIndex.その他数量), value(RowIndex.その他名称),
+                value(RowIndex.検収後無償), value(RowIndex.内製造形無), value(RowIndex.サンプル), value(RowIndex.内製注型無),
+                value(RowIndex.集計用指示書NO), value(RowIndex.内製外注),
+                value(RowIndex.指示書NO),
+            };
+            return "UPDATE 業務マスター SET 区分３_3dデザイン = @p0, 区分３_3d機構設計 = @p1, 区分３_3dvivid = @p2, 区分３_3d = @p3, "
+                 + "区分３_光造形 = @p4, 区分３_注型 = @p5, 区分３_注型品 = @p6, 区分３_塗装 = @p7, 区分３_その他 = @p8, 区分３ = @p9, "
+                 + "検収後無償 = @p10, 内製造形なし = @p11, サンプル = @p12, 内製注型なし = @p13, 集計用指示書no = @p14, 内製or外注 = @p15 "
+                 + "WHERE 指示書no = @p16";
+        }
 
         /// <summary>
         /// 終了ボタン押下

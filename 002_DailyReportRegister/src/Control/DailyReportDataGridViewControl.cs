@@ -5,7 +5,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
-using DailyReportRegister.Check;
+using Check = WrkPln.Check;
+using DailyReportRegister.SubForm;
 using DailyReportRegister.Objects;
 using DailyReportRegister.Static;
 using CommonControlsLib.Controls;
@@ -35,6 +36,18 @@ namespace DailyReportRegister.Control
 		private const int IDX_CONTEXT_MENU_STRIP_PASTE	= 1;
 		private const int IDX_CONTEXT_MENU_STRIP_DELET	= 2;
 		private const int IDX_CONTEXT_MENU_STRIP_SPRIT	= 3;
+
+		/// <summary>
+		/// 選択肢を持つ列
+		/// </summary>
+		public enum GridColumnIndexEnum
+		{
+			Production = IDs.COLUMN_INDEX_PROCESS,
+			Work = IDs.COLUMN_INDEX_JOB,
+			WorkDetail = IDs.COLUMN_INDEX_DETAIL,
+			WorkIndicationNo = IDs.COLUMN_INDEX_EXECUTION,
+			VisitRank = IDs.COLUMN_INDEX_COMPANY,
+		}
 
 		#endregion
 
@@ -84,6 +97,7 @@ namespace DailyReportRegister.Control
 			this.target = target;
 			this.target.CellValueChanged += new DataGridViewCellEventHandler(target_CellValueChanged);
 			this.target.CellValidating += new DataGridViewCellValidatingEventHandler(target_CellValidating);
+			this.target.DataError += new DataGridViewDataErrorEventHandler(target_DataError);
 			this.IsKeyDown = IsKeyDown;
 
 			if (IsKeyDown)
@@ -369,6 +383,7 @@ namespace DailyReportRegister.Control
 				KeyEventArgs _e = new KeyEventArgs(Keys.C | Keys.Control);
 
 				base.target_KeyDown((object)target, _e);
+				target_KeyDown(target, _e);
 			}
 			catch (Exception ex)
 			{
@@ -1146,10 +1161,8 @@ namespace DailyReportRegister.Control
 							msg = "作業が未入力です";
 						}
 
-						// Runs even after a blank process or job was found; a null becomes 0
-						// through Convert.ToInt32, and the blank-field message can then be
-						// replaced by a later check.
-						string Judgment = Check.Check.GetJudgmentDivision(Convert.ToInt32(data[IDs.COLUMN_INDEX_PROCESS]), Convert.ToInt32(data[IDs.COLUMN_INDEX_JOB]));
+						// 工程・作業が未入力なら判定区分は見ない
+						string Judgment = isAlert ? null : Check.Check.GetJudgmentDivision(Convert.ToInt32(data[IDs.COLUMN_INDEX_PROCESS]), Convert.ToInt32(data[IDs.COLUMN_INDEX_JOB]));
 						// 工程・作業が[その他]の場合
 						if ("1".Equals(Judgment))
 						{
@@ -1239,7 +1252,7 @@ namespace DailyReportRegister.Control
 
 				//作業指示書No
 				if (oriData[IDs.COLUMN_INDEX_EXECUTION] != null
-					&& !string.IsNullOrEmpty(oriData[IDs.COLUMN_INDEX_EXECUTION].ToString()))
+					&& !string.IsNullOrWhiteSpace(oriData[IDs.COLUMN_INDEX_EXECUTION].ToString()))
 				{
 					string inventor = oriData[IDs.COLUMN_INDEX_EXECUTION].ToString();
 
@@ -1317,7 +1330,7 @@ namespace DailyReportRegister.Control
 				foreach (DataGridViewData[] datas in resultData)
 				{
 					object[] data = new object[datas.Length];
-					// Code columns take the selected key; the work order, times and ID take the
+					// Code columns and times take the cell value; the work order and ID take the
 					// shown value. Deleted rows and the delete buffer are not filtered here,
 					// unlike GetDatas.
 					if (datas[IDs.COLUMN_INDEX_PROCESS] != null) data[IDs.COLUMN_INDEX_PROCESS] = datas[IDs.COLUMN_INDEX_PROCESS].code;
@@ -1325,8 +1338,8 @@ namespace DailyReportRegister.Control
 					if (datas[IDs.COLUMN_INDEX_DETAIL] != null) data[IDs.COLUMN_INDEX_DETAIL] = datas[IDs.COLUMN_INDEX_DETAIL].code;
 					if (datas[IDs.COLUMN_INDEX_EXECUTION] != null) data[IDs.COLUMN_INDEX_EXECUTION] = datas[IDs.COLUMN_INDEX_EXECUTION].value;
 					if (datas[IDs.COLUMN_INDEX_COMPANY] != null) data[IDs.COLUMN_INDEX_COMPANY] = datas[IDs.COLUMN_INDEX_COMPANY].code;
-					if (datas[IDs.COLUMN_INDEX_BEGINING] != null) data[IDs.COLUMN_INDEX_BEGINING] = datas[IDs.COLUMN_INDEX_BEGINING].value;
-					if (datas[IDs.COLUMN_INDEX_ENDING] != null) data[IDs.COLUMN_INDEX_ENDING] = datas[IDs.COLUMN_INDEX_ENDING].value;
+					if (datas[IDs.COLUMN_INDEX_BEGINING] != null) data[IDs.COLUMN_INDEX_BEGINING] = datas[IDs.COLUMN_INDEX_BEGINING].code;
+					if (datas[IDs.COLUMN_INDEX_ENDING] != null) data[IDs.COLUMN_INDEX_ENDING] = datas[IDs.COLUMN_INDEX_ENDING].code;
 					if (datas[IDs.COLUMN_INDEX_COUNT] != null) data[IDs.COLUMN_INDEX_COUNT] = datas[IDs.COLUMN_INDEX_COUNT].value;
 
 					Datas.Add(ConvertToObjectData(data));

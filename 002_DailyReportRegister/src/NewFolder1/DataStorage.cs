@@ -1,19 +1,7 @@
 using System;
 using System.Collections.Generic;
-using CommonClassLib.SQL;
-using CommonControlsLib.TableColumnCustomizer;
-using CommonProcessLib.RegSaveLogic;
 using DailyReportRegister.SubForm;
 using DailyReportRegister.Static;
-using DailyReportRegister.Common;
-using CommonClassLib.SQL.SelectSQL.Public工数行_その他;
-using CommonClassLib.SQL.SelectSQL.Public工数行_直接;
-using CommonClassLib.SQL.SelectSQL.Common;
-using CommonClassLib.Utility;
-using CommonProcessLib.DateCheck.DateCheckSettings;
-using CommonClassLib.SQL.SelectSQL.ItemData;
-using CommonControlsLib.ExGridColumn;
-using CommonProcessLib.WarningColor;
 using System.Windows.Forms;
 using DailyReportRegister.Types;
 

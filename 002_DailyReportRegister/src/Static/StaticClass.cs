@@ -1,9 +1,5 @@
-using CommonClassLib.DataManager;
-using CommonControlsLib.ButtonCustomizer;
 using System.Drawing;
-using DailyReportRegister.Common;
 using DailyReportRegister.SubForm;
-using CommonClassLib.SQL.SelectSQL.Public工数行_直接;
 using System.Windows.Forms;
 
 namespace DailyReportRegister.Static

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
+using Color = System.Drawing.Color;
 
 using CommonClassLib.Types;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
@@ -209,6 +210,7 @@ namespace WrkPln.Check
                 for (int iDataCt = 0; iDataCt < iDataCount; iDataCt++)
                 {
                     日報データテーブルTableDataSetType data = Datas[iDataCt];
+                    if (data.工数ID.HasValue && deleteBuffer.Contains(data.工数ID.Value)) continue;
 
                     // 終了時刻で NULLをチェック
                     if (!data.終了時刻.HasValue)
@@ -256,6 +258,7 @@ namespace WrkPln.Check
                 {
                     日報データテーブルTableDataSetType data = Datas[iDataCt];
 
+                    if (data.工数ID.HasValue && deleteBuffer.Contains(data.工数ID.Value)) continue;
                     string ordereNo = data.作業指示書No;
 
                     // 作業指示書Noがshareの場合
@@ -304,6 +307,7 @@ namespace WrkPln.Check
 				{
 					// 日報データのデータをセットする
 					日報データテーブルTableDataSetType nowData = Datas[iDataCt];
+                    if (nowData.工数ID.HasValue && deleteBuffer.Contains(nowData.工数ID.Value)) continue;
 
                     // Calling .Value throws InvalidOperationException when either time is null.
                     // checkDatasForDateAsNull has to pass first.
@@ -685,6 +689,7 @@ namespace WrkPln.Check
                 {
                     日報データテーブルTableDataSetType data = Datas[i];
 
+                    if (data.工数ID.HasValue && deleteBuffer.Contains(data.工数ID.Value)) continue;
                     // 同一時刻が取得データの中にない場合は、登録する
                     if (!sortList.ContainsKey(data.開始時刻.Value))
                     {
@@ -781,6 +786,44 @@ namespace WrkPln.Check
             {
                 throw ex;
             }
+        }
+
+        /// <summary>
+        /// 続けて（前の終了時刻＝次の開始時刻で）56時間以上の勤務が入っていないかをチェックする。
+        /// 削除バッファの行は見ない。56時間以上続く行は背景を赤にする
+        /// </summary>
+        /// <returns>true:OK、false:56時間以上の勤務あり</returns>
+        public static bool CheckDataForDates(List<日報データテーブルTableDataSetType> Datas, List<int> deleteBuffer, DataGridView grid)
+        {
+            List<int> order = new List<int>();
+            for (int i = 0; i < Datas.Count; i++)
+            {
+                if (Datas[i].開始時刻.HasValue && Datas[i].終了時刻.HasValue && !(Datas[i].工数ID.HasValue && deleteBuffer.Contains(Datas[i].工数ID.Value)))
+                {
+                    order.Add(i);
+                }
+            }
+            order.Sort((a, b) => Datas[a].開始時刻.Value.CompareTo(Datas[b].開始時刻.Value));
+
+            // order[first]～order[i-1] が続けて入っている行
+            int first = 0;
+            for (int i = 1; i <= order.Count; i++)
+            {
+                if (i < order.Count && Datas[order[i]].開始時刻 == Datas[order[i - 1]].終了時刻)
+                {
+                    continue;
+                }
+                if (Datas[order[i - 1]].終了時刻.Value - Datas[order[first]].開始時刻.Value >= TimeSpan.FromHours(56))
+                {
+                    for (int j = first; j < i; j++)
+                    {
+                        SetDataGridViewCellBackColor(grid.Rows[order[j]], StaticClass.ALERT_COLOR);
+                    }
+                    return false;
+                }
+                first = i;
+            }
+            return true;
         }
 
         /// <summary>

@@ -237,22 +237,19 @@ namespace WrkPln.Control
             {
                 DataGridView dgv = (DataGridView)sender;
                 //セルが[0][0]で行数が1以上で最終行でかつ行が削除される場合、行の値を0にしてデリートへ
-                if (dgv.CurrentCell.ColumnIndex == 0 && dgv.Rows.Count > 1 && dgv.Rows[dgv.CurrentCell.RowIndex].Cells[0].Value == null)
+                if (dgv.CurrentCell.ColumnIndex == 0 && dgv.Rows.Count > 1 && e.Row.Cells[0].Value == null)
                 {
-                    // Runs when the current cell is in column 0 of the empty new-entry row: the
-                    // row above it gets 0 in its first cell and is then removed. This needs
-                    // e.Row.Index to be at least 1.
-                    dgv.Rows[e.Row.Index - 1].Cells[0].Value = 0;
-                    dgv.Rows.RemoveAt(e.Row.Index - 1);
+                    // A row left without a process is removed instead of being marked.
+                    int index = e.Row.Index;
+                    e.Row.Cells[0].Value = 0;
+                    dgv.Rows.RemoveAt(index);
 
                     // 新規で追加された行の一つ上の行の選択を解除
-                    if (dgv.Rows.Count > 1)
+                    if (dgv.Rows.Count > 1 && index > 0)
                     {
-                        // Index - 1 now points at a different row, because the row above was just
-                        // removed.
-                        dgv.Rows[e.Row.Index - 1].Selected = false;
+                        dgv.Rows[index - 1].Selected = false;
                         // エラーが発生するのでフォーカスを合わせなおす(ただし2行目以後の場合のみ)
-                        dgv.CurrentCell = dgv[0, e.Row.Index];
+                        dgv.CurrentCell = dgv[0, index];
                     }
                     return;
                 }
@@ -717,7 +714,7 @@ namespace WrkPln.Control
                 }
 
                 //作業指示書No
-                if (oriData[StaticClass.IDX_作業指示書No] != null && !string.IsNullOrEmpty(oriData[StaticClass.IDX_作業指示書No].ToString()))
+                if (oriData[StaticClass.IDX_作業指示書No] != null && !string.IsNullOrWhiteSpace(oriData[StaticClass.IDX_作業指示書No].ToString()))
                 {
                     string workIndicationNo = oriData[StaticClass.IDX_作業指示書No].ToString();
 
@@ -779,7 +776,7 @@ namespace WrkPln.Control
                     {
                         oItem = new 作業予定設定テーブルTableDataSetType();
                     }
-                    else if ((int)column[StaticClass.IDX_削除フラグ] == DFlg)
+                    else if (Convert.ToInt32(column[StaticClass.IDX_削除フラグ]) == DFlg)
                     {
                         continue;
                     }

@@ -179,7 +179,7 @@ namespace WrkPln.Data
 
                 //作業終了日または納入終了日が未設定の業務を対象とする
                 sql = string.Format("SELECT DISTINCT 集計用指示書no, jobname FROM 業務マスター {0} " +
-                    "and (業務マスター.作業終了日 is null or 業務マスター.納入終了日 is null) ORDER BY 集計用指示書no DESC, jobname ASC",
+                    (cnt == 0 ? "where" : "and") + " (業務マスター.作業終了日 is null or 業務マスター.納入終了日 is null) ORDER BY 集計用指示書no DESC, jobname ASC",
                     sql);
 
                 //データを取得

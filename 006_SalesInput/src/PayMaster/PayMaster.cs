@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
-using CommonClassLib.DB;
-using CommonClassLib.Globals;
-using CommonControlsLib.Forms;
+using static CommonClassLib.Globals;
 using CommonProcessLib;
-using MasutaMentenansu.Customers;
 using SalesInput;
 using SalesList;
 using PayMaster.Properties;

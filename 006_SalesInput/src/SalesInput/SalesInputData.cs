@@ -1,7 +1,5 @@
-using CommonClassLib.DB;
-using CommonClassLib.Globals;
+using static CommonClassLib.Globals;
 using CommonControlsLib.Controls;
-using CommonControlsLib.Forms;
 using CommonProcessLib;
 using SalesInput;
 

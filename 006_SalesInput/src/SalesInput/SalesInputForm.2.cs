@@ -1,16 +1,12 @@
 using System;
 using System.Windows.Forms;
 
-using CommonClassLib.Connection;
-using CommonClassLib.SearchData;
-using CommonClassLib.Globals;
+using static CommonClassLib.Globals;
 using CommonConstant = CommonProcessLib.CommonConstantClass;
-using RecoverConditionInfo = CommonProcessLib.RecoverControls.RecoverConditionInfo;
 using System.Linq;
 using CommonProcessLib.ExcelOutput;
 using System.Globalization;
 using System.Data;
-using ClosingSalesCategory = CommonProcessLib.CommonConstantClass.ClosingSalesCategory;
 
 namespace SalesInput
 {
@@ -114,7 +110,7 @@ namespace SalesInput
 			{
 				excelObj = new ExcelObject(false, false, savePath);
 
-				int gridRow = this.grid.Rows.Count;
+				int gridRow = this.grid.Rows.Count - 1;
 				int excelRow = 0;
 				int excelColumnStart = InvoicePrintingStartCol;
 				
@@ -275,7 +271,7 @@ namespace SalesInput
 						{
 							// If the last sheet is already full of grid rows, another sheet is
 							// copied so the discount line has a page to land on.
-							if (gridRow % (RowMax2nd * (sheetIndex - 1) - RowMax1st) >= RowMax2nd)
+							if (gridRow % (RowMax2nd * (sheetIndex - 1) + RowMax1st) == 0)
 							{
 								sheetIndex++;
 								excelObj.ExcelSheetCopy(sheetIndex);

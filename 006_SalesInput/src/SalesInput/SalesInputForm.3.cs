@@ -897,6 +897,8 @@ namespace SalesInput
 
                 //売上リストから削除する
                 _SalesListDatas.RemoveAt(e.Row.Index);
+                if (isInstructionsNumber && e.Row.Index < _instructionsNumberData.salesListDatas.Count)
+                    _instructionsNumberData.salesListDatas.RemoveAt(e.Row.Index);
                 // This event fires before the grid removes the row, while the list has already
                 // dropped it.
                 setUnitPrice();

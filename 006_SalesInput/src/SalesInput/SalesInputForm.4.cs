@@ -1,17 +1,11 @@
 using System.Drawing;
 using System.Windows.Forms;
 using CommonClassLib.Db;
-using CommonClassLib.Globals;
-using CommonClassLib.CommonLib;
-using CommonClassLib.Exceptions;
+using CommonClassLib;
 using CommonControlsLib.Controls;
-using CommonProcessLib.Process;
-using CommonProcessLib.CommonProcess;
 using CommonProcessLib.ExcelOutput;
-using CommonProcessLib.XmlParser;
 using CommonProcessLib.Types;
 using Common;
-using Message;
 
 
 namespace SalesInput
@@ -29,7 +23,8 @@ namespace SalesInput
 			UnitPriceTypeA,
 			UnitPriceTypeB,
 			UnitPriceTypeC,
-			UnitPriceTypeD
+			UnitPriceTypeD,
+			UnitPriceTypeE
 		}
 
 		private static Color changeColor = Color.Red;

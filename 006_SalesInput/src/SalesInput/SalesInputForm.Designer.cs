@@ -91,11 +91,11 @@ namespace SalesInput
                         //保持データと違う場合表の背景色変更
                         if (!_instructionsNumberData.salesListDatas[rowIndex].MoreContent.Equals(salesInputData.MoreContent))
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.changeColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = changeColor;
                         }
                         else
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.beforeCellColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = beforeCellColor;
                         }
                     }
 
@@ -121,11 +121,11 @@ namespace SalesInput
                         //保持データと違う場合表の背景色変更
                         if (!_instructionsNumberData.salesListDatas[rowIndex].InstructionsNo.Equals(salesInputData.InstructionsNo))
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.changeColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = changeColor;
                         }
                         else
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.beforeCellColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = beforeCellColor;
                         }
                     }
                 }
@@ -150,11 +150,11 @@ namespace SalesInput
                         //保持データと違う場合表の背景色変更
                         if (!_instructionsNumberData.salesListDatas[rowIndex].ModelName.Equals(salesInputData.ModelName))
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.changeColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = changeColor;
                         }
                         else
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.beforeCellColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = beforeCellColor;
                         }
                     }
                 }
@@ -179,11 +179,11 @@ namespace SalesInput
                         //保持データと違う場合表の背景色変更
                         if (_instructionsNumberData.salesListDatas[rowIndex].Quantity != salesInputData.Quantity)
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.changeColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = changeColor;
                         }
                         else
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.beforeCellColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = beforeCellColor;
                         }
                     }
 
@@ -210,11 +210,11 @@ namespace SalesInput
                         //保持データと違う場合表の背景色変更
                         if (_instructionsNumberData.salesListDatas[rowIndex].Unit != salesInputData.Unit)
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.changeColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = changeColor;
                         }
                         else
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.beforeCellColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = beforeCellColor;
                         }
                     }
                 }
@@ -236,7 +236,7 @@ namespace SalesInput
                         this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = 0;
                         salesInputData.UnitPrice = 0;
                         this.setUnitPrice();
-                        this.grid.Columns[clm_UnitPrice.Name].DefaultCellStyle.Format = this.clmUnitPriceDefaultCellStyleFormat_EnDouble;
+                        this.grid.Columns[clm_UnitPrice.Name].DefaultCellStyle.Format = clmUnitPriceDefaultCellStyleFormat_EnDouble;
                         return;
                     }
 
@@ -259,22 +259,22 @@ namespace SalesInput
                     {
                         if (_instructionsNumberData.salesListDatas.Count > rowIndex)
                         {
-                            grid.Columns[clm_UnitPrice.Name].DefaultCellStyle.Format = this.clmUnitPriceDefaultCellStyleFormat_EnDouble;
+                            grid.Columns[clm_UnitPrice.Name].DefaultCellStyle.Format = clmUnitPriceDefaultCellStyleFormat_EnDouble;
 
                             //保持データと違う場合表の背景色変更
                             if (!(_instructionsNumberData.salesListDatas[rowIndex].UnitPrice == salesInputData.UnitPrice))
                             {
-                                this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.changeColor;
+                                this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = changeColor;
                             }
                             else
                             {
-                                this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.beforeCellColor;
+                                this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = beforeCellColor;
                             }
                         }
                     }
 
                     this.setUnitPrice();
-                    this.grid.Columns[clm_UnitPrice.Name].DefaultCellStyle.Format = this.clmUnitPriceDefaultCellStyleFormat_EnDouble;
+                    this.grid.Columns[clm_UnitPrice.Name].DefaultCellStyle.Format = clmUnitPriceDefaultCellStyleFormat_EnDouble;
                 }
                 else if (colmName.Equals(this.clm_Remarks.Name))
                 {
@@ -297,11 +297,11 @@ namespace SalesInput
                         //保持データと違う場合表の背景色変更
                         if (!_instructionsNumberData.salesListDatas[rowIndex].Remarks.Equals(salesInputData.Remarks))
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.changeColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = changeColor;
                         }
                         else
                         {
-                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = this.beforeCellColor;
+                            this.grid.Rows[e.RowIndex].DefaultCellStyle.BackColor = beforeCellColor;
                         }
                     }
                 }
@@ -393,11 +393,11 @@ namespace SalesInput
                     //保持データと違う場合ラベルの文字色変更
                     if (!(this._instructionsNumberData.BillingDate.Value.CompareTo(this.dtp_BillingDate.Value.Value) == 0))
                     {
-                        this.label11.ForeColor = this.changeColor;
+                        this.label11.ForeColor = changeColor;
                     }
                     else
                     {
-                        this.label11.ForeColor = this.beforeColor;
+                        this.label11.ForeColor = beforeColor;
                     }
                 }
             }
@@ -474,11 +474,11 @@ namespace SalesInput
                 //保持データと違う場合ラベルの文字色変更
                 if (!(this._instructionsNumberData.BillingDate.Value.CompareTo(this.dtp_BillingDate.Value.Value) == 0))
                 {
-                    this.label11.ForeColor = this.changeColor;
+                    this.label11.ForeColor = changeColor;
                 }
                 else
                 {
-                    this.label11.ForeColor = this.beforeColor;
+                    this.label11.ForeColor = beforeColor;
                 }
             }
 
@@ -539,11 +539,11 @@ namespace SalesInput
                     //保持データと違う場合ラベルの文字色変更
                     if (!(this._instructionsNumberData.DatePayment.Value.CompareTo(this.dtp_DatePayment.Value.Value) == 0))
                     {
-                        this.label12.ForeColor = this.changeColor;
+                        this.label12.ForeColor = changeColor;
                     }
                     else
                     {
-                        this.label12.ForeColor = this.beforeColor;
+                        this.label12.ForeColor = beforeColor;
                     }
                 }
             }
@@ -592,11 +592,11 @@ namespace SalesInput
                 //保持データと違う場合ラベルの文字色変更
                 if (!(this._instructionsNumberData.DatePayment.Value.CompareTo(this.dtp_DatePayment.Value.Value) == 0))
                 {
-                    this.label12.ForeColor = this.changeColor;
+                    this.label12.ForeColor = changeColor;
                 }
                 else
                 {
-                    this.label12.ForeColor = this.beforeColor;
+                    this.label12.ForeColor = beforeColor;
                 }
             }
 
@@ -620,16 +620,16 @@ namespace SalesInput
                 {
                     if (string.IsNullOrEmpty(_instructionsNumberData.TaxCategory))
                     {
-                        this.label13.ForeColor = this.beforeColor;
+                        this.label13.ForeColor = beforeColor;
                     }
                     else
                     {
-                        this.label13.ForeColor = this.changeColor;
+                        this.label13.ForeColor = changeColor;
                     }
                 }
                 else
                 {
-                    this.label13.ForeColor = this.beforeColor;
+                    this.label13.ForeColor = beforeColor;
                 }
             }
         }
@@ -730,11 +730,11 @@ namespace SalesInput
 
             if (rbn_En.Checked)
             {
-                format = this.EnStringFormat;
+                format = EnStringFormat;
             }
             else
             {
-                format = this.DolStringFormat;
+                format = DolStringFormat;
             }
 
             //内税の場合消費税「-」
@@ -841,6 +841,7 @@ namespace SalesInput
                 }
 
                 this._instructionsNumberData = new InstructionsNumberData();
+                this._instructionsNumberData.DocumentDate = this.dtp_DocumentDate.Value;
 
                 //データの確認
                 DataRow baseData = null;
@@ -892,10 +893,10 @@ namespace SalesInput
                     {
                         this.cmb_CustomerName.ItemSelect(item.Id);
                         this.tbx_CustomerCode.Text = item.Id;
-                        this._instructionsNumberData.CustomerID = this.tbx_CustomerCode.Text;
+                        this._instructionsNumberData.CustomerID = item._Code;
 
                         //ラベル色変更
-                        this.label4.ForeColor = this.beforeColor;
+                        this.label4.ForeColor = beforeColor;
                         break;
                     }
                 }
@@ -908,7 +909,7 @@ namespace SalesInput
                     //営業担当者セット
                     this.cmb_Sales.ItemSelect(_instructionsNumberData.SalesRepresentative);
                     //ラベル色変更
-                    this.label5.ForeColor = this.beforeColor;
+                    this.label5.ForeColor = beforeColor;
                 }
 
 
@@ -932,7 +933,7 @@ namespace SalesInput
                         this._instructionsNumberData.BillingID = this.txb_Billing.Text;
 
                         //ラベル色変更
-                        this.label14.ForeColor = this.beforeColor;
+                        this.label14.ForeColor = beforeColor;
 
                         //締日と回収日をnull
                         this.dtp_BillingDate.Value = null;
@@ -941,11 +942,11 @@ namespace SalesInput
 
                         this._instructionsNumberData.BillingDate = this.setBillingDate(this._MasterCustomerRegData);
                         //ラベル色変更
-                        this.label11.ForeColor = this.beforeColor;
+                        this.label11.ForeColor = beforeColor;
 
                         this._instructionsNumberData.DatePayment = this.setDatePayment(this._MasterCustomerRegData);
                         //ラベル色変更
-                        this.label12.ForeColor = this.beforeColor;
+                        this.label12.ForeColor = beforeColor;
                     }
                 }
 

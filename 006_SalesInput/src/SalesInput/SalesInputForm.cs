@@ -325,10 +325,11 @@ namespace SalesInput
 
                 if (!isError)
                 {
-                    // Sales rows of deleted lines are removed by their earnings id, which must
-                    // have a value here, or Value throws and the transaction rolls back.
+                    // Sales rows of deleted lines are removed by their earnings id; a line without
+                    // one has no sales rows.
                     foreach (SalesInputData data in this._DeleteSalesListDatas)
                     {
+                        if (!data.EarningsID.HasValue) continue;
                         dataBase.Delete売上マスターFor売上id(data.EarningsID.Value);
                         dataBase.Delete売上詳細マスターFor売上id(data.EarningsID.Value);
                     }

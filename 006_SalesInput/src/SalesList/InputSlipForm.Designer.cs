@@ -76,6 +76,7 @@ namespace SalesList
 			this.Name = "InputSlipForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "弥生エクスポート 伝票番号入力";
+			this.KeyPreview = true;
 			this.Load += new System.EventHandler(this.InputSlipForm_Load);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.InputSlipForm_KeyDown);
 			this.ResumeLayout(false);

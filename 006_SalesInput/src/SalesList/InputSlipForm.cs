@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using CommonClassLib.Globals;
+using static CommonClassLib.Globals;
 using CommonProcessLib;
 using PayMaster.Properties;
 

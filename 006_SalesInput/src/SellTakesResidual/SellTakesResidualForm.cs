@@ -7,10 +7,9 @@ using System.Windows.Forms;
 using System.IO;
 using System.Globalization;
 using CommonClassLib.Db;
-using CommonClassLib.Globals;
+using CommonClassLib;
 using CommonControlsLib.Controls;
 using CommonProcessLib.ExcelOutput;
-using CommonProcessLib.CommonProcess;
 using Common;
 
 namespace SellTakesResidual
@@ -177,6 +176,7 @@ namespace SellTakesResidual
 			this.Name = "SellTakesResidualForm";
 			this.StartPosition = FormStartPosition.CenterScreen;
 			this.Text = "売掛算出力";
+			this.KeyPreview = true;
 			this.Load += new EventHandler(this.SellTakesResidualForm_Load);
 			this.KeyDown += new KeyEventHandler(this.SellTakesResidualForm_KeyDown);
 			this.groupBox7.ResumeLayout(false);

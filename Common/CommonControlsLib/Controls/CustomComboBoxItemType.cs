@@ -8,6 +8,11 @@ namespace CommonControlsLib.Controls
         public string Id { get; set; }
         public string Name { get; set; }
 
+        /// <summary>
+        /// ID とは別に持つコード（顧客の項目では顧客id）
+        /// </summary>
+        public string _Code { get; set; }
+
         public CustomComboBoxItemType(string id, string name)
         {
             Id = id;

@@ -4,7 +4,7 @@ using System.Linq;
 using CommonClassLib.Types.Db.Tables.PostgreSQL;
 using CommonProcessLib.Process;
 using CommonClassLib.Accessor.Db.Tables.PostgreSQL;
-using DailyReportRegister.Check;
+using Check = WrkPln.Check;
 using CommonProcessLib.DirectDbAccess.process;
 
 namespace DailyReportRegister.Action.Entry
@@ -46,7 +46,7 @@ namespace DailyReportRegister.Action.Entry
                 List<List<object>> data = accesser.SelectDataForTransaction("SELECT MAX(工数id) FROM 工数マスター");
                 List<object> manDayDatatmp = data[0];
                 int manDayIDtmp = 0;
-                if (!int.TryParse(manDayDatatmp[0].ToString(), out manDayIDtmp))
+                if (manDayDatatmp[0] != DBNull.Value && !int.TryParse(manDayDatatmp[0].ToString(), out manDayIDtmp))
                 {
                     throw new System.Exception("工程ID の取得に失敗しました");
                 }
@@ -55,7 +55,7 @@ namespace DailyReportRegister.Action.Entry
                 data = accesser.SelectDataForTransaction("SELECT MAX(工数詳細id) FROM 工数詳細マスター");
                 manDayDatatmp = data[0];
                 int man = 0;
-                if (!int.TryParse(manDayDatatmp[0].ToString(), out man))
+                if (manDayDatatmp[0] != DBNull.Value && !int.TryParse(manDayDatatmp[0].ToString(), out man))
                 {
                     throw new System.Exception("工数詳細マスターの工程詳細ID の取得に失敗しました");
                 }
@@ -65,7 +65,7 @@ namespace DailyReportRegister.Action.Entry
                 data = accesser.SelectDataForTransaction("SELECT MAX(工数id) FROM 日報データテーブル");
                 manDayDatatmp = data[0];
                 int day = 0;
-                if (!int.TryParse(manDayDatatmp[0].ToString(), out day))
+                if (manDayDatatmp[0] != DBNull.Value && !int.TryParse(manDayDatatmp[0].ToString(), out day))
                 {
                     throw new System.Exception("日報データテーブルの工程ID の取得に失敗しました");
                 }
@@ -114,7 +114,7 @@ namespace DailyReportRegister.Action.Entry
 
                         // An existing master row for the staff member and business day is reused.
                         // A new one is created only when none is found.
-                        manDayData = CommonProcessLib.Process.manDayInfo.GetData2(dailyReportData.社員ID, targetDate.Date);
+                        manDayData = manDayDatas.Find(m => m.日付 == targetDate.Date) ?? CommonProcessLib.Process.manDayInfo.GetData2(dailyReportData.社員ID, targetDate.Date);
                         if (manDayData == null)
                         {
                             manDayIDtmp++;
@@ -762,7 +762,7 @@ namespace DailyReportRegister.Action.Entry
                         // Compares the entry against the staff member's other stored reports in
                         // its time range, ignoring ids in deleteBuffer. Any overlap aborts the
                         // whole save.
-                        Boolean blnResult = DailyReportRegister.Check.Check.checkDateForTargetData(data, deleteBuffer, checkDatas);
+                        Boolean blnResult = Check.Check.checkDateForTargetData(data, deleteBuffer, checkDatas);
                         if (!blnResult)
                         {
                             //重複データ存在時
@@ -845,7 +845,7 @@ namespace DailyReportRegister.Action.Entry
                     // the change time, a 03:00–04:00 detail on the 11th looks up the master row
                     // for the 10th.
                     DateTime newTarget = target.開始時間.Value.AddDays(-1);
-                    工数マスターTableDataSetType manhourData = CommonProcessLib.Process.manDayInfo.GetData2(Data.社員ID, newTarget.Date);
+                    工数マスターTableDataSetType manhourData = manDayDatas.Find(m => m.日付 == newTarget.Date) ?? CommonProcessLib.Process.manDayInfo.GetData2(Data.社員ID, newTarget.Date);
                     if (manhourData == null)
                     {
                         manDayID++;

@@ -1,0 +1,385 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using CommonProcessLib.Control.ControlData;
+using CommonProcessLib.Control.Data;
+
+namespace CommonProcessLib.Control.DataGridViewControl
+{
+    /// <summary>
+    /// 一覧（DataGridView）の操作：行の追加・挿入、コンボボックス列の選択肢、コピー・貼り付け、値の取り出し。
+    /// 各画面の一覧操作クラスの基底
+    /// </summary>
+    public class DataGridViewControl
+    {
+        /// <summary>
+        /// 操作する一覧
+        /// </summary>
+        protected DataGridView dataGridView;
+
+        /// <summary>
+        /// 列ごとの選択肢
+        /// </summary>
+        protected List<DataGridViewControlData> controlDataList;
+
+        /// <summary>
+        /// 行の追加中（Add・Insert・貼り付け）は true
+        /// </summary>
+        protected bool isAddFlag;
+
+        /// <summary>
+        /// Ctrl+C でコピーした行の値（List&lt;object[]&gt;、行順）
+        /// </summary>
+        protected object copyBuffer = new List<object[]>();
+
+        /// <summary>
+        /// 削除の印を付けた行の ID（登録時に消す）
+        /// </summary>
+        protected List<int> deleteBuffer = new List<int>();
+
+        /// <summary>
+        /// 新しいオブジェクトを作成する
+        /// </summary>
+        /// <param name="target">操作する一覧</param>
+        /// <param name="isKeyDown">Ctrl+C / Ctrl+V でコピー・貼り付けするか</param>
+        /// <param name="controlDataList">列ごとの選択肢</param>
+        public DataGridViewControl(DataGridView target, bool isKeyDown, List<DataGridViewControlData> controlDataList)
+        {
+            dataGridView = target;
+            this.controlDataList = controlDataList ?? new List<DataGridViewControlData>();
+            if (isKeyDown)
+            {
+                dataGridView.KeyDown += new KeyEventHandler(target_KeyDown);
+            }
+            dataGridView.CellParsing += new DataGridViewCellParsingEventHandler(target_CellParsing);
+            dataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(target_CellFormatting);
+            dataGridView.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(target_EditingControlShowing);
+            dataGridView.CellEndEdit += new DataGridViewCellEventHandler(target_CellEndEdit);
+            RemoveBlankRows();
+        }
+
+        /// <summary>
+        /// 編集を始めるコンボボックスでは、セルの値の項目を選んでおく（値が無ければ選択なし）
+        /// </summary>
+        private void target_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
+        {
+            ComboBox combo = e.Control as ComboBox;
+            DataGridViewComboBoxCell cell = dataGridView.CurrentCell as DataGridViewComboBoxCell;
+            if (combo == null || cell == null || cell.DataSource == null || string.IsNullOrEmpty(cell.ValueMember))
+            {
+                return;
+            }
+            if (cell.Value == null || cell.Value == DBNull.Value)
+            {
+                combo.SelectedIndex = -1;
+                combo.SelectedIndex = -1;
+            }
+            else
+            {
+                combo.SelectedValue = cell.Value;
+            }
+        }
+
+        /// <summary>
+        /// 編集したコンボボックスの値：DataSource があれば選んだ項目の値、何も選ばれていない
+        /// （表示文字列が空）なら null
+        /// </summary>
+        private void target_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
+        {
+            if (e.ColumnIndex < 0 || !(dataGridView.Columns[e.ColumnIndex] is DataGridViewComboBoxColumn))
+            {
+                return;
+            }
+            ComboBox combo = dataGridView.EditingControl as ComboBox;
+            if (combo != null && combo.DataSource != null && dataGridView.CurrentCellAddress == new System.Drawing.Point(e.ColumnIndex, e.RowIndex))
+            {
+                e.Value = combo.SelectedIndex < 0 ? null : combo.SelectedValue;
+                e.ParsingApplied = true;
+            }
+            else if (string.IsNullOrEmpty(e.Value as string))
+            {
+                e.Value = null;
+                e.ParsingApplied = true;
+            }
+        }
+
+        /// <summary>
+        /// DataSource を持つコンボボックスのセルは、値に対応する表示名を表示する
+        /// </summary>
+        private void target_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || e.Value == null || e.Value == DBNull.Value)
+            {
+                return;
+            }
+            DataGridViewComboBoxCell combo = dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewComboBoxCell;
+            if (combo != null && combo.DataSource is DataTable)
+            {
+                e.Value = GetDisplayText(combo);
+                e.FormattingApplied = true;
+            }
+        }
+
+        /// <summary>
+        /// 新規入力用の行の編集が何も入力されずに終わったのに、その行が確定された場合（Mono の
+        /// DataGridView）は、後でその空の行を除く
+        /// </summary>
+        private void target_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.RowIndex < dataGridView.Rows.Count && dataGridView.Rows[e.RowIndex].IsNewRow
+                && dataGridView.IsHandleCreated)
+            {
+                dataGridView.BeginInvoke(new MethodInvoker(RemoveBlankRows));
+            }
+        }
+
+        /// <summary>
+        /// 全セルが空の行（新規入力用の行を除く）を除く
+        /// </summary>
+        private void RemoveBlankRows()
+        {
+            for (int i = dataGridView.Rows.Count - 1; i >= 0; i--)
+            {
+                DataGridViewRow row = dataGridView.Rows[i];
+                if (!row.IsNewRow && row.Cells.Cast<DataGridViewCell>().All(cell => cell.Value == null || cell.Value == DBNull.Value || "".Equals(cell.Value)))
+                {
+                    dataGridView.Rows.RemoveAt(i);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Ctrl+C：選択行の値をコピーバッファへ。Ctrl+V：コピーバッファの行を末尾に追加する
+        /// </summary>
+        protected void target_KeyDown(object sender, KeyEventArgs e)
+        {
+            if ((e.Modifiers & Keys.Control) != Keys.Control)
+            {
+                return;
+            }
+            if (e.KeyCode == Keys.C)
+            {
+                copyBuffer = dataGridView.SelectedRows.Cast<DataGridViewRow>()
+                    .Where(row => !row.IsNewRow).OrderBy(row => row.Index).Select(GetValues).ToList();
+                e.Handled = true;
+            }
+            else if (e.KeyCode == Keys.V)
+            {
+                foreach (object[] values in (List<object[]>)copyBuffer)
+                {
+                    Add((object[])values.Clone());
+                }
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// 行を使えるようにする（IsAutoSet の列に選択肢を設定する）
+        /// </summary>
+        public virtual void SetDataTable(int rowIndex)
+        {
+            foreach (DataGridViewControlData data in controlDataList)
+            {
+                if (data.IsAutoSet)
+                {
+                    SetComboBoxCellAuto(rowIndex, data.ColumnIndex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 列の選択肢を差し替え、IsAutoSet なら全行のセルに設定し直す
+        /// </summary>
+        public void SetControlDataListForCols(DataGridViewControlData data)
+        {
+            controlDataList.RemoveAll(item => item.ColumnIndex == data.ColumnIndex);
+            controlDataList.Add(data);
+            if (data.IsAutoSet)
+            {
+                for (int i = 0; i < dataGridView.Rows.Count; i++)
+                {
+                    SetComboBoxCellAuto(i, data.ColumnIndex);
+                }
+            }
+        }
+
+        /// <summary>
+        /// セルに列の選択肢を設定する。2列以上の一覧はセルごとの複製を DataSource に
+        /// （1列目が値、2列目が表示名）、1列の一覧は値を Items に入れる
+        /// </summary>
+        public void SetComboBoxCellAuto(int rowIndex, int columnIndex)
+        {
+            DataGridViewControlData data = controlDataList.FirstOrDefault(item => item.ColumnIndex == columnIndex);
+            DataGridViewComboBoxCell cell = dataGridView.Rows[rowIndex].Cells[columnIndex] as DataGridViewComboBoxCell;
+            if (data == null || cell == null)
+            {
+                return;
+            }
+            DataTable table = data.DataTable.Copy();
+            cell.DataSource = null;
+            cell.Items.Clear();
+            if (table.Columns.Count > 1)
+            {
+                cell.ValueMember = table.Columns[0].ColumnName;
+                cell.DisplayMember = table.Columns[1].ColumnName;
+                cell.DataSource = table;
+            }
+            else
+            {
+                cell.ValueMember = "";
+                cell.DisplayMember = "";
+                foreach (DataRow row in table.Rows)
+                {
+                    cell.Items.Add(row[0]);
+                }
+            }
+        }
+
+        /// <summary>
+        /// セルの選択肢を外す
+        /// </summary>
+        public void DeleteComboBoxCell(int rowIndex, int columnIndex)
+        {
+            DataGridViewComboBoxCell cell = dataGridView.Rows[rowIndex].Cells[columnIndex] as DataGridViewComboBoxCell;
+            if (cell == null)
+            {
+                return;
+            }
+            cell.DataSource = null;
+            cell.Items.Clear();
+        }
+
+        /// <summary>
+        /// 末尾に行を追加し、値を列順に入れる
+        /// </summary>
+        /// <returns>追加した行の番号</returns>
+        public int Add(object[] values)
+        {
+            isAddFlag = true;
+            try
+            {
+                int rowIndex = dataGridView.Rows.Add();
+                SetRow(rowIndex, values);
+                return rowIndex;
+            }
+            finally
+            {
+                isAddFlag = false;
+            }
+        }
+
+        /// <summary>
+        /// 行番号の位置に行を挿入し、値を列順に入れる
+        /// </summary>
+        public void Insert(int rowIndex, object[] values)
+        {
+            isAddFlag = true;
+            try
+            {
+                dataGridView.Rows.Insert(rowIndex, 1);
+                SetRow(rowIndex, values);
+            }
+            finally
+            {
+                isAddFlag = false;
+            }
+        }
+
+        /// <summary>
+        /// 行を用意してから値を左の列から入れる（値の変更で、後ろの列の選択肢が決まる）
+        /// </summary>
+        private void SetRow(int rowIndex, object[] values)
+        {
+            SetDataTable(rowIndex);
+            for (int i = 0; i < values.Length && i < dataGridView.ColumnCount; i++)
+            {
+                dataGridView.Rows[rowIndex].Cells[i].Value = values[i];
+            }
+        }
+
+        /// <summary>
+        /// 削除バッファを空にする
+        /// </summary>
+        public void FormatDeleteBuffer()
+        {
+            deleteBuffer.Clear();
+        }
+
+        /// <summary>
+        /// 全行を消す
+        /// </summary>
+        public void DeleteRowAll()
+        {
+            dataGridView.Rows.Clear();
+        }
+
+        /// <summary>
+        /// 全行の選択状態を設定する
+        /// </summary>
+        public void Selecteds(bool selected)
+        {
+            foreach (DataGridViewRow row in dataGridView.Rows)
+            {
+                row.Selected = selected;
+            }
+        }
+
+        /// <summary>
+        /// 入力行（新規入力用の行を除く）ごとの、全列のセルの値
+        /// </summary>
+        public List<object[]> GetDatas()
+        {
+            return dataGridView.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).Select(GetValues).ToList();
+        }
+
+        /// <summary>
+        /// 入力行（新規入力用の行を除く）ごとの、全列のセルの値と表示文字列
+        /// </summary>
+        public List<DataGridViewData[]> getDataGridViewDatas()
+        {
+            return dataGridView.Rows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow)
+                .Select(row => getDataGridViewData(row.Index)).ToList();
+        }
+
+        /// <summary>
+        /// 行の全列のセルの値と表示文字列
+        /// </summary>
+        public DataGridViewData[] getDataGridViewData(int rowIndex)
+        {
+            return dataGridView.Rows[rowIndex].Cells.Cast<DataGridViewCell>()
+                .Select(cell => new DataGridViewData(cell.Value, GetDisplayText(cell))).ToArray();
+        }
+
+        protected static object[] GetValues(DataGridViewRow row)
+        {
+            return row.Cells.Cast<DataGridViewCell>().Select(cell => cell.Value).ToArray();
+        }
+
+        /// <summary>
+        /// セルの表示文字列（空のセルは ""。DataSource を持つコンボボックスは値に対応する表示名）
+        /// </summary>
+        private static string GetDisplayText(DataGridViewCell cell)
+        {
+            if (cell.Value == null || cell.Value == DBNull.Value)
+            {
+                return "";
+            }
+            DataGridViewComboBoxCell combo = cell as DataGridViewComboBoxCell;
+            DataTable table = combo == null ? null : combo.DataSource as DataTable;
+            if (table != null && table.Columns.Contains(combo.ValueMember) && table.Columns.Contains(combo.DisplayMember))
+            {
+                // 絞り込み中の一覧を先に探す（作業IDなどは工程ごとの番号のため）
+                DataRow found = table.DefaultView.Cast<DataRowView>().Select(view => view.Row).Concat(table.Rows.Cast<DataRow>())
+                    .FirstOrDefault(row => Convert.ToString(row[combo.ValueMember]) == Convert.ToString(cell.Value));
+                return found == null ? "" : Convert.ToString(found[combo.DisplayMember]);
+            }
+            if (combo != null)
+            {
+                return Convert.ToString(cell.Value);
+            }
+            return Convert.ToString(cell.FormattedValue);
+        }
+    }
+}
