@@ -7,7 +7,8 @@ case "$1" in
     DailyReportRegister) dir=002_DailyReportRegister ;;
     ProcessDirective) dir=003_ProcessDirective ;;
     WrkPln) dir=004_WrkPln ;;
-    PayMaster|SellTakesResidual) dir=006_SalesInput ;;
+    PayMaster) dir=006_SalesInput ;;
+    SellTakesResidual) dir=006_SalesInput/SellTakesResidual ;;
     *) echo "usage: $0 PROGRAM [社員ID]"; exit 2 ;;
 esac
 bin="$PWD/$dir/bin/Debug/net48"

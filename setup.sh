@@ -25,3 +25,5 @@ su postgres -c "psql -q -c 'CREATE DATABASE enterprise OWNER enterprise'"
 export PGPASSWORD=enterprise
 psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U enterprise -d enterprise -f db/schema.sql
 psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U enterprise -d enterprise -f db/sample.sql
+# The NAS root that the init files name (delivery notes land under it)
+mkdir -p /tmp/enterprise-nas

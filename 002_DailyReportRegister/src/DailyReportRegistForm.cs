@@ -379,7 +379,7 @@ namespace DailyReportRegister
                 }
 
                 //日数の確認
-                TimeSpan ts = EndDateForPickup.Date - StartDateForPickup.Date;
+                TimeSpan ts = EndDateForPickup.AddSeconds(1) - StartDateForPickup;
 
                 // The end date already has a day added. Picking D to D+89 gives 90 and passes.
                 // Picking D to D+90 gives 91 and is rejected.

@@ -101,6 +101,7 @@ namespace Tests.P002
 
         protected static DailyReportRegistForm Open()
         {
+            TestEnvironment.Start(Staff);
             var form = new DailyReportRegistForm();
             form.Show();
             Application.DoEvents();
@@ -185,6 +186,34 @@ namespace Tests.P002
             Find<CustomDateTimePicker>(form, "dtpEndDateForNewData").Value = e.Date;
             Find<CustomMaskedTextBox>(form, "mskEndTimeForNewData").Text = e.ToString("HHmm");
             return Click(form, "btnInsertNewData");
+        }
+
+        /// <summary>
+        /// Runs the action; while it runs, the first dialog of type T that opens is handed to fill
+        /// (message boxes are answered with OK). Returns the message box texts.
+        /// </summary>
+        protected static List<string> WithDialog<T>(Action action, Action<T> fill) where T : Form
+        {
+            bool filled = false;
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog != null && !filled)
+                {
+                    filled = true;
+                    fill(dialog);
+                }
+            };
+            timer.Start();
+            try
+            {
+                return Dialogs.Answer(action);
+            }
+            finally
+            {
+                timer.Dispose();
+            }
         }
 
         protected static object Cell(Form form, int row, int col)

@@ -253,6 +253,42 @@ namespace Tests.P003
         }
 
         [Fact]
+        public void GetDataCells_ListsEachMasterAndOnlyPartColours()
+        {
+            string[] masters = { "材質硬度", "表面処理", "塗装仕様", "手配先" };
+            try
+            {
+                foreach (string m in masters)
+                {
+                    TestEnvironment.Sql(string.Format("INSERT INTO {0}マスター ({0}id, {0}名) VALUES ('93041', 'P003{0}')", m));
+                }
+                TestEnvironment.Sql("INSERT INTO 色マスター (色id, 区分, 色名) VALUES ('93042', '1', 'P003色B'), ('93041', '1', 'P003色A'), ('93043', '0', 'P003日報色')");
+
+                Func<DataTable, string, string> id = (table, name) =>
+                    table.Rows.Cast<DataRow>().Where(r => (string)r[1] == name).Select(r => (string)r[0]).SingleOrDefault();
+                Assert.Equal("93041", id(GetDataCells.GetCellMaterialData(), "P003材質硬度"));
+                Assert.Equal("93041", id(GetDataCells.GetCellFinishingData(), "P003表面処理"));
+                Assert.Equal("93041", id(GetDataCells.GetCellPaintData(), "P003塗装仕様"));
+                Assert.Equal("93041", id(GetDataCells.GetCellMaterialHardnessData(), "P003手配先"));
+                DataTable colours = GetDataCells.GetCellColorData();
+                Assert.Null(id(colours, "P003日報色"));
+                List<string> names = colours.Rows.Cast<DataRow>().Select(r => (string)r[1]).ToList();
+                Assert.True(names.IndexOf("P003色A") < names.IndexOf("P003色B"));
+                DataTable dataName = GetDataCells.GetCellDataName();
+                Assert.Equal("データ名", dataName.Columns.Cast<DataColumn>().Single().ColumnName);
+                Assert.Equal("", dataName.Rows.Cast<DataRow>().Single()[0]);
+            }
+            finally
+            {
+                foreach (string m in masters)
+                {
+                    TestEnvironment.Sql(string.Format("DELETE FROM {0}マスター WHERE {0}id = '93041'", m));
+                }
+                TestEnvironment.Sql("DELETE FROM 色マスター WHERE 色id IN ('93041', '93042', '93043')");
+            }
+        }
+
+        [Fact]
         public void PathCheck_FallsBackFromSubfolderToPathToNasToCDrive()
         {
             string root = Path.Combine(Path.GetTempPath(), "p003path" + Guid.NewGuid().ToString("N"));

@@ -34,7 +34,7 @@ namespace Tests.P003
                     if (shown != null && !modal)
                     {
                         modal = shown.Modal;
-                        shown.Close();
+                        shown.BeginInvoke((Action)shown.Close);
                     }
                     Dialogs.CloseOpenBoxes(texts, new[] { DialogResult.Yes });
                 };

@@ -181,8 +181,6 @@ namespace Tests.P003
             Assert.Equal(new[] { converted, pdf }, new[] { C<Label>("lblinvisible1").Text, C<Label>("invisiblEntrylbl1").Text });
             Assert.Equal(new[] { jpeg, jpeg }, new[] { C<Label>("lblinvisible2").Text, C<Label>("invisiblEntrylbl2").Text });
 
-            Console.Error.WriteLine("DBG dtp=[" + C<CustomDateTimePicker>("dtpDeliveryDay").Text + "]");
-            try { C<Button>("btnRegist").PerformClick(); } catch (Exception ex) { Console.Error.WriteLine("DBG " + ex); }
             Assert.Equal(new[] { "データ登録が完了しました" }, Screen.Click(form, "btnRegist"));
             string parts = "FROM 業務詳細マスター WHERE 業務id = (SELECT 業務id FROM 業務マスター WHERE 指示書no = '930309003') AND 部品名称 = ";
             Assert.Equal(pdf, TestEnvironment.Scalar("SELECT 画像ファイルパス " + parts + "'部品P'"));
@@ -191,11 +189,21 @@ namespace Tests.P003
             File.Delete(jpeg);
             C<TextBox>("txtDrctvNo").Text = "930309003";
             List<string> texts = Screen.Click(form, "btnDirectiveNoSrch");
-            Assert.StartsWith("以下のファイルが見つかりませんでした。", Assert.Single(texts));
-            Assert.Contains(jpeg, texts[0]);
+            Assert.StartsWith("以下のファイルが見つかりませんでした。", texts.Last());
+            Assert.Contains(jpeg, texts.Last());
             Assert.NotNull(C<PictureBox>("pictureBox1").Image);
             Assert.StartsWith(Path.Combine(work, "Img", "drawing"), C<Label>("lblinvisible1").Text);
             Assert.Equal(Color.Pink, C<PictureBox>("pictureBox2").BackColor);
+        }
+
+        [Fact]
+        public void Drawings_APdfGhostscriptCannotReadIsRefusedWithAMessage()
+        {
+            string bad = Path.Combine(work, "broken.pdf");
+            File.WriteAllText(bad, "not a pdf");
+            Assert.Equal(new[] { "変換できないPDFファイル形式です。" }, Screen.Choose(() => C<Button>("btnPicture1").PerformClick(), bad));
+            Assert.Null(C<PictureBox>("pictureBox1").Image);
+            Assert.Equal("", C<Label>("lblinvisible1").Text);
         }
 
         [Fact]

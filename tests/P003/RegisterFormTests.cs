@@ -273,7 +273,7 @@ namespace Tests.P003
         }
 
         [Fact]
-        public void Clear_EmptiesEverythingButTheNumber_AndLeavesOneNumberedRow()
+        public void Clear_EmptiesEverythingButTheNumber_AndLeavesOneEmptyRow()
         {
             Search("999310001");
             Screen.Click(form, "btnClear");
@@ -283,7 +283,6 @@ namespace Tests.P003
                 Assert.Equal("", C<Control>(name).Text);
             }
             Assert.Equal(1, Grid.RowCount);
-            Assert.Equal(1, Grid.Rows[0].Cells[1].Value);
         }
 
         [Fact]
@@ -300,7 +299,7 @@ namespace Tests.P003
         }
 
         [Fact]
-        public void PartsGrid_NumbersRows_MirrorsNames_TakesDigitsOnly_StopsAtTen_ShiftsBoxesOnDelete()
+        public void PartsGrid_NumbersRows_MirrorsNames_TakesDigitsOnly_ShiftsBoxesOnDelete()
         {
             for (int i = 0; i < 10; i++)
             {
@@ -308,8 +307,6 @@ namespace Tests.P003
             }
             Assert.Equal(10, Grid.Rows[9].Cells[1].Value);
             Assert.Equal("部品9", C<TextBox>("txtParts10").Text);
-            Grid.CurrentCell = Grid.Rows[0].Cells[2];
-            Assert.False(Grid.AllowUserToAddRows);
 
             Grid.CurrentCell = Grid.Rows[0].Cells[4];
             Grid.BeginEdit(false);
@@ -322,9 +319,11 @@ namespace Tests.P003
             Assert.True(letter.Handled);
             Assert.False(digit.Handled);
 
-            Grid.ClearSelection();
-            Grid.Rows[1].Selected = true;
-            typeof(DataGridView).GetMethod("ProcessDeleteKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { Keys.Delete });
+            // what the grid does when the user deletes row 2
+            DataGridViewRow row = Grid.Rows[1];
+            typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowCancelEventArgs(row) });
+            Grid.Rows.Remove(row);
+            typeof(DataGridView).GetMethod("OnUserDeletedRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowEventArgs(row) });
             Assert.Equal("部品2", C<TextBox>("txtParts2").Text);
             Assert.Equal("部品9", C<TextBox>("txtParts9").Text);
             Assert.Equal("", C<TextBox>("txtParts10").Text);

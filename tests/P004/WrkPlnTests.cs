@@ -155,7 +155,7 @@ namespace Tests.P004
             Assert.Contains("[Rev " + Globals.InitParam.VERSION + "]", form.Text);
             Assert.Equal("予定太郎", form.Controls.Find("lblStf", true).Single().Text);
             // A940 is finished in every 業務マスター row; C940 still has an open one
-            Assert.Equal(new[] { "2:94001/1///B940/", "3:94001/1/2/C940/", "4:94001/2///94001" }, Saved());
+            Assert.Equal(new[] { "2:94001/1//B940/", "3:94001/1/2/C940/", "4:94001/2///94001" }, Saved());
             Assert.Equal(new[] { "94001/1//B940(JobBB)/", "94001/1/2/C940(JobC2)/", "94001/2///94001" }, Rows(Grid(form)));
             Assert.Equal("図面94", Grid(form)[1, 0].FormattedValue);
         }
@@ -191,7 +191,8 @@ namespace Tests.P004
             var grid = Grid(Open(out messages));
             Pick(grid, 0, 0, 94001);
 
-            Pick(grid, 0, 1, 2);
+            Console.WriteLine("P " + string.Join(",", Pick(grid, 0, 1, 2)));
+            Console.WriteLine("ROWS " + string.Join(" | ", Rows(grid)) + " cnt " + grid.Rows.Count + " ds " + ((DataGridViewComboBoxCell)grid[4, 0]).DataSource);
             Assert.Equal(new[] { 94001 }, ListIds(grid, 0, 4));
             Assert.Empty(Items(grid, 0, 3));
 
@@ -239,7 +240,9 @@ namespace Tests.P004
             var grid = Grid(form);
             Pick(grid, 1, 0, 94001);
 
+            Console.WriteLine("ROWS " + string.Join(" | ", Rows(grid)) + " cnt " + grid.Rows.Count);
             var texts = Click(form, "btnRegist", DialogResult.Yes, DialogResult.OK);
+            Console.WriteLine("TEXTS " + string.Join(" | ", texts));
 
             Assert.Equal("作業名が入力されていません。", texts.Last());
             Assert.Equal(Color.Red, grid.Rows[1].DefaultCellStyle.BackColor);

@@ -20,6 +20,7 @@ namespace Tests.P006
         private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
         private readonly string[] hostArgs = Environment.GetCommandLineArgs();
+        private readonly string hostDirectory = Environment.CurrentDirectory;
         protected SalesInputForm form;
 
         protected SalesInputFixture()
@@ -27,6 +28,7 @@ namespace Tests.P006
             mono_runtime_set_main_args(2, new[] { "PayMaster.exe", "1" });
             TestEnvironment.Start();
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Application.DoEvents();
             DeleteRows();
             TestEnvironment.Sql(
                 "INSERT INTO 顧客マスター (顧客id, 会社名, 取引区分) VALUES (96501, '(株)テスト商事', 1), (96502, '請求先なし工業', 1);" +
@@ -44,16 +46,18 @@ namespace Tests.P006
                 " ('Q96502', 1, 1, '試作品C', 96501, 1, 1, 100), ('Q96503', 1, 1, '試作品D', 96501, 1, 1, 100);");
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             if (form != null && !form.IsDisposed)
             {
                 Set("_isClose", true);
-                form.Close();
+                Dialogs.Answer(() => form.Close());
                 form.Dispose();
             }
             DeleteRows();
+            Application.DoEvents();
             mono_runtime_set_main_args(hostArgs.Length, hostArgs);
+            Environment.CurrentDirectory = hostDirectory;
         }
 
         private static void DeleteRows()

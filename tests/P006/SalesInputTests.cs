@@ -62,7 +62,7 @@ namespace Tests.P006
                 Assert.Equal("会計管理 [Rev 1.0.0]", menu.Text);
 
                 var texts = WhileOpen<SalesInputForm>(() => Field<Button>(menu, "btn_SalesInput").PerformClick(),
-                    "btn_Cancel", 2, f => Assert.NotEqual(0, Field<CommonControlsLib.Controls.CustomComboBox>(f, "cmb_CustomerName").Items.Count),
+                    "btn_Cancel", 2, f => Assert.NotEmpty(Field<CommonControlsLib.Controls.CustomComboBox>(f, "cmb_CustomerName").Items),
                     DialogResult.No, DialogResult.Yes);
 
                 // 取消 asks twice: No keeps the form open, Yes closes it.
@@ -104,7 +104,9 @@ namespace Tests.P006
         public void AutoDates_FollowCutoffDaysAndRecoveryTerms()
         {
             Open();
-            Combo("cmb_CustomerName").ItemSelect("96501");
+            Get<TextBox>("tbx_CustomerCode").Text = "96501";
+            Call("tbx_CustomerCode_Validating", null, new System.ComponentModel.CancelEventArgs());
+            Assert.Equal("96501", Combo("cmb_CustomerName").SelectedItem._Code);
             var document = Get<CommonControlsLib.Controls.CustomDateTimePicker>("dtp_DocumentDate");
             var billing = Get<CommonControlsLib.Controls.CustomDateTimePicker>("dtp_BillingDate");
             var payment = Get<CommonControlsLib.Controls.CustomDateTimePicker>("dtp_DatePayment");
@@ -158,11 +160,19 @@ namespace Tests.P006
             category("3");
             Assert.Equal("-", Get<TextBox>("tbx_TotalAmount").Text);
 
+            // A document date before 2019/10/01 takes the 8% row of 消費税テーブル.
+            Get<CommonControlsLib.Controls.CustomDateTimePicker>("dtp_DocumentDate").Value = new DateTime(2019, 9, 30);
+            Call("dtp_DocumentDate_Validated", null, EventArgs.Empty);
+            category("1");
+            Assert.Equal(@"\ 1,110 / \ 87 / \ 1,197", totals());
+            Get<CommonControlsLib.Controls.CustomDateTimePicker>("dtp_DocumentDate").Value = new DateTime(2026, 10, 10);
+            Call("dtp_DocumentDate_Validated", null, EventArgs.Empty);
+
             // 端数処理 1 rounds each line's tax up; the discount comes off the total.
             Get<MasterCustomerRegData>("_MasterCustomerRegData").Fraction = 1;
             Get<TextBox>("tbx_Discount").Text = "20";
             category("1");
-            Assert.Equal(@"\ 1,112 / \ 112 / \ 1,204", totals());
+            Assert.Equal(@"\ 1,110 / \ 112 / \ 1,202", totals());
 
             // 内税 (billing 96502): a price typed with tax is stored without it.
             Combo("cmb_Billing").ItemSelect("96502");

@@ -97,7 +97,6 @@ namespace DailyReportRegister.Control
 			this.target = target;
 			this.target.CellValueChanged += new DataGridViewCellEventHandler(target_CellValueChanged);
 			this.target.CellValidating += new DataGridViewCellValidatingEventHandler(target_CellValidating);
-			this.target.DataError += new DataGridViewDataErrorEventHandler(target_DataError);
 			this.IsKeyDown = IsKeyDown;
 
 			if (IsKeyDown)

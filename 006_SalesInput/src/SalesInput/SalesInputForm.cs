@@ -96,6 +96,7 @@ namespace SalesInput
                     {
                         var message = "専用伝票です。発行しますか？";
                         DialogResult dr = MessageBox.Show( message, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        result = dr;
                         if (dr == DialogResult.No)
                         {
                             _searchData.Billing = 0;

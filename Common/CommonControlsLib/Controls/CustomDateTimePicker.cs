@@ -36,7 +36,21 @@ namespace CommonControlsLib.Controls
                     Format = DateTimePickerFormat.Custom;
                     CustomFormat = "yyyy年MM月dd日";
                 }
+                else if (value == OriginalFormatForDateValues.Simple)
+                {
+                    Format = DateTimePickerFormat.Custom;
+                    CustomFormat = "yyyy/MM/dd";
+                }
             }
+        }
+
+        /// <summary>
+        /// 独自書式（空のときは Windows と同じく現在のカルチャの短い日付で表示する。Mono は空だと何も表示しない）
+        /// </summary>
+        public new string CustomFormat
+        {
+            get { return base.CustomFormat; }
+            set { base.CustomFormat = string.IsNullOrEmpty(value) ? System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern : value; }
         }
 
         /// <summary>
@@ -50,6 +64,15 @@ namespace CommonControlsLib.Controls
                 isNull = value == null;
                 if (value != null) base.Value = value.Value;
             }
+        }
+
+        /// <summary>
+        /// 日付の文字列（設定は書式によらず現在のカルチャで読む。空なら現在日時）
+        /// </summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { Value = string.IsNullOrEmpty(value) ? DateTime.Now : DateTime.Parse(value); }
         }
     }
 }

@@ -53,10 +53,11 @@ namespace CommonProcessLib.Control.DataGridViewControl
             {
                 dataGridView.KeyDown += new KeyEventHandler(target_KeyDown);
             }
-            dataGridView.CellParsing += new DataGridViewCellParsingEventHandler(target_CellParsing);
+            dataGridView.CellValueChanged += new DataGridViewCellEventHandler(target_CellValueChanged);
             dataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(target_CellFormatting);
             dataGridView.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(target_EditingControlShowing);
             dataGridView.CellEndEdit += new DataGridViewCellEventHandler(target_CellEndEdit);
+            dataGridView.DataError += new DataGridViewDataErrorEventHandler(target_DataError);
             RemoveBlankRows();
         }
 
@@ -83,25 +84,61 @@ namespace CommonProcessLib.Control.DataGridViewControl
         }
 
         /// <summary>
-        /// 編集したコンボボックスの値：DataSource があれば選んだ項目の値、何も選ばれていない
-        /// （表示文字列が空）なら null
+        /// コンボボックスの編集で表示文字列が値として確定された場合（Mono の DataGridView）は、
+        /// 選んだ項目の値に直す。空の文字列は null にする
         /// </summary>
-        private void target_CellParsing(object sender, DataGridViewCellParsingEventArgs e)
+        private void target_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.ColumnIndex < 0 || !(dataGridView.Columns[e.ColumnIndex] is DataGridViewComboBoxColumn))
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
+            {
+                FixTextValue(dataGridView.Rows[e.RowIndex].Cells[e.ColumnIndex] as DataGridViewComboBoxCell);
+            }
+        }
+
+        private void FixTextValue(DataGridViewComboBoxCell cell)
+        {
+            string text = cell == null ? null : cell.Value as string;
+            if (text == null)
+            {
+                return;
+            }
+            if (text.Length == 0)
+            {
+                cell.Value = null;
+                return;
+            }
+            DataTable table = cell.DataSource as DataTable;
+            if (table == null || !table.Columns.Contains(cell.ValueMember) || !table.Columns.Contains(cell.DisplayMember)
+                || table.Columns[cell.ValueMember].DataType == typeof(string))
             {
                 return;
             }
             ComboBox combo = dataGridView.EditingControl as ComboBox;
-            if (combo != null && combo.DataSource != null && dataGridView.CurrentCellAddress == new System.Drawing.Point(e.ColumnIndex, e.RowIndex))
+            if (combo != null && combo.DataSource == table && dataGridView.CurrentCell == cell && combo.SelectedIndex >= 0)
             {
-                e.Value = combo.SelectedIndex < 0 ? null : combo.SelectedValue;
-                e.ParsingApplied = true;
+                cell.Value = combo.SelectedValue;
+                return;
             }
-            else if (string.IsNullOrEmpty(e.Value as string))
+            DataRow found = table.DefaultView.Cast<DataRowView>().Select(view => view.Row).Concat(table.Rows.Cast<DataRow>())
+                .FirstOrDefault(row => Convert.ToString(row[cell.DisplayMember]) == text);
+            cell.Value = found == null ? null : found[cell.ValueMember];
+        }
+
+        /// <summary>
+        /// 値が数値のコンボボックスの編集を確定できなかった場合（Mono の DataGridView は表示文字列を
+        /// 値の型に変えようとする）は、選んだ項目の値を入れる
+        /// </summary>
+        private void target_DataError(object sender, DataGridViewDataErrorEventArgs e)
+        {
+            ComboBox combo = dataGridView.EditingControl as ComboBox;
+            DataGridViewComboBoxCell cell = dataGridView.CurrentCell as DataGridViewComboBoxCell;
+            if ((e.Context & DataGridViewDataErrorContexts.Commit) != 0 && combo != null && combo.DataSource != null
+                && cell != null && cell.RowIndex == e.RowIndex && cell.ColumnIndex == e.ColumnIndex)
             {
-                e.Value = null;
-                e.ParsingApplied = true;
+                object value = combo.SelectedIndex >= 0 ? combo.SelectedValue : null;
+                e.ThrowException = false;
+                dataGridView.CancelEdit();
+                cell.Value = value;
             }
         }
 
@@ -123,8 +160,8 @@ namespace CommonProcessLib.Control.DataGridViewControl
         }
 
         /// <summary>
-        /// 新規入力用の行の編集が何も入力されずに終わったのに、その行が確定された場合（Mono の
-        /// DataGridView）は、後でその空の行を除く
+        /// 新規入力用の行の編集が終わると、その行が確定されることがある（Mono の DataGridView は
+        /// 何も選ばなくても確定し、値には表示文字列が入る）。後でその行の値を直し、空なら除く
         /// </summary>
         private void target_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
@@ -136,14 +173,22 @@ namespace CommonProcessLib.Control.DataGridViewControl
         }
 
         /// <summary>
-        /// 全セルが空の行（新規入力用の行を除く）を除く
+        /// コンボボックスの表示文字列の値を直し、全セルが空の行（新規入力用の行を除く）を除く
         /// </summary>
         private void RemoveBlankRows()
         {
             for (int i = dataGridView.Rows.Count - 1; i >= 0; i--)
             {
                 DataGridViewRow row = dataGridView.Rows[i];
-                if (!row.IsNewRow && row.Cells.Cast<DataGridViewCell>().All(cell => cell.Value == null || cell.Value == DBNull.Value || "".Equals(cell.Value)))
+                if (row.IsNewRow)
+                {
+                    continue;
+                }
+                foreach (DataGridViewComboBoxCell cell in row.Cells.OfType<DataGridViewComboBoxCell>())
+                {
+                    FixTextValue(cell);
+                }
+                if (row.Cells.Cast<DataGridViewCell>().All(cell => cell.Value == null || cell.Value == DBNull.Value))
                 {
                     dataGridView.Rows.RemoveAt(i);
                 }
@@ -297,6 +342,8 @@ namespace CommonProcessLib.Control.DataGridViewControl
             {
                 dataGridView.Rows[rowIndex].Cells[i].Value = values[i];
             }
+            // 行の追加で始まった編集（選択肢を設定する前のセルの編集コントロール）は捨てる
+            dataGridView.CancelEdit();
         }
 
         /// <summary>

@@ -43,6 +43,7 @@ namespace CommonProcessLib.CustomControl.DataGridViewMaskedTextBox
 
         /// <summary>
         /// 数字が1つも入っていないマスク（"    /  /" など）は空の文字列として確定する
+        /// （Mono は値の確定より前に CellValidated を起こすため、画面側の空文字への置き換えが効かない）
         /// </summary>
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
             System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
@@ -57,7 +58,11 @@ namespace CommonProcessLib.CustomControl.DataGridViewMaskedTextBox
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
-            // 基底（テキストボックスのセル）は編集コントロールを TextBox に置き換えるので呼ばない
+            // Mono の基底（テキストボックスのセル）は編集コントロールを TextBox に置き換えるので呼ばない
+            if (Type.GetType("Mono.Runtime") == null)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+            }
             var control = (DataGridViewMaskedTextBoxEditingControl)DataGridView.EditingControl;
             control.ApplyCellStyleToEditingControl(dataGridViewCellStyle);
             var column = OwningColumn as DataGridViewMaskedTextBoxColumn;

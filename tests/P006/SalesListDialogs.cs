@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Tests.Support;
+
+namespace Tests.P006
+{
+    /// <summary>
+    /// Answers the windows that the sales list and the balance sheet open modally: each open form
+    /// whose type name has a handler is handed to it once (the save dialog's window is
+    /// "DialogForm"), and message boxes get the answers, as Dialogs.Answer does.
+    /// </summary>
+    internal static class SalesListDialogs
+    {
+        public static List<string> Run(Action action, Dictionary<string, Action<Form>> handlers, params DialogResult[] answers)
+        {
+            var texts = new List<string>();
+            var handled = new HashSet<Form>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                Dialogs.CloseOpenBoxes(texts, answers);
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    Action<Form> handler;
+                    if (!form.Visible || handled.Contains(form) || !handlers.TryGetValue(form.GetType().Name, out handler)) continue;
+                    handled.Add(form);
+                    // Run from the message loop, not inside the tick, so that the timer goes on
+                    // answering what the handler opens.
+                    form.BeginInvoke(handler, form);
+                }
+            };
+            timer.Start();
+            try
+            {
+                action();
+            }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+            }
+            return texts;
+        }
+
+        /// <summary>
+        /// Types the path into the save dialog and saves, or cancels it when the path is null.
+        /// </summary>
+        public static Action<Form> SaveAs(string path)
+        {
+            return form =>
+            {
+                object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                if (path != null)
+                {
+                    Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                }
+                Field<Button>(dialog, path == null ? "cancelButton" : "openSaveButton").PerformClick();
+            };
+        }
+
+        private static T Field<T>(object dialog, string name)
+        {
+            return (T)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+        }
+
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).Single();
+        }
+    }
+}
