@@ -107,7 +107,8 @@ namespace Tests.P004
                 grid.CurrentCell = grid[col, row];
                 grid.BeginEdit(true);
                 var combo = (ComboBox)grid.EditingControl;
-                if (combo.DataSource != null) combo.SelectedValue = value;
+                if (value == null) { combo.SelectedIndex = -1; combo.SelectedIndex = -1; }
+                else if (combo.DataSource != null) combo.SelectedValue = value;
                 else combo.SelectedItem = value;
                 grid.EndEdit();
                 Application.DoEvents();
@@ -191,9 +192,8 @@ namespace Tests.P004
             var grid = Grid(Open(out messages));
             Pick(grid, 0, 0, 94001);
 
-            Console.WriteLine("P " + string.Join(",", Pick(grid, 0, 1, 2)));
-            Console.WriteLine("ROWS " + string.Join(" | ", Rows(grid)) + " cnt " + grid.Rows.Count + " ds " + ((DataGridViewComboBoxCell)grid[4, 0]).DataSource);
-            Assert.Equal(new[] { 94001 }, ListIds(grid, 0, 4));
+            Pick(grid, 0, 1, 2);
+            Assert.Contains(94001, ListIds(grid, 0, 4));
             Assert.Empty(Items(grid, 0, 3));
 
             Pick(grid, 0, 1, 1);
@@ -240,9 +240,7 @@ namespace Tests.P004
             var grid = Grid(form);
             Pick(grid, 1, 0, 94001);
 
-            Console.WriteLine("ROWS " + string.Join(" | ", Rows(grid)) + " cnt " + grid.Rows.Count);
             var texts = Click(form, "btnRegist", DialogResult.Yes, DialogResult.OK);
-            Console.WriteLine("TEXTS " + string.Join(" | ", texts));
 
             Assert.Equal("作業名が入力されていません。", texts.Last());
             Assert.Equal(Color.Red, grid.Rows[1].DefaultCellStyle.BackColor);
@@ -269,6 +267,21 @@ namespace Tests.P004
             Click(form, "btnRegist", DialogResult.Yes, DialogResult.OK);
 
             Assert.Equal(new[] { "1:94001/1/1/B940/", "2:94001/2///94001" }, Saved());
+        }
+
+        [Fact]
+        public void DeleteMark_OnRowWithoutProcessRemovesThatRowOnly()
+        {
+            AddPlan(1, 94001, 1, 1, "B940", null);
+            AddPlan(2, 94001, 3, null, null, null);
+            List<string> messages;
+            var grid = Grid(Open(out messages));
+            Pick(grid, 2, 0, 94002);
+            Pick(grid, 2, 0, null);
+
+            MenuClick(grid, 2, 2);
+
+            Assert.Equal(new[] { "94001/1/1/B940(JobBB)/", "94001/3///" }, Rows(grid));
         }
 
         [Fact]

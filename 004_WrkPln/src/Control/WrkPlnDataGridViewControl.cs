@@ -373,12 +373,9 @@ namespace WrkPln.Control
                         else
                         {
                             this.CellValidatingObject = e.FormattedValue;
-                            // The matched item is written and committed now so that
-                            // CellValueChanged fires before the user leaves the cell.
+                            // The matched item is written now so that CellValueChanged fires
+                            // before the user leaves the cell (the grid commits the edit itself).
                             dGridView.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.CellValidatingObject;
-
-                            //データが変更されたので、コミットを行う
-                            this.target.CommitEdit(DataGridViewDataErrorContexts.Commit);
                         }
                         break;
                     case StaticClass.IDX_工程ID:

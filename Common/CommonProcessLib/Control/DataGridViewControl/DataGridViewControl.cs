@@ -57,8 +57,61 @@ namespace CommonProcessLib.Control.DataGridViewControl
             dataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(target_CellFormatting);
             dataGridView.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(target_EditingControlShowing);
             dataGridView.CellEndEdit += new DataGridViewCellEventHandler(target_CellEndEdit);
-            dataGridView.DataError += new DataGridViewDataErrorEventHandler(target_DataError);
+            UseComboBoxCells();
             RemoveBlankRows();
+        }
+
+        /// <summary>
+        /// 編集で確定される表示文字列を、選んだ項目の値に戻すコンボボックスのセル。値が変わらなければ
+        /// 元の値をそのまま返す（Mono の DataGridView は変更の無い編集も確定し、値の変更を通知するため）
+        /// </summary>
+        private class ComboBoxCell : DataGridViewComboBoxCell
+        {
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
+                System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+            {
+                string text = formattedValue as string;
+                object parsed = text;
+                DataTable table = DataSource as DataTable;
+                ComboBox combo = DataGridView == null ? null : DataGridView.EditingControl as ComboBox;
+                if (string.IsNullOrEmpty(text))
+                {
+                    parsed = null;
+                }
+                else if (combo != null && combo.DataSource != null && combo.DataSource == DataSource && DataGridView.CurrentCell == this)
+                {
+                    parsed = combo.SelectedIndex < 0 ? null : combo.SelectedValue;
+                }
+                else if (table != null && table.Columns.Contains(ValueMember) && table.Columns.Contains(DisplayMember))
+                {
+                    DataRow found = table.DefaultView.Cast<DataRowView>().Select(view => view.Row).Concat(table.Rows.Cast<DataRow>())
+                        .FirstOrDefault(row => Convert.ToString(row[DisplayMember]) == text);
+                    parsed = found == null ? null : found[ValueMember];
+                }
+                return SameValue(parsed, Value) ? Value : parsed;
+            }
+        }
+
+        /// <summary>
+        /// コンボボックスの列のセルを ComboBoxCell にし、新規入力用の行を作り直す
+        /// </summary>
+        private void UseComboBoxCells()
+        {
+            bool changed = false;
+            foreach (DataGridViewComboBoxColumn column in dataGridView.Columns.OfType<DataGridViewComboBoxColumn>())
+            {
+                DataGridViewComboBoxCell template = (DataGridViewComboBoxCell)column.CellTemplate;
+                if (!(template is ComboBoxCell))
+                {
+                    column.CellTemplate = new ComboBoxCell { DisplayStyle = template.DisplayStyle, FlatStyle = template.FlatStyle };
+                    changed = true;
+                }
+            }
+            if (changed && dataGridView.AllowUserToAddRows)
+            {
+                dataGridView.AllowUserToAddRows = false;
+                dataGridView.AllowUserToAddRows = true;
+            }
         }
 
         /// <summary>
@@ -81,6 +134,13 @@ namespace CommonProcessLib.Control.DataGridViewControl
             {
                 combo.SelectedValue = cell.Value;
             }
+        }
+
+        private static bool SameValue(object a, object b)
+        {
+            a = a == DBNull.Value ? null : a;
+            b = b == DBNull.Value ? null : b;
+            return Equals(a, b) || (a != null && b != null && a.ToString() == b.ToString());
         }
 
         /// <summary>
@@ -125,24 +185,6 @@ namespace CommonProcessLib.Control.DataGridViewControl
         }
 
         /// <summary>
-        /// 値が数値のコンボボックスの編集を確定できなかった場合（Mono の DataGridView は表示文字列を
-        /// 値の型に変えようとする）は、選んだ項目の値を入れる
-        /// </summary>
-        private void target_DataError(object sender, DataGridViewDataErrorEventArgs e)
-        {
-            ComboBox combo = dataGridView.EditingControl as ComboBox;
-            DataGridViewComboBoxCell cell = dataGridView.CurrentCell as DataGridViewComboBoxCell;
-            if ((e.Context & DataGridViewDataErrorContexts.Commit) != 0 && combo != null && combo.DataSource != null
-                && cell != null && cell.RowIndex == e.RowIndex && cell.ColumnIndex == e.ColumnIndex)
-            {
-                object value = combo.SelectedIndex >= 0 ? combo.SelectedValue : null;
-                e.ThrowException = false;
-                dataGridView.CancelEdit();
-                cell.Value = value;
-            }
-        }
-
-        /// <summary>
         /// DataSource を持つコンボボックスのセルは、値に対応する表示名を表示する
         /// </summary>
         private void target_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -161,15 +203,33 @@ namespace CommonProcessLib.Control.DataGridViewControl
 
         /// <summary>
         /// 新規入力用の行の編集が終わると、その行が確定されることがある（Mono の DataGridView は
-        /// 何も選ばなくても確定し、値には表示文字列が入る）。後でその行の値を直し、空なら除く
+        /// 何も選ばなくても確定し、確定中の値の変更の通知ではまだ行から値が読めない）。後で、確定した
+        /// 値をもう一度入れて変更を通知し直し、空の行は除く
         /// </summary>
         private void target_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             if (e.RowIndex >= 0 && e.RowIndex < dataGridView.Rows.Count && dataGridView.Rows[e.RowIndex].IsNewRow
                 && dataGridView.IsHandleCreated)
             {
-                dataGridView.BeginInvoke(new MethodInvoker(RemoveBlankRows));
+                int rowIndex = e.RowIndex;
+                int columnIndex = e.ColumnIndex;
+                dataGridView.BeginInvoke(new MethodInvoker(() => AfterNewRowEdit(rowIndex, columnIndex)));
             }
+        }
+
+        private void AfterNewRowEdit(int rowIndex, int columnIndex)
+        {
+            if (rowIndex < dataGridView.Rows.Count && !dataGridView.Rows[rowIndex].IsNewRow)
+            {
+                DataGridViewCell cell = dataGridView.Rows[rowIndex].Cells[columnIndex];
+                object value = cell.Value;
+                if (value != null && value != DBNull.Value && !(value is string))
+                {
+                    cell.Value = null;
+                    cell.Value = value;
+                }
+            }
+            RemoveBlankRows();
         }
 
         /// <summary>
@@ -342,8 +402,6 @@ namespace CommonProcessLib.Control.DataGridViewControl
             {
                 dataGridView.Rows[rowIndex].Cells[i].Value = values[i];
             }
-            // 行の追加で始まった編集（選択肢を設定する前のセルの編集コントロール）は捨てる
-            dataGridView.CancelEdit();
         }
 
         /// <summary>
