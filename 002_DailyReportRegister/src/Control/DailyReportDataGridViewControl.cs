@@ -642,6 +642,8 @@ namespace DailyReportRegister.Control
 			try
 			{
 				int lastIndex = base.Add(addData);
+				// 空の一覧への追加で、選択肢の無いうちに始まった編集は捨てる
+				target.CancelEdit();
 				// 作業指示No.(投入)退避用に現在値を保持
 				CellValidatingObject = addData[IDs.COLUMN_INDEX_EXECUTION];
 				target.Rows[target.Rows.Count - 1].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = CellValidatingObject;
