@@ -113,12 +113,12 @@ namespace Tests.P006
         /// </summary>
         protected void Edit(int row, string column, object value)
         {
-            if (Grid.Rows[row].IsNewRow)
-            {
-                Grid.Rows.Add();
-            }
             if (Grid.Columns[column] is DataGridViewComboBoxColumn)
             {
+                if (Grid.Rows[row].IsNewRow)
+                {
+                    Grid.Rows.Add();
+                }
                 Grid[column, row].Value = value;
                 Call("grid_CellEndEdit", Grid, new DataGridViewCellEventArgs(Grid.Columns[column].Index, row));
                 return;
@@ -127,6 +127,7 @@ namespace Tests.P006
             Grid.BeginEdit(true);
             Grid.EditingControl.Text = value.ToString();
             Grid.EndEdit();
+            Application.DoEvents();
         }
 
         /// <summary>

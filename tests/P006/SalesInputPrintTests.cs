@@ -108,6 +108,7 @@ namespace Tests.P006
             Open();
             Fill(new object[] { "試作品A", 3, 1000 }, new object[] { "試作品B", 2, 500 });
             Edit(0, "clm_Detail", 96501);
+            Edit(0, "clm_Unit", 1);
 
             var texts = Register(DialogResult.Yes, DialogResult.OK);
 
@@ -121,8 +122,8 @@ namespace Tests.P006
             Assert.Equal(new[] { "100-0001", "東京都千代田区1-1", "テストビル2F", "株式会社テスト商事 御中" },
                 Enumerable.Range(2, 4).Select(row => Text(sheet, 4, row)));
             Assert.Equal(new[] { "2026/10/10", "96501", "管理者", slip }, new[] { 36, 44, 53, 61 }.Select(col => Text(sheet, col, 5)));
-            Assert.Equal(new[] { "試作品A,設計", "3", "1000.00", "3000" },
-                new[] { 4, 33, 40, 50 }.Select(col => Text(sheet, col, 16).TrimStart('￥', '¥')));
+            Assert.Equal(new[] { "試作品A,設計", "3", "個", "1000.00", "3000" },
+                new[] { 4, 33, 37, 40, 50 }.Select(col => Text(sheet, col, 16).TrimStart('￥', '¥')));
             Assert.Equal("試作品B", Text(sheet, 4, 17));
             Assert.Equal(new[] { @"\ 4000", @"\ 400", @"\ 4400" }, new[] { 33, 46, 59 }.Select(col => Text(sheet, col, 34)));
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using CommonClassLib;
 using CommonClassLib.Db;
@@ -135,7 +136,7 @@ namespace SalesInput
             this.clm_ModelName = new DataGridViewTextBoxColumn { Name = "clm_ModelName", HeaderText = "品名", MaxInputLength = 100, Width = 200 };
             this.clm_Detail = new DataGridViewComboBoxColumn { Name = "clm_Detail", HeaderText = "詳細", DisplayMember = "Display", ValueMember = "Value", Width = 120 };
             this.clm_Quantity = new DataGridViewTextBoxColumn { Name = "clm_Quantity", HeaderText = "数量", MaxInputLength = 9, Width = 60 };
-            this.clm_Unit = new DataGridViewComboBoxColumn { Name = "clm_Unit", HeaderText = "単位", DisplayMember = "Display", ValueMember = "Value", Width = 60 };
+            this.clm_Unit = new DataGridViewComboBoxColumn { CellTemplate = new DisplayComboBoxCell(), Name = "clm_Unit", HeaderText = "単位", DisplayMember = "Display", ValueMember = "Value", Width = 60 };
             this.clm_UnitPrice = new DataGridViewTextBoxColumn { Name = "clm_UnitPrice", HeaderText = "単価", MaxInputLength = 15, Width = 100 };
             this.clm_Amount = new DataGridViewTextBoxColumn { Name = "clm_Amount", HeaderText = "金額", ReadOnly = true, Width = 100 };
             this.clm_Remarks = new DataGridViewTextBoxColumn { Name = "clm_Remarks", HeaderText = "備考", MaxInputLength = 200, Width = 150 };
@@ -185,6 +186,14 @@ namespace SalesInput
             this.grid.CellClick += new DataGridViewCellEventHandler(this.grid_CellClick);
             this.grid.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
             this.grid.CellEndEdit += new DataGridViewCellEventHandler(this.grid_CellEndEdit);
+            // Mono の DataGridView は新規行を CellEndEdit の後で確定するため、確定してから行の値を記録し直す
+            this.grid.CellEndEdit += (s, e) =>
+            {
+                if (this.grid.Rows[e.RowIndex].IsNewRow && this.grid.IsHandleCreated)
+                {
+                    this.grid.BeginInvoke(new MethodInvoker(() => { if (e.RowIndex < this.grid.Rows.Count) this.grid_CellEndEdit(s, e); }));
+                }
+            };
             this.grid.CellBeginEdit += new DataGridViewCellCancelEventHandler(this.grid_CellBeginEdit);
             this.tbx_CustomerCode.Validating += new System.ComponentModel.CancelEventHandler(this.tbx_CustomerCode_Validating);
             this.tbx_CustomerCode.Validated += new EventHandler(this.tbx_CustomerCode_Validated);
@@ -222,6 +231,21 @@ namespace SalesInput
             this.FormClosing += new FormClosingEventHandler(this.SalesInputForm_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
+        }
+
+        /// <summary>
+        /// 表示文字列（FormattedValue）を、値に対応する列の DataSource の表示名にするコンボボックスのセル
+        /// （Mono の DataGridViewComboBoxCell は値をそのまま返し、列の DataSource は後から作られるセルにしか渡らないため）
+        /// </summary>
+        private class DisplayComboBoxCell : DataGridViewComboBoxCell
+        {
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter,
+                System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+            {
+                DataTable table = ((DataGridViewComboBoxColumn)OwningColumn).DataSource as DataTable;
+                DataRow found = table == null || value == null ? null : table.Rows.Cast<DataRow>().FirstOrDefault(row => Convert.ToString(row[ValueMember]) == value.ToString());
+                return found != null ? found[DisplayMember] : base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
         }
 
         private static CustomDateTimePicker NewDatePicker()
