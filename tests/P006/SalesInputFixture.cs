@@ -109,25 +109,15 @@ namespace Tests.P006
         }
 
         /// <summary>
-        /// Types a value into a grid cell (a combo column gets its value picked).
+        /// Types a value into a grid cell (a combo column gets its value picked in the drop-down).
         /// </summary>
         protected void Edit(int row, string column, object value)
         {
-            if (Grid.Columns[column] is DataGridViewComboBoxColumn)
-            {
-                if (Grid.Rows[row].IsNewRow)
-                {
-                    Grid.Rows.Add();
-                }
-                Grid[column, row].Value = value;
-                Call("grid_CellEndEdit", Grid, new DataGridViewCellEventArgs(Grid.Columns[column].Index, row));
-                return;
-            }
             Grid.CurrentCell = Grid[column, row];
             Grid.BeginEdit(true);
-            Grid.EditingControl.Text = value.ToString();
-            Grid.EndEdit();
-            Application.DoEvents();
+            if (Grid.EditingControl is ComboBox combo) combo.SelectedValue = value;
+            else Grid.EditingControl.Text = value.ToString();
+            Dialogs.Answer(() => { Grid.EndEdit(); Application.DoEvents(); });
         }
 
         /// <summary>

@@ -134,7 +134,7 @@ namespace SalesInput
             // 明細
             this.clm_InstructionsNumber = new DataGridViewTextBoxColumn { Name = "clm_InstructionsNumber", HeaderText = "指示書番号", MaxInputLength = 9, Width = 90 };
             this.clm_ModelName = new DataGridViewTextBoxColumn { Name = "clm_ModelName", HeaderText = "品名", MaxInputLength = 100, Width = 200 };
-            this.clm_Detail = new DataGridViewComboBoxColumn { Name = "clm_Detail", HeaderText = "詳細", DisplayMember = "Display", ValueMember = "Value", Width = 120 };
+            this.clm_Detail = new DataGridViewComboBoxColumn { CellTemplate = new DisplayComboBoxCell(), Name = "clm_Detail", HeaderText = "詳細", DisplayMember = "Display", ValueMember = "Value", Width = 120 };
             this.clm_Quantity = new DataGridViewTextBoxColumn { Name = "clm_Quantity", HeaderText = "数量", MaxInputLength = 9, Width = 60 };
             this.clm_Unit = new DataGridViewComboBoxColumn { CellTemplate = new DisplayComboBoxCell(), Name = "clm_Unit", HeaderText = "単位", DisplayMember = "Display", ValueMember = "Value", Width = 60 };
             this.clm_UnitPrice = new DataGridViewTextBoxColumn { Name = "clm_UnitPrice", HeaderText = "単価", MaxInputLength = 15, Width = 100 };
@@ -235,10 +235,25 @@ namespace SalesInput
 
         /// <summary>
         /// 表示文字列（FormattedValue）を、値に対応する列の DataSource の表示名にするコンボボックスのセル
-        /// （Mono の DataGridViewComboBoxCell は値をそのまま返し、列の DataSource は後から作られるセルにしか渡らないため）
+        /// （Mono の DataGridViewComboBoxCell は値をそのまま返し、列の DataSource は後から作られるセルにしか渡らないため）。
+        /// DataSource の無いセルは列の DataSource を使い、選んだ表示名は値に戻す
         /// </summary>
         private class DisplayComboBoxCell : DataGridViewComboBoxCell
         {
+            public override object DataSource
+            {
+                get { return base.DataSource ?? (OwningRow != null && OwningColumn is DataGridViewComboBoxColumn column ? column.DataSource : null); }
+                set { base.DataSource = value; }
+            }
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle,
+                System.ComponentModel.TypeConverter formattedValueTypeConverter, System.ComponentModel.TypeConverter valueTypeConverter)
+            {
+                DataTable table = DataSource as DataTable;
+                DataRow found = table == null ? null : table.Rows.Cast<DataRow>().FirstOrDefault(row => Convert.ToString(row[DisplayMember]) == Convert.ToString(formattedValue));
+                return found != null ? found[ValueMember] : formattedValue;
+            }
+
             protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, System.ComponentModel.TypeConverter valueTypeConverter,
                 System.ComponentModel.TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
             {
