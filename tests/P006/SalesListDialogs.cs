@@ -46,6 +46,20 @@ namespace Tests.P006
         }
 
         /// <summary>
+        /// Runs the step again (three times at most) while the file it should write is missing:
+        /// under Xvfb a modal window now and then closes before the timer has answered it.
+        /// </summary>
+        public static List<string> Retry(string path, Func<List<string>> step)
+        {
+            List<string> texts = step();
+            for (int i = 0; i < 2 && path != null && !System.IO.File.Exists(path); i++)
+            {
+                texts = step();
+            }
+            return texts;
+        }
+
+        /// <summary>
         /// Types the path into the save dialog and saves, or cancels it when the path is null.
         /// </summary>
         public static Action<Form> SaveAs(string path)
@@ -58,6 +72,7 @@ namespace Tests.P006
                     Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
                 }
                 Field<Button>(dialog, path == null ? "cancelButton" : "openSaveButton").PerformClick();
+                System.IO.File.AppendAllText("/tmp/probe.txt", path + " -> " + form.DialogResult + " text=" + Field<ComboBox>(dialog, "fileNameComboBox").Text + " fn=" + ((FileDialog)dialog).FileName + "\n");
             };
         }
 

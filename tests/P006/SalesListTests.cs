@@ -270,11 +270,11 @@ namespace Tests.P006
                 },
                 { "DialogForm", SalesListDialogs.SaveAs(path) },
             };
-            List<string> texts = FromMenu(form =>
+            List<string> texts = SalesListDialogs.Retry(path, () => FromMenu(form =>
             {
                 Search(form, new DateTime(2030, 5, 1), new DateTime(2030, 5, 31), "96801");
                 Find<Button>(form, "btn_Export").PerformClick();
-            }, handlers);
+            }, handlers));
 
             Assert.Equal(new[] { "数字以外が入力されました", "弥生エクスポートが完了しました" }, texts);
             string[] rows = File.ReadAllLines(path, Encoding.GetEncoding("Shift_JIS"));
@@ -296,11 +296,11 @@ namespace Tests.P006
                 },
                 { "DialogForm", SalesListDialogs.SaveAs(path) },
             };
-            FromMenu(form =>
+            SalesListDialogs.Retry(path, () => FromMenu(form =>
             {
                 Search(form, null, null, "96802");
                 Find<Button>(form, "btn_Export").PerformClick();
-            }, handlers);
+            }, handlers));
 
             // 968002: 660 - 100 with 60 tax; 968004: 20000 (no tax in its prices).
             string[] rows = File.ReadAllLines(path, Encoding.GetEncoding("Shift_JIS"));

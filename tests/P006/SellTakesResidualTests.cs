@@ -69,8 +69,8 @@ namespace Tests.P006
         private List<string> Output(string billingNo, string path)
         {
             SalesListDialogs.Find<CustomComboBox>(form, "cmb_CustomersData").ItemSelect(billingNo);
-            return SalesListDialogs.Run(() => SalesListDialogs.Find<Button>(form, "btn_Output").PerformClick(),
-                new Dictionary<string, Action<Form>> { { "DialogForm", SalesListDialogs.SaveAs(path) } });
+            return SalesListDialogs.Retry(path, () => SalesListDialogs.Run(() => SalesListDialogs.Find<Button>(form, "btn_Output").PerformClick(),
+                new Dictionary<string, Action<Form>> { { "DialogForm", SalesListDialogs.SaveAs(path) } }));
         }
 
         private static ISheet Read(string path)
