@@ -69,8 +69,18 @@ namespace Tests.P006
         private List<string> Output(string billingNo, string path)
         {
             SalesListDialogs.Find<CustomComboBox>(form, "cmb_CustomersData").ItemSelect(billingNo);
-            return SalesListDialogs.Retry(path, () => SalesListDialogs.Run(() => SalesListDialogs.Find<Button>(form, "btn_Output").PerformClick(),
+            return SalesListDialogs.Retry(path, () => SalesListDialogs.Run(() => Click("btn_Output"),
                 new Dictionary<string, Action<Form>> { { "DialogForm", SalesListDialogs.SaveAs(path) } }));
+        }
+
+        /// <summary>
+        /// Runs the button's Click handler as a press does (also while a window that another
+        /// test left behind keeps this one disabled).
+        /// </summary>
+        private void Click(string button)
+        {
+            typeof(SellTakesResidualForm).GetMethod(button + "_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(form, new object[] { SalesListDialogs.Find<Button>(form, button), EventArgs.Empty });
         }
 
         private static ISheet Read(string path)
