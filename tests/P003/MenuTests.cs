@@ -26,9 +26,7 @@ namespace Tests.P003
             foreach (var screen in screens)
             {
                 bool modal = false;
-                var texts = new List<string>();
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                Dialogs.Run(() => Screen.Find<Button>(menu, screen.Key).PerformClick(), 50, texts =>
                 {
                     Form shown = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType() == screen.Value && f.Visible);
                     if (shown != null && !modal)
@@ -37,10 +35,7 @@ namespace Tests.P003
                         shown.BeginInvoke((Action)shown.Close);
                     }
                     Dialogs.CloseOpenBoxes(texts, new[] { DialogResult.Yes });
-                };
-                timer.Start();
-                Screen.Find<Button>(menu, screen.Key).PerformClick();
-                timer.Stop();
+                });
                 Assert.True(modal, screen.Key);
                 Assert.True(menu.Visible);
             }

@@ -49,9 +49,7 @@ namespace Tests.P003
         /// </summary>
         public static List<string> Choose(Action action, string path)
         {
-            var texts = new List<string>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            return Dialogs.Run(action, 50, texts =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
                 {
@@ -69,18 +67,7 @@ namespace Tests.P003
                     }
                 }
                 Dialogs.CloseOpenBoxes(texts, new DialogResult[0]);
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return texts;
+            });
         }
     }
 }

@@ -248,25 +248,14 @@ namespace Tests.P003
             TestEnvironment.Sql("INSERT INTO 見積明細テーブル (見積番号, グループ番号, シーケンス番号, 品名, 詳細, 数量, 単位, 単価) "
                 + "VALUES ('P003-Q1', 1, 1, 'A', 0, 3, 1, 100), ('P003-Q1', 1, 2, 'B', 0, 2, 1, 50)");
 
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Dialogs.Run(() => C<Button>("btn_QuoteListScreen").PerformClick(), 50, texts =>
             {
                 QuoteDataReferenceForm list = Application.OpenForms.OfType<QuoteDataReferenceForm>().FirstOrDefault(f => f.Visible);
                 if (list == null) return;
                 DataGridView grid = list.Controls.OfType<DataGridView>().Single();
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[0].Value == "P003-Q1").Cells[0];
                 list.Controls.OfType<Button>().Single(b => b.Text == "選択").PerformClick();
-            };
-            timer.Start();
-            try
-            {
-                C<Button>("btn_QuoteListScreen").PerformClick();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
+            });
 
             Assert.Equal(new[] { "P003-Q1", "P003見積品", "P003見積得意先", "P003営業", "400" },
                          new[] { "txtEstimation", "txtJobName", "cmbClient", "cmbOperate", "txtEstimationPrize" }.Select(n => C<Control>(n).Text));

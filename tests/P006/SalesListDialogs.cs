@@ -16,10 +16,8 @@ namespace Tests.P006
     {
         public static List<string> Run(Action action, Dictionary<string, Action<Form>> handlers, params DialogResult[] answers)
         {
-            var texts = new List<string>();
             var handled = new HashSet<Form>();
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            return Dialogs.Run(action, 50, texts =>
             {
                 Dialogs.CloseOpenBoxes(texts, answers);
                 foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
@@ -31,18 +29,7 @@ namespace Tests.P006
                     // answering what the handler opens.
                     form.BeginInvoke(handler, form);
                 }
-            };
-            timer.Start();
-            try
-            {
-                action();
-            }
-            finally
-            {
-                timer.Stop();
-                timer.Dispose();
-            }
-            return texts;
+            });
         }
 
         /// <summary>

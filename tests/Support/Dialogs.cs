@@ -17,9 +17,18 @@ namespace Tests.Support
         /// </summary>
         public static List<string> Answer(Action action, params DialogResult[] answers)
         {
+            return Run(action, 30, texts => CloseOpenBoxes(texts, answers));
+        }
+
+        /// <summary>
+        /// Runs the action on this thread while a timer calls onTick every interval ms, with the
+        /// list that collects the message box texts. Returns that list.
+        /// </summary>
+        public static List<string> Run(Action action, int interval, Action<List<string>> onTick)
+        {
             var texts = new List<string>();
-            var timer = new Timer { Interval = 30 };
-            timer.Tick += (s, e) => CloseOpenBoxes(texts, answers);
+            var timer = new Timer { Interval = interval };
+            timer.Tick += (s, e) => onTick(texts);
             timer.Start();
             try
             {
