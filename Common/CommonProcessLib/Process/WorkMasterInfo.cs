@@ -9,12 +9,12 @@ namespace CommonProcessLib.Process
     /// </summary>
     public static class WorkMasterInfo
     {
+        /// <summary>
+        /// 全工程（ProductionInfo.GetDatas と同じもの）
+        /// </summary>
         public static List<工程マスターTableDataSetType> GetDatas()
         {
-            using (var db = Globals.Accessor.Db.PostgreSQL.Open())
-            {
-                return db.Query<工程マスターTableDataSetType>("SELECT * FROM 工程マスター ORDER BY 工程id");
-            }
+            return ProductionInfo.GetDatas();
         }
 
         /// <summary>
