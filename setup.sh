@@ -1,5 +1,5 @@
 #!/bin/bash
-# Installs what the suite needs (Mono, Xvfb, PostgreSQL, Ghostscript), starts PostgreSQL and
+# Installs what the suite needs (Mono, Xvfb, PostgreSQL, Ghostscript, a Japanese font), starts PostgreSQL and
 # creates the database from db/schema.sql and db/sample.sql.
 set -e
 cd "$(dirname "$0")"
@@ -9,6 +9,8 @@ command -v mono >/dev/null || need="$need mono-devel"
 command -v xvfb-run >/dev/null || need="$need xvfb xauth"
 command -v pg_ctlcluster >/dev/null || need="$need postgresql"
 command -v gs >/dev/null || need="$need ghostscript"
+# Japanese glyphs for the MS UI Gothic / ＭＳ ゴシック that the screens ask for
+[ -e /usr/share/fonts/opentype/ipafont-gothic/ipag.ttf ] || need="$need fonts-ipafont-gothic"
 if [ -n "$need" ]; then
     apt-get update -q
     DEBIAN_FRONTEND=noninteractive apt-get install -y -q $need

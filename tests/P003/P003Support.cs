@@ -62,8 +62,14 @@ namespace Tests.P003
                     }
                     else if (dialog is FileDialog)
                     {
-                        f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                        f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+                        // The file's folder first: the folder the dialog starts in (its last folder, else
+                        // the home's Desktop) may not exist, and Open then only says so.
+                        ComboBox name = f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown);
+                        Button open = f.Controls.OfType<Button>().First(b => b.Text == "Open");
+                        name.Text = System.IO.Path.GetDirectoryName(path);
+                        open.PerformClick();
+                        name.Text = path;
+                        open.PerformClick();
                     }
                 }
                 Dialogs.CloseOpenBoxes(texts, new DialogResult[0]);
