@@ -168,8 +168,7 @@ namespace DailyReportOutput
                 // in the message box.
                 excelOutPut.SetIsCancel();
 
-                // The dialog closes at once, without waiting for the worker to see the flag.
-                Close();  
+                // The dialog stays until the worker has stopped: its finally closes it (formClose).
             }
            
             catch (Exception ex)

@@ -221,7 +221,7 @@ namespace Tests.P001
                 new List<CommonClassLib.Types.Db.Tables.PostgreSQL.社員マスターTableDataSetType> { CommonProcessLib.Process.StaffInfo.GetData(91001).Get社員() },
                 new CommonClassLib.Types.Range<DateTime> { Start = new DateTime(2024, 6, 10), End = new DateTime(2024, 6, 16) });
             FieldInfo exporter = typeof(DailyReportOutputProgressForm).GetField("excelOutPut", BindingFlags.Instance | BindingFlags.NonPublic);
-            bool clicked = false;
+            bool clicked = false, openAfterClick = false;
             // Runs after the dialog's own Shown handler has started the worker. The worker waits on
             // this (UI) thread at its first progress step, so the click lands during the output.
             progress.Shown += (s, e) =>
@@ -230,9 +230,13 @@ namespace Tests.P001
                 while (exporter.GetValue(progress) == null && DateTime.Now < until) Thread.Sleep(5);
                 clicked = exporter.GetValue(progress) != null;
                 Find<Button>(progress, "btnCancel").PerformClick();
+                openAfterClick = progress.Visible && progress.DialogResult == DialogResult.None;
             };
             Dialogs.Answer(() => progress.ShowDialog());
             Assert.True(clicked);
+            // The worker closes the dialog once it has stopped; 中止 closing it first made the
+            // worker's own close fail and end the program.
+            Assert.True(openAfterClick);
 
             DateTime limit = DateTime.Now.AddSeconds(30);
             while (texts.Count == 0 && DateTime.Now < limit)
