@@ -373,6 +373,8 @@ namespace WrkPln
                 wrkPlnDatas = AppendJobNames(wrkPlnDatas);
 
                 SetDataGridViewData(wrkPlnDatas);
+                // 行の追加中に始まった編集（空の編集値）を、どの行にも書き込まずに閉じる
+                WrkPlnGridView.CancelEdit();
                 WrkPlnGridView.CurrentCell = WrkPlnGridView.Rows[0].Cells[0];
                 string message2 = string.Format("データ登録が完了しました");
                 MessageBox.Show(message2, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk

@@ -167,7 +167,17 @@ namespace Tests.P004
             List<string> messages;
             var grid = Grid(Open(out messages));
 
-            Assert.Empty(Pick(grid, 0, 0, 94001));
+            // 工程 chosen and the 作業 cell clicked straight after: its drop-down lists that 工程's 作業 only
+            Assert.Empty(Dialogs.Answer(() =>
+            {
+                grid.CurrentCell = grid[0, 0];
+                grid.BeginEdit(true);
+                ((ComboBox)grid.EditingControl).SelectedValue = 94001;
+                grid.CurrentCell = grid[1, 0];
+                grid.BeginEdit(true);
+            }));
+            Assert.Equal(new[] { 1, 2, 3, 4 }, ((ComboBox)grid.EditingControl).Items.Cast<DataRowView>().Select(v => Convert.ToInt32(v[0])));
+            Application.DoEvents();
             Assert.Equal(new[] { 1, 2, 3, 4 }, ListIds(grid, 0, 1));
             Assert.Empty(Pick(grid, 0, 1, 1));
             Assert.Equal(new[] { 1, 2, int.MaxValue }, ListIds(grid, 0, 2).OrderBy(i => i));
@@ -218,17 +228,24 @@ namespace Tests.P004
             Pick(grid, 2, 0, 94002);
             Pick(grid, 2, 1, 1);
             Pick(grid, 2, 3, "C940(JobC2)");
+            // the next new row has its lists too
+            Pick(grid, 3, 0, 94001);
+            Pick(grid, 3, 1, 3);
 
             var texts = Click(form, "btnRegist", DialogResult.Yes, DialogResult.OK);
 
             Assert.Equal(new[] { "作業予定データを登録しますか？", "データ登録が完了しました" }, texts);
-            Assert.Equal(new[] { "1:94001/1/1/B940/", "2:94001/2///94001", "3:94002/1//C940/" }, Saved());
-            Assert.Equal(3, Rows(grid).Count);
+            var saved = new[] { "1:94001/1/1/B940/", "2:94001/2///94001", "3:94002/1//C940/", "4:94001/3///" };
+            Assert.Equal(saved, Saved());
+            // the reloaded plan shows every row as saved, so 登録 right after saves the same
+            Assert.Equal(new[] { "94001/1/1/B940(JobBB)/", "94001/2///94001", "94002/1//C940(JobC2)/", "94001/3///" }, Rows(grid));
+            Assert.Equal("データ登録が完了しました", Click(form, "btnRegist", DialogResult.Yes, DialogResult.OK).Last());
+            Assert.Equal(saved, Saved());
 
             // No at the confirmation saves nothing
             MenuClick(grid, 0, 2);
             Click(form, "btnRegist", DialogResult.No);
-            Assert.Equal(3, Saved().Count);
+            Assert.Equal(4, Saved().Count);
         }
 
         [Fact]

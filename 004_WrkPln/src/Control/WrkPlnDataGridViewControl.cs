@@ -72,6 +72,7 @@ namespace WrkPln.Control
             this.target.CellValidating += new DataGridViewCellValidatingEventHandler(target_CellValidating);
             this.target.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(target_EditingControlShowing);
             this.target.RowsAdded += new DataGridViewRowsAddedEventHandler(target_RowsAdded);
+            this.target.UserAddedRow += new DataGridViewRowEventHandler(target_UserAddedRow);
             this.target.UserDeletingRow += new DataGridViewRowCancelEventHandler(target_UserDeletingRow);
             this.target.CellEndEdit += new DataGridViewCellEventHandler(target_CellEndEdit);
             this.target.CellLeave += new DataGridViewCellEventHandler(target_CellLeave);
@@ -303,15 +304,26 @@ namespace WrkPln.Control
             {
                 DataGridViewRowsAddedEventArgs ee = (DataGridViewRowsAddedEventArgs)e;
 
-                // Always prepares the last row, whatever index the event gives, so this assumes
-                // rows are only added at the end.
-                SetDataTable(this.target.Rows.Count - 1);
+                // Prepares each row the event names.
+                for (int i = ee.RowIndex; i < ee.RowIndex + ee.RowCount; i++)
+                {
+                    SetDataTable(i);
+                }
             }
             catch (Exception Ex)
             {
                 MessageBox.Show(Ex.Message, Application.ProductName, MessageBoxButtons.OK,
                     MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
             }
+        }
+
+        /// <summary>
+        /// 新規入力用の行を使えるようにする（行の確定後に作られる新規入力用の行には、
+        /// Mono は RowsAdded を通知しない）
+        /// </summary>
+        private void target_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            SetDataTable(e.Row.Index);
         }
 
         /// <summary>
@@ -487,14 +499,21 @@ namespace WrkPln.Control
                     this.SetComboBoxCellAuto(RowIndex, StaticClass.IDX_作業ID);
 
                     string str = string.Empty;
+                    // A new-entry row's cell reads as empty until its edit is committed, so the
+                    // process chosen in its drop-down is taken from there.
+                    object process = dstCell.Value;
+                    if (process == null && this.target.CurrentCell == dstCell && dataGridViewComboBox != null)
+                    {
+                        process = dataGridViewComboBox.SelectedValue;
+                    }
                     // When the process is cleared, the work cell stays empty and unfiltered, and
                     // the lower columns keep their values.
-                    if (this.target.Rows[RowIndex].Cells[ColIndex].Value == null)
+                    if (process == null)
                     {
                         return;
                     }
 
-                    str = this.target.Rows[RowIndex].Cells[ColIndex].Value.ToString();
+                    str = process.ToString();
 
                     DataTable dt = (DataTable)changeWorkIdCell.DataSource;
                     // The value is inserted without quotes, so it must be numeric; for example
