@@ -188,10 +188,11 @@ namespace Tests.P002
             Pickup(form, "2020-02-03", "2020-02-03");
             DataGridView grid = Grid(form);
 
-            Menu(form, "削除", 1);
+            Key(form, Keys.Delete, 1);
+            Assert.Equal(2, grid.Rows.Count);
             Assert.Equal(Color.Gray, grid.Rows[1].DefaultCellStyle.BackColor);
             Assert.Equal(new[] { 92102 }, Control(form).DeleteBuffer);
-            Menu(form, "削除", 1);
+            Key(form, Keys.Delete, 1);
             Assert.Equal(0, Cell(form, 1, STATUS));
             Assert.Empty(Control(form).DeleteBuffer);
 
@@ -231,19 +232,23 @@ namespace Tests.P002
         public void Split_ReplacesAnEntryByItsPieces()
         {
             AddReport(92101, 92001, 2, "N92A", "2020-02-03 09:00", "2020-02-03 12:00");
+            AddReport(92102, 92001, 1, null, "2020-02-03 12:00", "2020-02-03 13:00");
             var form = Open();
             Pickup(form, "2020-02-03", "2020-02-03");
+            // the menu splits the row whose header was clicked, not the row of the current cell
+            Grid(form).CurrentCell = Grid(form)[0, 1];
 
             var texts = WithDialog<SpritForm>(() => Menu(form, "分割", 0), dialog =>
             {
                 DataGridView pieces = Field<DataGridView>(dialog, "gridSprit");
+                if (!Equals(pieces.Rows[0].Cells[0].Value, "N92A(JobA)")) { dialog.Close(); return; } // another entry
                 pieces.Rows[0].Cells[1].Value = "2020/02/03 10:30";
                 pieces.Rows.Add("N92B(JobB)", "2020/02/03 12:00");
                 Field<Button>(dialog, "btnOK").PerformClick();
             });
             Assert.Empty(texts);
             Assert.Equal(1, Cell(form, 0, STATUS));
-            Assert.Equal(new object[] { "92101", null, null }, Ids(form));
+            Assert.Equal(new object[] { "92101", null, null, "92102" }, Ids(form));
             Assert.Equal(new object[] { "N92A(JobA)", "2020/02/03 09:00", "2020/02/03 10:30" },
                 new[] { Cell(form, 1, ORDER), Cell(form, 1, START), Cell(form, 1, END) });
             Assert.Equal(new object[] { "N92B(JobB)", "2020/02/03 10:30", "2020/02/03 12:00" },

@@ -8,6 +8,7 @@ using CommonControlsLib.Controls;
 using DailyReportRegister;
 using DailyReportRegister.Control;
 using Tests.Support;
+using Xunit;
 
 namespace Tests.P002
 {
@@ -140,25 +141,25 @@ namespace Tests.P002
         }
 
         /// <summary>
-        /// Clicks one item of the grid's row-header menu (コピー, ペースト, 削除, 分割) for the given rows.
+        /// Right-clicks the row's header as the grid receives the mouse, and clicks one item of the
+        /// menu that opens there (コピー, ペースト, 削除, 分割).
         /// </summary>
-        protected static List<string> Menu(Form form, string item, params int[] rows)
+        protected static List<string> Menu(Form form, string item, int row)
         {
-            DataGridView grid = Grid(form);
-            grid.ClearSelection();
-            foreach (int row in rows)
-            {
-                grid.Rows[row].Selected = true;
-            }
-            if (rows.Length > 0)
-            {
-                grid.CurrentCell = grid.Rows[rows[0]].Cells[0];
-                grid.Rows[rows[0]].Selected = true;
-            }
             ContextMenuStrip menu = Field<ContextMenuStrip>(form, "dgvRowsHeaderMenu");
-            typeof(ToolStripDropDown).GetMethod("OnOpened", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(menu, new object[] { EventArgs.Empty });
+            GridInput.ClickRowHeader(Grid(form), row, MouseButtons.Right);
+            Assert.True(menu.Visible);
             ToolStripItem menuItem = menu.Items.Cast<ToolStripItem>().Single(i => i.Text == item);
-            return Dialogs.Answer(() => menuItem.PerformClick());
+            return Dialogs.Answer(() => { menuItem.PerformClick(); menu.Close(); });
+        }
+
+        /// <summary>
+        /// Selects the row by a click on its header and presses the key, as the grid receives them.
+        /// </summary>
+        protected static List<string> Key(Form form, Keys key, int row)
+        {
+            GridInput.ClickRowHeader(Grid(form), row, MouseButtons.Left);
+            return Dialogs.Answer(() => GridInput.Press(Grid(form), key));
         }
 
         /// <summary>

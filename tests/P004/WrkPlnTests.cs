@@ -124,6 +124,28 @@ namespace Tests.P004
             Application.DoEvents();
         }
 
+        /// <summary>
+        /// Selects the row by a click on its header and presses Delete, as the grid receives them.
+        /// </summary>
+        private static void PressDelete(DataGridView grid, int row)
+        {
+            GridInput.ClickRowHeader(grid, row, MouseButtons.Left);
+            Dialogs.Answer(() => GridInput.Press(grid, Keys.Delete));
+        }
+
+        /// <summary>
+        /// Right-clicks the row's header as the grid receives the mouse and clicks an item of the menu that opens.
+        /// </summary>
+        private static void HeaderMenuClick(DataGridView grid, int row, int item)
+        {
+            ContextMenuStrip menu = grid.Rows[row].HeaderCell.ContextMenuStrip;
+            GridInput.ClickRowHeader(grid, row, MouseButtons.Right);
+            Assert.True(menu.Visible);
+            menu.Items[item].PerformClick();
+            menu.Close();
+            Application.DoEvents();
+        }
+
         private static List<string> Rows(DataGridView grid)
         {
             return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow)
@@ -274,10 +296,10 @@ namespace Tests.P004
             var form = Open(out messages);
             var grid = Grid(form);
 
-            MenuClick(grid, 0, 2);
-            MenuClick(grid, 1, 2);
-            Assert.Equal(Color.Gray, grid.Rows[1].DefaultCellStyle.BackColor);
-            MenuClick(grid, 0, 2);
+            PressDelete(grid, 0);
+            HeaderMenuClick(grid, 1, 2);
+            Assert.Equal(new[] { Color.Gray, Color.Gray }, new[] { grid.Rows[0].DefaultCellStyle.BackColor, grid.Rows[1].DefaultCellStyle.BackColor });
+            PressDelete(grid, 0);
             Assert.Equal(Color.Empty, grid.Rows[0].DefaultCellStyle.BackColor);
             Assert.Equal(3, Rows(grid).Count);
 

@@ -239,10 +239,17 @@ namespace Tests.P006
             Fill(new object[] { "試作品A", 1, 1000 }, new object[] { "試作品B", 1, 500 });
             Edit(0, "clm_InstructionsNumber", "S96501");
             Edit(0, "clm_Detail", 96501);
+            Edit(2, "clm_ModelName", "試作品C");
 
-            DataGridViewRow row = Grid.Rows[0];
-            Call("grid_UserDeletingRow", Grid, new DataGridViewRowCancelEventArgs(row));
-            Grid.Rows.Remove(row);
+            // Delete on a line selected by its header, as the grid receives them: an incomplete
+            // line and a line with sales records go, the totals follow.
+            foreach (int row in new[] { 2, 0 })
+            {
+                GridInput.ClickRowHeader(Grid, row, MouseButtons.Left);
+                Assert.Empty(Dialogs.Answer(() => GridInput.Press(Grid, Keys.Delete)));
+            }
+            Assert.Equal(new object[] { "試作品B" }, Grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => r.Cells["clm_ModelName"].Value));
+            Assert.Equal(@"\ 550", Get<TextBox>("tbx_TotalAmount").Text);
             var texts = Register(DialogResult.No, DialogResult.OK);
 
             Assert.Equal("登録が完了しました", texts.Last());

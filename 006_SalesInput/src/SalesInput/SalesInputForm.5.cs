@@ -185,6 +185,19 @@ namespace SalesInput
             this.grid.CellFormatting += new DataGridViewCellFormattingEventHandler(this.grid_CellFormatting);
             this.grid.CellClick += new DataGridViewCellEventHandler(this.grid_CellClick);
             this.grid.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
+            // Mono の DataGridView は UserDeletingRow を通知せずに選択行を消すため、Delete では一覧自身には消させず、
+            // 下の行から通知して、取り消されなかった行を消す
+            this.grid.AllowUserToDeleteRows = false;
+            this.grid.KeyDown += (s, e) =>
+            {
+                if (e.KeyData != Keys.Delete) return;
+                foreach (DataGridViewRow row in this.grid.SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).OrderByDescending(r => r.Index).ToList())
+                {
+                    var args = new DataGridViewRowCancelEventArgs(row);
+                    this.grid_UserDeletingRow(this.grid, args);
+                    if (!args.Cancel) this.grid.Rows.Remove(row);
+                }
+            };
             this.grid.CellEndEdit += new DataGridViewCellEventHandler(this.grid_CellEndEdit);
             // Mono の DataGridView は新規行を CellEndEdit の後で確定するため、確定してから行の値を記録し直す
             this.grid.CellEndEdit += (s, e) =>

@@ -40,6 +40,11 @@ namespace CommonProcessLib.Control.DataGridViewControl
         protected List<int> deleteBuffer = new List<int>();
 
         /// <summary>
+        /// Delete で選択行を消せるか（一覧の AllowUserToDeleteRows。一覧自身には消させない）
+        /// </summary>
+        private bool allowUserToDeleteRows;
+
+        /// <summary>
         /// 新しいオブジェクトを作成する
         /// </summary>
         /// <param name="target">操作する一覧</param>
@@ -53,6 +58,10 @@ namespace CommonProcessLib.Control.DataGridViewControl
             {
                 dataGridView.KeyDown += new KeyEventHandler(target_KeyDown);
             }
+            allowUserToDeleteRows = dataGridView.AllowUserToDeleteRows;
+            dataGridView.AllowUserToDeleteRows = false;
+            dataGridView.KeyDown += new KeyEventHandler(target_DeleteKeyDown);
+            dataGridView.MouseUp += new MouseEventHandler(target_MouseUp);
             dataGridView.CellValueChanged += new DataGridViewCellEventHandler(target_CellValueChanged);
             dataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(target_CellFormatting);
             dataGridView.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(target_EditingControlShowing);
@@ -278,6 +287,54 @@ namespace CommonProcessLib.Control.DataGridViewControl
                 }
                 e.Handled = true;
             }
+        }
+
+        /// <summary>
+        /// Delete：選択行ごとに UserDeletingRow を通知し、取り消されなかった行を消して UserDeletedRow を通知する
+        /// （Mono の DataGridView は通知せずに選択行を消すため、一覧自身には消させない）
+        /// </summary>
+        private void target_DeleteKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyData != Keys.Delete || !allowUserToDeleteRows)
+            {
+                return;
+            }
+            foreach (DataGridViewRow row in dataGridView.SelectedRows.Cast<DataGridViewRow>()
+                .Where(row => !row.IsNewRow).OrderByDescending(row => row.Index).ToList())
+            {
+                DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(row);
+                RaiseGridEvent("OnUserDeletingRow", args);
+                if (!args.Cancel)
+                {
+                    dataGridView.Rows.Remove(row);
+                    RaiseGridEvent("OnUserDeletedRow", new DataGridViewRowEventArgs(row));
+                }
+            }
+        }
+
+        private void RaiseGridEvent(string method, EventArgs e)
+        {
+            typeof(DataGridView).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                .Invoke(dataGridView, new object[] { e });
+        }
+
+        /// <summary>
+        /// 行ヘッダーの右クリック：その行を現在の行にして、行ヘッダーのメニューを出す
+        /// （Mono の DataGridView は行ヘッダーの ContextMenuStrip を出さないため）
+        /// </summary>
+        private void target_MouseUp(object sender, MouseEventArgs e)
+        {
+            DataGridView.HitTestInfo hit = dataGridView.HitTest(e.X, e.Y);
+            if (e.Button != MouseButtons.Right || hit.Type != DataGridViewHitTestType.RowHeader
+                || dataGridView.Rows[hit.RowIndex].HeaderCell.ContextMenuStrip == null)
+            {
+                return;
+            }
+            DataGridViewRow row = dataGridView.Rows[hit.RowIndex];
+            dataGridView.CurrentCell = row.Cells[dataGridView.CurrentCell != null ? dataGridView.CurrentCell.ColumnIndex
+                : dataGridView.Columns.GetFirstColumn(DataGridViewElementStates.Visible).Index];
+            row.Selected = true;
+            row.HeaderCell.ContextMenuStrip.Show(dataGridView, e.Location);
         }
 
         /// <summary>
