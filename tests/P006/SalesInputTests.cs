@@ -87,13 +87,18 @@ namespace Tests.P006
             Assert.Equal(new DateTime(2026, 11, 30), Get<CommonControlsLib.Controls.CustomDateTimePicker>("dtp_DatePayment").Value);
             Assert.Equal(@"\ 4,400", Get<TextBox>("tbx_TotalAmount").Text);
 
+            // The second billing address typed as its number (締日1 0: billed on the document date).
+            Get<TextBox>("txb_Billing").Text = "96502";
+            Call("txb_Billing_Validating", null, new System.ComponentModel.CancelEventArgs());
+            Assert.Equal("96502", Combo("cmb_Billing").SelectedItem.Id);
+
             var texts = Register(DialogResult.No, DialogResult.OK);
 
             Assert.Equal(new[] { "納品書を出力しますか？", "登録が完了しました" }, texts);
             Assert.True(form.IsDisposed);
             int slip = int.Parse(Get<TextBox>("tbx_SlipNum").Text);
-            Assert.Equal(1L, Scalar("SELECT count(*) FROM 売上管理テーブル WHERE 伝票番号 = @p0 AND 顧客id = 96501 AND 請求先no = 96501" +
-                " AND 営業担当id = 1 AND 入力社員id = 1 AND 請求flag = 0 AND 請求日 = '2026-10-20' AND 通貨flag = 0", slip));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM 売上管理テーブル WHERE 伝票番号 = @p0 AND 顧客id = 96501 AND 請求先no = 96502" +
+                " AND 営業担当id = 1 AND 入力社員id = 1 AND 請求flag = 0 AND 請求日 = '2026-10-10' AND 通貨flag = 0", slip));
             Assert.Equal("試作品A,3,1,1000,1100,S96501|試作品B,2,0,500,550,", Scalar(
                 "SELECT string_agg(concat_ws(',', 品名, 数量, 単位, 単価, 単価消費税, 指示書no), '|' ORDER BY 詳細番号) FROM 売上明細テーブル WHERE 伝票番号 = @p0", slip));
             Assert.Equal("3,設計,2,3,1000", Scalar("SELECT concat_ws(',', d.工程no, d.工程, d.工程詳細no, d.数量, d.アットマーク) FROM 売上マスター m" +
@@ -206,6 +211,26 @@ namespace Tests.P006
             Assert.Equal("数量の1行目が入力されていません", register());
 
             Assert.Equal(0L, Scalar("SELECT count(*) FROM 売上管理テーブル WHERE 顧客id = 96501"));
+
+            // A save that fails (the line's 売上項目 is gone) keeps the screen, shown as PayMaster
+            // shows it, with its input: once the item is back, the same input is saved.
+            Set("_isClose", true);
+            form.Close();
+            int tries = 0;
+            var texts = WhileOpen<SalesInputForm>(() => new SalesInputForm().ShowDialog(), "btn_Registration", 2, f =>
+            {
+                form = f;
+                if (tries++ == 0)
+                {
+                    Fill(new object[] { "試作品A", 1, 1000 });
+                    Edit(0, "clm_InstructionsNumber", "S96501");
+                    Edit(0, "clm_Detail", 96501);
+                    TestEnvironment.Sql("DELETE FROM 売上項目マスター WHERE 売上項目id = 96501");
+                }
+                else TestEnvironment.Sql("INSERT INTO 売上項目マスター VALUES (96501, '設計', 3, '設計', 2, '3D設計')");
+            }, DialogResult.No, DialogResult.OK, DialogResult.No, DialogResult.OK);
+            Assert.Equal(new[] { "納品書を出力しますか？", "There is no row at position 0.", "納品書を出力しますか？", "登録が完了しました" }, texts);
+            Assert.Equal("試作品A", Scalar("SELECT string_agg(品名, ',') FROM 売上明細テーブル WHERE 伝票番号 = @p0", int.Parse(Get<TextBox>("tbx_SlipNum").Text)));
         }
 
         [Fact]

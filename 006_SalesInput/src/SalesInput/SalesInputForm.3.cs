@@ -182,7 +182,6 @@ namespace SalesInput
                     if (item.Id.Equals(txb_Billing.Text))
                     {
                         cmb_Billing.ItemSelect(item.Id);
-                        cmb_Billing.ItemSelect(tbx_CustomerCode.Text);
                         isSearch = true;
 
                         // Record first, then dates and tax, for the same reason as in

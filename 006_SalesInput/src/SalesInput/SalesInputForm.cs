@@ -119,10 +119,6 @@ namespace SalesInput
 
                 dataBase = new CommonClassLib.Db.DBAccess(CommonClassLib.Globals.InitParam);
                 dataBase.Connect();
-                // The dialog result and close flag are set before the transaction. If saving
-                // fails, the catch block resets _isClose, but DialogResult stays OK.
-                _isClose = true;
-                this.DialogResult = DialogResult.OK;
                 
                 dataBase.Transaction();
                 // A slip number is allocated only for a new slip, and it is shown in the text box
@@ -352,6 +348,8 @@ namespace SalesInput
                 // Nothing is committed until every table has been written, so a failure at any
                 // step rolls back the slip, its lines and the sales records together.
                 dataBase.Commit();
+                _isClose = true;
+                this.DialogResult = DialogResult.OK;
 
                 System.Windows.Forms.MessageBox.Show("登録が完了しました", System.Windows.Forms.Application.ProductName);
 
