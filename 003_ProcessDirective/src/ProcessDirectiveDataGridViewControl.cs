@@ -21,10 +21,23 @@ namespace ProcessDirective
             target.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(target_EditingControlShowing);
             target.CellValidating += new DataGridViewCellValidatingEventHandler(target_CellValidating);
             target.RowsAdded += new DataGridViewRowsAddedEventHandler(target_RowsAdded);
+            target.UserAddedRow += new DataGridViewRowEventHandler(target_UserAddedRow);
         }
 
         /// <summary>
-        /// 追加された行（新規入力用の行も）のコンボボックスに選択肢を設定する
+        /// ユーザーが入る新規入力用の行のコンボボックスに選択肢を設定する（Mono の DataGridView は
+        /// 新規入力用の行を RowsAdded なしで作る）
+        /// </summary>
+        private void target_UserAddedRow(object sender, DataGridViewRowEventArgs e)
+        {
+            if (dataGridView.Tag == this)
+            {
+                SetDataTable(e.Row.Index);
+            }
+        }
+
+        /// <summary>
+        /// 追加された行のコンボボックスに選択肢を設定する
         /// </summary>
         private void target_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
         {

@@ -895,10 +895,11 @@ namespace ProcessDirective
         private void dgvPartsInfo_UserDeletedRow(object sender, DataGridViewRowEventArgs e)
         {
             // After a row is deleted, the rest are renumbered so that the numbers in column 1 stay
-            // consecutive from 1.
-            for (int i = 0; i < this.dgvPartsInfo.RowCount; i++)
+            // consecutive from 1. The input row gets no number, and a cancelled input row (Mono raises
+            // this event for it) deletes nothing: a number would keep a blank row as a part.
+            for (int i = 0; i < this.dgvPartsInfo.RowCount && !e.Row.IsNewRow; i++)
             {
-                this.dgvPartsInfo.Rows[i].Cells[1].Value = i + 1;
+                if (!this.dgvPartsInfo.Rows[i].IsNewRow) this.dgvPartsInfo.Rows[i].Cells[1].Value = i + 1;
             }
         }
     }

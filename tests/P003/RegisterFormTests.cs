@@ -105,14 +105,39 @@ namespace Tests.P003
         }
 
         /// <summary>
-        /// Types text into a grid cell as a user does.
+        /// Types text into a grid cell as a user does: the keys go to the editing box (a drop-down
+        /// combo's own text box), then Tab.
         /// </summary>
         private void Type(int row, int column, string text)
         {
             Grid.CurrentCell = Grid.Rows[row].Cells[column];
             Grid.BeginEdit(false);
-            Grid.EditingControl.Text = text;
-            Grid.EndEdit();
+            Control box = Grid.EditingControl is ComboBox
+                ? (Control)typeof(ComboBox).GetField("textbox_ctrl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Grid.EditingControl)
+                : Grid.EditingControl;
+            foreach (char c in text)
+            {
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(box, new object[] { Message.Create(box.Handle, 0x0102 /* WM_CHAR */, (IntPtr)c, IntPtr.Zero) });
+            }
+            Tab();
+        }
+
+        /// <summary>
+        /// Picks a name from a grid cell's drop-down list, then Tab.
+        /// </summary>
+        private void Pick(int row, int column, string name)
+        {
+            Grid.CurrentCell = Grid.Rows[row].Cells[column];
+            Grid.BeginEdit(false);
+            Select((ComboBox)Grid.EditingControl, name);
+            Tab();
+        }
+
+        private void Tab()
+        {
+            typeof(DataGridView).GetMethod("ProcessDialogKey", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { Keys.Tab });
+            Application.DoEvents();
         }
 
         private List<string> Search(string number)
@@ -204,8 +229,12 @@ namespace Tests.P003
             C<ComboBox>("cmbPrcInfo").Text = "P3R新工程";
             C<TextBox>("txtEstimation").Text = "P3R-Q1";
             AddPart(null, "1", "部品X", "", "3", "93101", "93101", null, null, null);
-            AddPart(null, "2", "部品Y", "", "", null, null, null, null, null);
+            // two lines the user adds: a new name and a listed one typed, a listed one picked
+            Type(1, 2, "部品Y");
             Type(1, 5, "P3R新材質");
+            Type(1, 7, "P3R表面処理");
+            Type(2, 2, "部品Z");
+            Pick(2, 8, "P3R塗装仕様");
 
             Assert.Equal(new[] { "データ登録が完了しました" }, Screen.Click(form, "btnRegist"));
 
@@ -220,9 +249,12 @@ namespace Tests.P003
             Assert.Equal(Scalar("SELECT 入手資料id FROM 入手資料マスター WHERE 入手資料名 = 'P3R新資料'"), Scalar("SELECT 入手資料id2 FROM 業務マスター WHERE 指示書no = '999310101'"));
             Assert.Equal(Scalar("SELECT 工程概要id FROM 工程概要マスター WHERE 工程概要名 = 'P3R新工程'"), Scalar("SELECT 工程概要id1 FROM 業務マスター WHERE 指示書no = '999310101'"));
             string parts = "FROM 業務詳細マスター WHERE 業務id = (SELECT 業務id FROM 業務マスター WHERE 指示書no = '999310101')";
-            Assert.Equal(2L, Scalar("SELECT count(*) " + parts));
+            Assert.Equal(3L, Scalar("SELECT count(*) " + parts));
             Assert.Equal("93101", Scalar("SELECT 材質硬度id " + parts + " AND 部品名称 = '部品X' AND 個数 = 3 AND 色id = '93101' AND 表面処理id IS NULL"));
-            Assert.Equal(Scalar("SELECT 材質硬度id FROM 材質硬度マスター WHERE 材質硬度名 = 'P3R新材質'"), Scalar("SELECT 材質硬度id " + parts + " AND 部品名称 = '部品Y'"));
+            object material = Scalar("SELECT 材質硬度id FROM 材質硬度マスター WHERE 材質硬度名 = 'P3R新材質'");
+            Assert.NotNull(material);
+            Assert.Equal(material, Scalar("SELECT 材質硬度id " + parts + " AND 部品名称 = '部品Y' AND 表面処理id = '93101'"));
+            Assert.Equal("93101", Scalar("SELECT 塗装仕様id " + parts + " AND 部品名称 = '部品Z'"));
             Assert.Equal("1", Scalar("SELECT 状態フラグ FROM 見積管理テーブル WHERE 見積番号 = 'P3R-Q1'"));
         }
 
@@ -328,6 +360,22 @@ namespace Tests.P003
             Assert.Equal("部品9", C<TextBox>("txtParts9").Text);
             Assert.Equal("", C<TextBox>("txtParts10").Text);
             Assert.Equal(2, Grid.Rows[1].Cells[1].Value);
+
+            // with nine parts an edit brings the input row back; a line deleted then, going into the
+            // input row and out again adds no part
+            Grid.CurrentCell = Grid.Rows[0].Cells[2];
+            Grid.BeginEdit(false);
+            Grid.EndEdit();
+            Assert.True(Grid.Rows[9].IsNewRow);
+            row = Grid.Rows[1];
+            typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowCancelEventArgs(row) });
+            Grid.Rows.Remove(row);
+            typeof(DataGridView).GetMethod("OnUserDeletedRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowEventArgs(row) });
+            Grid.CurrentCell = Grid.Rows[Grid.RowCount - 1].Cells[5];
+            Grid.BeginEdit(false);
+            Grid.CurrentCell = Grid.Rows[0].Cells[2];
+            Application.DoEvents();
+            Assert.Equal(8, Grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
         }
 
         [Fact]

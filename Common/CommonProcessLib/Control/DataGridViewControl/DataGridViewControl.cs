@@ -71,8 +71,9 @@ namespace CommonProcessLib.Control.DataGridViewControl
         }
 
         /// <summary>
-        /// 編集で確定される表示文字列を、選んだ項目の値に戻すコンボボックスのセル。値が変わらなければ
-        /// 元の値をそのまま返す（Mono の DataGridView は変更の無い編集も確定し、値の変更を通知するため）
+        /// 編集で確定される表示文字列を、選んだ項目（入力した名前はその名前の項目）の値に戻すコンボボックスの
+        /// セル。一覧に無い名前は名前のまま返す。値が変わらなければ元の値をそのまま返す（Mono の DataGridView
+        /// は変更の無い編集も確定し、値の変更を通知するため）
         /// </summary>
         private class ComboBoxCell : DataGridViewComboBoxCell
         {
@@ -87,15 +88,15 @@ namespace CommonProcessLib.Control.DataGridViewControl
                 {
                     parsed = null;
                 }
-                else if (combo != null && combo.DataSource != null && combo.DataSource == DataSource && DataGridView.CurrentCell == this)
+                else if (combo != null && combo.DataSource != null && combo.DataSource == DataSource && DataGridView.CurrentCell == this && combo.SelectedIndex >= 0)
                 {
-                    parsed = combo.SelectedIndex < 0 ? null : combo.SelectedValue;
+                    parsed = combo.SelectedValue;
                 }
                 else if (table != null && table.Columns.Contains(ValueMember) && table.Columns.Contains(DisplayMember))
                 {
                     DataRow found = table.DefaultView.Cast<DataRowView>().Select(view => view.Row).Concat(table.Rows.Cast<DataRow>())
                         .FirstOrDefault(row => Convert.ToString(row[DisplayMember]) == text);
-                    parsed = found == null ? null : found[ValueMember];
+                    parsed = found == null ? text : found[ValueMember];
                 }
                 return SameValue(parsed, Value) ? Value : parsed;
             }
