@@ -45,10 +45,13 @@ namespace Tests.P003
 
         /// <summary>
         /// Runs the action; the file or folder dialog it opens gets the path and is closed with OK,
-        /// message boxes are answered with OK. Returns the message box texts.
+        /// message boxes are answered with OK. Returns the message box texts. A file dialog is answered
+        /// a tick after it shows (Mono's file dialog hangs when closed while it draws the thumbnails
+        /// of the pictures in its folder).
         /// </summary>
         public static List<string> Choose(Action action, string path)
         {
+            var shown = new HashSet<Form>();
             return Dialogs.Run(action, 50, texts =>
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToList())
@@ -60,7 +63,7 @@ namespace Tests.P003
                         ((FolderBrowserDialog)dialog).SelectedPath = path;
                         f.DialogResult = DialogResult.OK;
                     }
-                    else if (dialog is FileDialog)
+                    else if (dialog is FileDialog && !shown.Add(f))
                     {
                         // The file's folder first: the folder the dialog starts in (its last folder, else
                         // the home's Desktop) may not exist, and Open then only says so.

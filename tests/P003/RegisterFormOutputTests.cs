@@ -168,13 +168,16 @@ namespace Tests.P003
         public void Drawings_PdfAndJpegAreShown_SavedWithTheParts_AndShownAgainOnLookUp()
         {
             string pdf = Pdf("drawing.pdf");
-            string jpeg = Jpeg("photo.jpg");
+            Directory.CreateDirectory(Path.Combine(work, "job01", "image"));
+            string jpeg = Jpeg(Path.Combine("job01", "image", "photo.jpg"));
             Fill("930309003");
             AddPart(null, null, "部品P", "", "", null, null, null, null, null);
             AddPart(null, null, "部品J", "", "", null, null, null, null, null);
+            Screen.Choose(() => C<Button>("btnGetDataName").PerformClick(), Path.Combine(work, "job01"));
 
             Assert.Empty(Screen.Choose(() => C<Button>("btnPicture1").PerformClick(), pdf));
-            Assert.Empty(Screen.Choose(() => C<Button>("btnPicture2").PerformClick(), jpeg));
+            // the dialog opens in the data folder's image folder
+            Assert.Empty(Screen.Choose(() => C<Button>("btnPicture2").PerformClick(), "photo.jpg"));
             string converted = Path.Combine(work, "Img", "drawing.jpg");
             Assert.True(File.Exists(converted));
             Assert.NotNull(C<PictureBox>("pictureBox1").Image);

@@ -133,7 +133,7 @@ namespace ProcessDirective.Check
                     case CHECK_TYPE.TYPE_IMAGE:
                         // For a path P this checks the folder P\image; the production case below
                         // checks P\production.
-                        pathWk = string.Format(@"{0}\{1}", this.path, IMAGE_PATH);
+                        pathWk = string.Format("{0}{1}{2}", this.path, System.IO.Path.DirectorySeparatorChar, IMAGE_PATH);
                         isExists = System.IO.Directory.Exists(pathWk);
                         if (isExists)
                         {
