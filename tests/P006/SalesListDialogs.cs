@@ -56,10 +56,14 @@ namespace Tests.P006
                 object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 if (path != null)
                 {
+                    // Into the file's folder first: the folder the dialog starts in (its last folder,
+                    // else the home's Desktop) may not exist, and Save then only says so.
+                    object view = Field<object>(dialog, "mwfFileView");
+                    view.GetType().GetMethod("ChangeDirectory", new[] { typeof(object), typeof(string) })
+                        .Invoke(view, new object[] { null, System.IO.Path.GetDirectoryName(path) });
                     Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
                 }
                 Field<Button>(dialog, path == null ? "cancelButton" : "openSaveButton").PerformClick();
-                System.IO.File.AppendAllText("/tmp/probe.txt", path + " -> " + form.DialogResult + " text=" + Field<ComboBox>(dialog, "fileNameComboBox").Text + " fn=" + ((FileDialog)dialog).FileName + "\n");
             };
         }
 
