@@ -351,11 +351,9 @@ namespace Tests.P003
             Assert.True(letter.Handled);
             Assert.False(digit.Handled);
 
-            // what the grid does when the user deletes row 2
-            DataGridViewRow row = Grid.Rows[1];
-            typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowCancelEventArgs(row) });
-            Grid.Rows.Remove(row);
-            typeof(DataGridView).GetMethod("OnUserDeletedRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowEventArgs(row) });
+            // the user picks row 2 by its header and presses Delete
+            GridInput.ClickRowHeader(Grid, 1, MouseButtons.Left);
+            GridInput.Press(Grid, Keys.Delete);
             Assert.Equal("部品2", C<TextBox>("txtParts2").Text);
             Assert.Equal("部品9", C<TextBox>("txtParts9").Text);
             Assert.Equal("", C<TextBox>("txtParts10").Text);
@@ -367,10 +365,8 @@ namespace Tests.P003
             Grid.BeginEdit(false);
             Grid.EndEdit();
             Assert.True(Grid.Rows[9].IsNewRow);
-            row = Grid.Rows[1];
-            typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowCancelEventArgs(row) });
-            Grid.Rows.Remove(row);
-            typeof(DataGridView).GetMethod("OnUserDeletedRow", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Grid, new object[] { new DataGridViewRowEventArgs(row) });
+            GridInput.ClickRowHeader(Grid, 1, MouseButtons.Left);
+            GridInput.Press(Grid, Keys.Delete);
             Grid.CurrentCell = Grid.Rows[Grid.RowCount - 1].Cells[5];
             Grid.BeginEdit(false);
             Grid.CurrentCell = Grid.Rows[0].Cells[2];
