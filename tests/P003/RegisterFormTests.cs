@@ -235,6 +235,11 @@ namespace Tests.P003
             Type(1, 7, "P3R表面処理");
             Type(2, 2, "部品Z");
             Pick(2, 8, "P3R塗装仕様");
+            // the user goes into the empty input line's 部品名称 and out again without typing
+            Grid.CurrentCell = Grid.Rows[3].Cells[2];
+            Grid.BeginEdit(false);
+            Grid.CurrentCell = Grid.Rows[0].Cells[2];
+            Application.DoEvents();
 
             Assert.Equal(new[] { "データ登録が完了しました" }, Screen.Click(form, "btnRegist"));
 

@@ -243,7 +243,7 @@ namespace CommonProcessLib.Control.DataGridViewControl
         }
 
         /// <summary>
-        /// コンボボックスの表示文字列の値を直し、全セルが空の行（新規入力用の行を除く）を除く
+        /// コンボボックスの表示文字列の値を直し、見える全セルが空（null・DBNull・""）の行（新規入力用の行を除く）を除く
         /// </summary>
         private void RemoveBlankRows()
         {
@@ -258,7 +258,7 @@ namespace CommonProcessLib.Control.DataGridViewControl
                 {
                     FixTextValue(cell);
                 }
-                if (row.Cells.Cast<DataGridViewCell>().All(cell => cell.Value == null || cell.Value == DBNull.Value))
+                if (row.Cells.Cast<DataGridViewCell>().All(cell => !cell.OwningColumn.Visible || cell.Value == null || cell.Value == DBNull.Value || "".Equals(cell.Value)))
                 {
                     dataGridView.Rows.RemoveAt(i);
                 }
