@@ -17,18 +17,18 @@ namespace PayMaster
 		#region 画面作り
 		/// <summary>
 		/// Both menu buttons open their forms with ShowDialog, so this menu stays blocked until
-		/// that form is closed.
+		/// that form is closed; the form is disposed when it closes.
 		/// </summary>
 		private void btn_SalesInput_Click(object sender, EventArgs e)
 		{
-			SalesInputForm Form = new SalesInputForm();
-			Form.ShowDialog();
+			using (SalesInputForm Form = new SalesInputForm())
+				Form.ShowDialog();
 		}
 
 		private void btn_SalesList_Click(object sender, EventArgs e)
 		{
-			SalesListForm Form = new SalesListForm();
-			Form.ShowDialog();
+			using (SalesListForm Form = new SalesListForm())
+				Form.ShowDialog();
 		}
 
 		/// <summary>

@@ -300,11 +300,13 @@ namespace SalesList
 					return;
 				}
 
-				SalesInputForm form = new SalesInputForm(slip.SlipNum);
-				if (form.ShowDialog() == DialogResult.OK)
+				using (SalesInputForm form = new SalesInputForm(slip.SlipNum))
 				{
-					this.getDBData();
-					this.setGridData();
+					if (form.ShowDialog() == DialogResult.OK)
+					{
+						this.getDBData();
+						this.setGridData();
+					}
 				}
 			}
 			catch (Exception ex)
