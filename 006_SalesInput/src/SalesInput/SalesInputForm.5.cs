@@ -8,6 +8,7 @@ using CommonClassLib;
 using CommonClassLib.Db;
 using CommonControlsLib.Controls;
 using CommonProcessLib;
+using CommonProcessLib.Control.DataGridViewControl;
 using CommonProcessLib.Process;
 using CommonProcessLib.Types;
 using DatType.MasterCustomerReg;
@@ -190,13 +191,7 @@ namespace SalesInput
             this.grid.AllowUserToDeleteRows = false;
             this.grid.KeyDown += (s, e) =>
             {
-                if (e.KeyData != Keys.Delete) return;
-                foreach (DataGridViewRow row in this.grid.SelectedRows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).OrderByDescending(r => r.Index).ToList())
-                {
-                    var args = new DataGridViewRowCancelEventArgs(row);
-                    this.grid_UserDeletingRow(this.grid, args);
-                    if (!args.Cancel) this.grid.Rows.Remove(row);
-                }
+                if (e.KeyData == Keys.Delete) DataGridViewControl.DeleteSelectedRows(this.grid);
             };
             this.grid.CellEndEdit += new DataGridViewCellEventHandler(this.grid_CellEndEdit);
             // Mono の DataGridView は新規行を CellEndEdit の後で確定するため、確定してから行の値を記録し直す

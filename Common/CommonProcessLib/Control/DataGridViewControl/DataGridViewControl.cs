@@ -296,27 +296,35 @@ namespace CommonProcessLib.Control.DataGridViewControl
         /// </summary>
         private void target_DeleteKeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyData != Keys.Delete || !allowUserToDeleteRows)
+            if (e.KeyData == Keys.Delete && allowUserToDeleteRows)
             {
-                return;
+                DeleteSelectedRows(dataGridView);
             }
-            foreach (DataGridViewRow row in dataGridView.SelectedRows.Cast<DataGridViewRow>()
+        }
+
+        /// <summary>
+        /// 一覧の選択行（新規入力用の行を除く）を下の行から、UserDeletingRow で取り消されなかったものだけ消し、
+        /// UserDeletedRow を通知する
+        /// </summary>
+        public static void DeleteSelectedRows(DataGridView grid)
+        {
+            foreach (DataGridViewRow row in grid.SelectedRows.Cast<DataGridViewRow>()
                 .Where(row => !row.IsNewRow).OrderByDescending(row => row.Index).ToList())
             {
                 DataGridViewRowCancelEventArgs args = new DataGridViewRowCancelEventArgs(row);
-                RaiseGridEvent("OnUserDeletingRow", args);
+                RaiseGridEvent(grid, "OnUserDeletingRow", args);
                 if (!args.Cancel)
                 {
-                    dataGridView.Rows.Remove(row);
-                    RaiseGridEvent("OnUserDeletedRow", new DataGridViewRowEventArgs(row));
+                    grid.Rows.Remove(row);
+                    RaiseGridEvent(grid, "OnUserDeletedRow", new DataGridViewRowEventArgs(row));
                 }
             }
         }
 
-        private void RaiseGridEvent(string method, EventArgs e)
+        private static void RaiseGridEvent(DataGridView grid, string method, EventArgs e)
         {
             typeof(DataGridView).GetMethod(method, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(dataGridView, new object[] { e });
+                .Invoke(grid, new object[] { e });
         }
 
         /// <summary>
