@@ -117,8 +117,7 @@ namespace Tests.P003
                 : Grid.EditingControl;
             foreach (char c in text)
             {
-                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
-                    .Invoke(box, new object[] { Message.Create(box.Handle, 0x0102 /* WM_CHAR */, (IntPtr)c, IntPtr.Zero) });
+                GridInput.Send(box, Message.Create(box.Handle, 0x0102 /* WM_CHAR */, (IntPtr)c, IntPtr.Zero));
             }
             Tab();
         }

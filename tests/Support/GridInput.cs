@@ -36,7 +36,10 @@ namespace Tests.Support
             Application.DoEvents();
         }
 
-        private static void Send(Control control, Message m)
+        /// <summary>
+        /// Hands the window message to the control's WndProc.
+        /// </summary>
+        public static void Send(Control control, Message m)
         {
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { m });
         }
