@@ -25,6 +25,14 @@ namespace ProcessDirective
         }
 
         /// <summary>
+        /// 新規入力用の行に入力された部品名称も、行の確定後に通知し直す（画面が部品名称の表示に使う）
+        /// </summary>
+        protected override bool RenotifiesText
+        {
+            get { return true; }
+        }
+
+        /// <summary>
         /// ユーザーが入る新規入力用の行のコンボボックスに選択肢を設定する（Mono の DataGridView は
         /// 新規入力用の行を RowsAdded なしで作る）
         /// </summary>

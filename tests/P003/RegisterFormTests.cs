@@ -337,7 +337,12 @@ namespace Tests.P003
         [Fact]
         public void PartsGrid_NumbersRows_MirrorsNames_TakesDigitsOnly_ShiftsBoxesOnDelete()
         {
-            for (int i = 0; i < 10; i++)
+            // names typed into the input line show in their boxes at once
+            Type(0, 2, "部品0");
+            Assert.Equal("部品0", C<TextBox>("txtParts1").Text);
+            Type(1, 2, "部品1");
+            Assert.Equal("部品1", C<TextBox>("txtParts2").Text);
+            for (int i = 2; i < 10; i++)
             {
                 AddPart(null, null, "部品" + i, "", "", null, null, null, null, null);
             }

@@ -227,13 +227,21 @@ namespace CommonProcessLib.Control.DataGridViewControl
             }
         }
 
+        /// <summary>
+        /// 新規入力用の行に入力された文字列の値も、行の確定後に変更を通知し直すか
+        /// </summary>
+        protected virtual bool RenotifiesText
+        {
+            get { return false; }
+        }
+
         private void AfterNewRowEdit(int rowIndex, int columnIndex)
         {
             if (rowIndex < dataGridView.Rows.Count && !dataGridView.Rows[rowIndex].IsNewRow)
             {
                 DataGridViewCell cell = dataGridView.Rows[rowIndex].Cells[columnIndex];
                 object value = cell.Value;
-                if (value != null && value != DBNull.Value && !(value is string))
+                if (value != null && value != DBNull.Value && (!(value is string) || RenotifiesText))
                 {
                     cell.Value = null;
                     cell.Value = value;
