@@ -188,11 +188,7 @@ namespace SalesInput
             this.grid.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.grid_UserDeletingRow);
             // Mono の DataGridView は UserDeletingRow を通知せずに選択行を消すため、Delete では一覧自身には消させず、
             // 下の行から通知して、取り消されなかった行を消す
-            this.grid.AllowUserToDeleteRows = false;
-            this.grid.KeyDown += (s, e) =>
-            {
-                if (e.KeyData == Keys.Delete) DataGridViewControl.DeleteSelectedRows(this.grid);
-            };
+            DataGridViewControl.UseDeleteKey(this.grid);
             this.grid.CellEndEdit += new DataGridViewCellEventHandler(this.grid_CellEndEdit);
             // Mono の DataGridView は新規行を CellEndEdit の後で確定するため、確定してから行の値を記録し直す
             this.grid.CellEndEdit += (s, e) =>

@@ -40,11 +40,6 @@ namespace CommonProcessLib.Control.DataGridViewControl
         protected List<int> deleteBuffer = new List<int>();
 
         /// <summary>
-        /// Delete で選択行を消せるか（一覧の AllowUserToDeleteRows。一覧自身には消させない）
-        /// </summary>
-        private bool allowUserToDeleteRows;
-
-        /// <summary>
         /// 新しいオブジェクトを作成する
         /// </summary>
         /// <param name="target">操作する一覧</param>
@@ -58,9 +53,7 @@ namespace CommonProcessLib.Control.DataGridViewControl
             {
                 dataGridView.KeyDown += new KeyEventHandler(target_KeyDown);
             }
-            allowUserToDeleteRows = dataGridView.AllowUserToDeleteRows;
-            dataGridView.AllowUserToDeleteRows = false;
-            dataGridView.KeyDown += new KeyEventHandler(target_DeleteKeyDown);
+            UseDeleteKey(dataGridView);
             dataGridView.MouseUp += new MouseEventHandler(target_MouseUp);
             dataGridView.CellValueChanged += new DataGridViewCellEventHandler(target_CellValueChanged);
             dataGridView.CellFormatting += new DataGridViewCellFormattingEventHandler(target_CellFormatting);
@@ -299,22 +292,27 @@ namespace CommonProcessLib.Control.DataGridViewControl
         }
 
         /// <summary>
-        /// Delete：選択行ごとに UserDeletingRow を通知し、取り消されなかった行を消して UserDeletedRow を通知する
-        /// （Mono の DataGridView は通知せずに選択行を消すため、一覧自身には消させない）
+        /// 一覧の AllowUserToDeleteRows が真なら、Delete：選択行ごとに UserDeletingRow を通知し、取り消されなかった
+        /// 行を消して UserDeletedRow を通知する（Mono の DataGridView は通知せずに選択行を消すため、一覧自身には消させない）
         /// </summary>
-        private void target_DeleteKeyDown(object sender, KeyEventArgs e)
+        public static void UseDeleteKey(DataGridView grid)
         {
-            if (e.KeyData == Keys.Delete && allowUserToDeleteRows)
+            bool allowUserToDeleteRows = grid.AllowUserToDeleteRows;
+            grid.AllowUserToDeleteRows = false;
+            grid.KeyDown += (sender, e) =>
             {
-                DeleteSelectedRows(dataGridView);
-            }
+                if (e.KeyData == Keys.Delete && allowUserToDeleteRows)
+                {
+                    DeleteSelectedRows(grid);
+                }
+            };
         }
 
         /// <summary>
         /// 一覧の選択行（新規入力用の行を除く）を下の行から、UserDeletingRow で取り消されなかったものだけ消し、
         /// UserDeletedRow を通知する
         /// </summary>
-        public static void DeleteSelectedRows(DataGridView grid)
+        private static void DeleteSelectedRows(DataGridView grid)
         {
             foreach (DataGridViewRow row in grid.SelectedRows.Cast<DataGridViewRow>()
                 .Where(row => !row.IsNewRow).OrderByDescending(row => row.Index).ToList())
