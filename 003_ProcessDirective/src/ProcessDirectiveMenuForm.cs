@@ -83,10 +83,10 @@ namespace ProcessDirective
         {
             try
             {
-                RegisterForm registerForm = new RegisterForm();
                 // Modal, so the menu is blocked until the entry form closes. Each click creates a
-                // fresh form, so no input carries over between openings.
-                registerForm.ShowDialog();
+                // fresh form, so no input carries over between openings; it is disposed when it closes.
+                using (RegisterForm registerForm = new RegisterForm())
+                    registerForm.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -102,8 +102,8 @@ namespace ProcessDirective
         {
             try
             {
-                SummaryRegisterForm summaryRegisterForm = new SummaryRegisterForm();
-                summaryRegisterForm.ShowDialog();
+                using (SummaryRegisterForm summaryRegisterForm = new SummaryRegisterForm())
+                    summaryRegisterForm.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -120,8 +120,8 @@ namespace ProcessDirective
         {
             try
             {
-                ProgressForm progressForm = new ProgressForm();
-                progressForm.ShowDialog();
+                using (ProgressForm progressForm = new ProgressForm())
+                    progressForm.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -134,8 +134,8 @@ namespace ProcessDirective
         {
             try
             {
-                SummaryForm summaryForm = new SummaryForm();
-                summaryForm.ShowDialog();
+                using (SummaryForm summaryForm = new SummaryForm())
+                    summaryForm.ShowDialog();
             }
             catch (Exception ex)
             {
