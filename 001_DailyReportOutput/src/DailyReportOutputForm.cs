@@ -138,8 +138,9 @@ namespace DailyReportOutput {
                         targetStaffList.Add(c.Get社員());
                     }
                     // プログレスウインドウを呼ぶ
-                    DailyReportOutputProgressForm form = new DailyReportOutputProgressForm(this.drpTargetUser.SelectedItem.Name,targetStaffList, weekRange);
-                    form.ShowDialog();
+                    using (DailyReportOutputProgressForm form = new DailyReportOutputProgressForm(this.drpTargetUser.SelectedItem.Name,targetStaffList, weekRange)) {
+                        form.ShowDialog();
+                    }
                 }
             } catch (Exception ex) {
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);

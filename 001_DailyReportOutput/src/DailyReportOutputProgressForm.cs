@@ -222,9 +222,9 @@ namespace DailyReportOutput
                             sortedList_colors.Add(color.色ID, color);
                         }
 
-                        // Iterates color IDs in sorted order. Each color is mapped to the first
-                        // process in the master that uses it. Processes that share a color get no
-                        // entry, nor do colors that no process uses.
+                        // Iterates color IDs in sorted order. Each color is mapped to every
+                        // process in the master that uses it; colors that no process uses get no
+                        // entry.
                         foreach (string colorId in sortedList_colors.Keys)
                         {
                             色マスターTableDataSetType color = sortedList_colors[colorId];
@@ -236,10 +236,9 @@ namespace DailyReportOutput
                                 if (workMaster.色ID == color.色ID)
                                 {
                                     // Keyed by 工程ID; the exporter later looks up every report row
-                                    // by this key, so a process without a unique color fails at
-                                    // export time.
+                                    // by this key, so a process without a color fails at export
+                                    // time.
                                     dictionaryColor.Add(workMaster.工程ID, color);
-                                    break;
                                 }
                             }
                         }

@@ -175,6 +175,23 @@ namespace Tests.P001
         }
 
         [Fact]
+        public void Output_TwoProcessesShareAColour_ColoursTheReportsOfBoth()
+        {
+            TestEnvironment.Sql("UPDATE 工程マスター SET 色id = '91001' WHERE 工程id = 91002");
+            var form = OpenForm();
+            var texts = Output(form, 91001, new DateTime(2024, 6, 12), DialogResult.OK);
+            CloseForm(form);
+
+            Assert.Single(texts);
+            ISheet sheet = ReadBook("【日報】20240610-20240616(日報太郎).xls").GetSheetAt(0);
+            Assert.True(Filled(sheet, "C50"));
+            Assert.True(Filled(sheet, "D155"));
+            Assert.Equal("旋盤", Text(sheet, "B486"));
+            Assert.Equal("検査", Text(sheet, "C486"));
+            Assert.Equal("2 h", Text(sheet, "C487"));
+        }
+
+        [Fact]
         public void Output_All_WritesOneSheetPerStaffMember()
         {
             var form = OpenForm();
