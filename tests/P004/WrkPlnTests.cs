@@ -240,6 +240,18 @@ namespace Tests.P004
         }
 
         [Fact]
+        public void WorkList_LeavesOutWorksWhoseSendFlagIsNotZero()
+        {
+            TestEnvironment.Sql("INSERT INTO 作業マスター (工程id, 作業id, 作業名, 判定区分, 送信区分) VALUES (94001, 5, '旧作業94', '0', '1')");
+            List<string> messages;
+            var grid = Grid(Open(out messages));
+
+            Pick(grid, 0, 0, 94001);
+
+            Assert.Equal(new[] { 1, 2, 3, 4 }, ListIds(grid, 0, 1));
+        }
+
+        [Fact]
         public void Register_ReplacesPlanWithGridRowsInOrder()
         {
             AddPlan(1, 94001, 1, 1, "B940", null);

@@ -94,12 +94,10 @@ namespace WrkPln.Control
         /// <param name="e"></param>
         private void dgvRowsHeaderMenu_Opened(object sender, EventArgs e)
         {
-            // If there is no current cell, the exception path runs: every item is enabled and the
-            // message is shown.
             try
             {
                 //行が無ければ処理を抜ける
-                if (this.target.Rows[this.target.CurrentCell.RowIndex].Cells[0].Value == null)
+                if (this.target.CurrentCell == null || this.target.Rows[this.target.CurrentCell.RowIndex].Cells[0].Value == null)
                 {
                     foreach (ToolStripItem item in this.dgvRowsHeaderMenu.Items)
                     {
@@ -507,19 +505,17 @@ namespace WrkPln.Control
                         process = dataGridViewComboBox.SelectedValue;
                     }
                     // When the process is cleared, the work cell stays empty and unfiltered, and
-                    // the lower columns keep their values.
-                    if (process == null)
+                    // the lower columns are cleared below.
+                    if (process != null)
                     {
-                        return;
+                        str = process.ToString();
+
+                        DataTable dt = (DataTable)changeWorkIdCell.DataSource;
+                        // The value is inserted without quotes, so it must be numeric; for example
+                        // process 3 gives the filter "工程ID = 3".
+                        dt.DefaultView.RowFilter = string.Format("{0} = {1}",
+                            工程マスターTableFieldsType.工程ID.Name, str);
                     }
-
-                    str = process.ToString();
-
-                    DataTable dt = (DataTable)changeWorkIdCell.DataSource;
-                    // The value is inserted without quotes, so it must be numeric; for example
-                    // process 3 gives the filter "工程ID = 3".
-                    dt.DefaultView.RowFilter = string.Format("{0} = {1}",
-                        工程マスターTableFieldsType.工程ID.Name, str);
 
                     this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_作業詳細ID);
                     this.target.Rows[RowIndex].Cells[StaticClass.IDX_作業詳細ID].Value = null;

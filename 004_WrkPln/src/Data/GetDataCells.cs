@@ -62,8 +62,8 @@ namespace WrkPln.Data
 
                 foreach (var data in orgDatas)
                 {
-                    //取得データから、工程ID:7 作業ID:4を除く
-                    if (!(data.送信区分 == "0" && data.工程ID == 7 && data.作業ID == 4))
+                    //取得データ（送信区分0）から、工程ID:7 作業ID:4を除く
+                    if (data.送信区分 == "0" && !(data.工程ID == 7 && data.作業ID == 4))
                     {
                         retDatas.Rows.Add(new object[] { data.作業ID, data.作業名, data.工程ID, data.判定区分 });
                     }

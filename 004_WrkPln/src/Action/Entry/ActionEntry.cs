@@ -109,7 +109,8 @@ namespace WrkPln.Action.Entry
                 {
                     DateTime dtManDay = target.開始時間.Value.AddDays(-1);
                     工数マスターTableDataSetType wkManDAyData = null;
-                    wkManDAyData = CommonProcessLib.Process.manDayInfo.GetData2(Data.社員ID, dtManDay.Date);
+                    // A master row already added to manDayDatas for that staff and day is reused.
+                    wkManDAyData = manDayDatas.Find(m => m.社員ID == Data.社員ID && m.日付 == dtManDay.Date) ?? CommonProcessLib.Process.manDayInfo.GetData2(Data.社員ID, dtManDay.Date);
                     if (wkManDAyData == null)
                     {
                         // The new ID is the caller's current value plus one, and it is returned
