@@ -309,6 +309,21 @@ namespace Tests.P003
         }
 
         [Fact]
+        public void DeleteAndInsert_ReplacingAJob_KeepsEveryNewPartRow()
+        {
+            var job = CommonProcessLib.Process.OperationMaster.GetDirectionNoDatas("999310001")[0];
+            var parts = new List<CommonClassLib.Types.Db.Tables.PostgreSQL.業務詳細マスターTableDataSetType>
+            {
+                new CommonClassLib.Types.Db.Tables.PostgreSQL.業務詳細マスターTableDataSetType { 業務ID = 93150, 業務詳細ID = 1, 部品名称 = "部品X" },
+                new CommonClassLib.Types.Db.Tables.PostgreSQL.業務詳細マスターTableDataSetType { 業務ID = 93150, 業務詳細ID = 2, 部品名称 = "部品Y" },
+            };
+
+            Assert.True(ProcessDirective.Register.ActionEntry.DeleteANDInsert(job, parts, true));
+            Assert.Equal(1L, Scalar("SELECT count(*) FROM 業務マスター WHERE 業務id = 93150"));
+            Assert.Equal("部品X,部品Y", Scalar("SELECT string_agg(部品名称, ',' ORDER BY 業務詳細id) FROM 業務詳細マスター WHERE 業務id = 93150"));
+        }
+
+        [Fact]
         public void Clear_EmptiesEverythingButTheNumber_AndLeavesOneEmptyRow()
         {
             Search("999310001");

@@ -52,7 +52,8 @@ namespace ProcessDirective.Register
                 foreach (var 業務詳細マスター in manDayDatas)
                 {
                     var accessor業務詳細マスター = new CommonClassLib.Accessor.Db.Tables.PostgreSQL.業務詳細マスターTableAccessor(CommonClassLib.Globals.Accessor.Db.PostgreSQL);
-                    if (delFlag)
+                    // The job's saved detail rows are deleted once, before its first new row.
+                    if (delFlag && 業務詳細マスター == manDayDatas[0])
                     {
                         //　既存情報の削除
                         var delResult1 = accessor業務詳細マスター.DeleteByKey(業務詳細マスター.業務ID);
