@@ -89,8 +89,9 @@ namespace ProcessDirective
             catch (Exception p_error)
             {
                 // If loading fails, the error is shown and the form closes instead of showing an
-                // empty grid.
+                // empty grid, without the exit confirmation that could cancel the close.
                 MessageBox.Show(p_error.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error, MessageBoxDefaultButton.Button1);
+                this.FormClosing -= ProgressForm_FormClosing;
                 this.Close();
             }
         }

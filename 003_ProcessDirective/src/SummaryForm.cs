@@ -111,10 +111,11 @@ namespace ProcessDirective
             }
             catch (Exception ex)
             {
-                // A load failure shows the message and closes the form, which still goes through
-                // the FormClosing confirmation.
+                // A load failure shows the message and closes the form, without the FormClosing
+                // confirmation that could cancel the close.
                 MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error,
                     MessageBoxDefaultButton.Button1);
+                FormClosing -= SummaryForm_FormClosing;
                 Close();
             }
         }
