@@ -231,7 +231,7 @@ namespace ProcessDirective
                 // disabled and the digit filter.
                 if (editView.CurrentCell.ColumnIndex == 4)
                 {
-                    editView.ImeMode = ImeMode.Disable;
+                    partsTextControl.ImeMode = ImeMode.Disable;
                     partsTextControl.KeyPress += new KeyPressEventHandler(dgvPartsInfo_KeyPress);
                 }
                 else
@@ -365,9 +365,8 @@ namespace ProcessDirective
                     Bitmap img = null;
                     string targetFileName = null;
 
-                    // Only the exact spellings ".pdf" and ".PDF" take the conversion path; a mixed
-                    // case like ".Pdf" falls through and is loaded as a bitmap directly.
-                    if (resourceType.Equals(".pdf")　|| resourceType.Equals(".PDF"))
+                    // Any spelling of ".pdf", such as ".Pdf", takes the conversion path.
+                    if (resourceType.Equals(".pdf", StringComparison.OrdinalIgnoreCase))
                     { 
                         //jpeg画像に変換する
                         targetFileName = ConvertSingleImage(openFileDialog.FileName);
@@ -375,8 +374,7 @@ namespace ProcessDirective
                         //変換できなかった場合は何もせずにreturn。
                         if (targetFileName == null)
                         {
-                            // When conversion fails the method returns before resource.Close,
-                            // leaving the opened stream open.
+                            resource.Close();
                             return;
                         }
 
@@ -424,6 +422,10 @@ namespace ProcessDirective
                             // Resets ClientSize to the box's current outer size; with a border
                             // this enlarges the box by the border width.
                             picBoxs[btnNum].ClientSize = new Size(picBoxs[btnNum].Width, picBoxs[btnNum].Height);
+                            if (picBoxs[btnNum].Image != null)
+                            {
+                                picBoxs[btnNum].Image.Dispose();
+                            }
                             picBoxs[btnNum].Image = img;
                             // invisiblLabels keeps the displayed JPEG path, which export sends as
                             // fileNames, while invisiblEntryLabels keeps the path the user picked,
