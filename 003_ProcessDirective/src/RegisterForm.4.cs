@@ -576,8 +576,8 @@ namespace ProcessDirective
         }
 
         /// <summary>
-        /// Only the extensions ".pdf" and ".PDF" go through ConvertSingleImage; any other spelling
-        /// or extension returns the path unchanged. The Img folder under the current directory is
+        /// Any spelling of the extension ".pdf" goes through ConvertSingleImage; any other
+        /// extension returns the path unchanged. The Img folder under the current directory is
         /// created first if it is missing.
         /// </summary>
         private string getImagePath(string path)
@@ -591,7 +591,7 @@ namespace ProcessDirective
             }
 
             string extension = System.IO.Path.GetExtension(path);
-            if (extension.Equals(".pdf") || extension.Equals(".PDF"))
+            if (extension.Equals(".pdf", StringComparison.OrdinalIgnoreCase))
             {
                 newPath = ConvertSingleImage(path);
             }
