@@ -32,6 +32,7 @@ namespace Common
             {
                 FileName = dlg.FileName;
             }
+            dlg.Dispose();
 
             return result;
         }
@@ -62,6 +63,7 @@ namespace Common
             {
                 FileName = dlg.FileName;
             }
+            dlg.Dispose();
 
             return result;
         }
