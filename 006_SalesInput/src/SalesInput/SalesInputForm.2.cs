@@ -653,7 +653,8 @@ namespace SalesInput
 				if (e.Control is DataGridViewTextBoxEditingControl
 					|| e.Control is DataGridViewComboBoxEditingControl)
 				{
-					// This handler is added on every edit start without a matching removal.
+					// The editing control is reused, so the handler is removed before it is added.
+					this.grid.EditingControl.TextChanged -= new EventHandler(EditingControl_TextChanged);
 					this.grid.EditingControl.TextChanged += new EventHandler(EditingControl_TextChanged);
 				}
 
@@ -733,8 +734,8 @@ namespace SalesInput
 					|| this.grid.Columns[e.ColumnIndex].Name.Equals(this.clm_Amount.Name))
 				{
 					// Converting to a number lets the column's format string apply; text that is
-					// not an int throws and shows a message box.
-					e.Value = int.Parse(e.Value.ToString());
+					// not a whole number throws and shows a message box.
+					e.Value = long.Parse(e.Value.ToString());
 				}
 				else if (this.grid.Columns[e.ColumnIndex].Name.Equals(this.clm_UnitPrice.Name))
 				{

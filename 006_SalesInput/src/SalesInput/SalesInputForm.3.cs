@@ -977,10 +977,9 @@ namespace SalesInput
                     return;
                 }
 
-                // _isRate is true only for the duration of this recalculation.
+                // _isRate is true only for the duration of this recalculation, even when it fails.
                 _isRate = true;
                 setUnitPrice();
-                _isRate = false;
             }
             catch (Exception ec)
             {
@@ -990,6 +989,10 @@ namespace SalesInput
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Error,
                     MessageBoxDefaultButton.Button1);
+            }
+            finally
+            {
+                _isRate = false;
             }
         }
         //2015/10/5 仕様変更 為替対応 ADD END

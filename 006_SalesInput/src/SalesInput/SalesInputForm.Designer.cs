@@ -877,7 +877,7 @@ namespace SalesInput
                 string estimateNum = string.Empty;
                 foreach (DataRow data in instructionsNoEstimateDatas)
                 {
-                    if (estimateNum.IndexOf(data["見積番号"].ToString()) == -1)
+                    if (Array.IndexOf(estimateNum.Split(new[] { Environment.NewLine }, StringSplitOptions.None), data["見積番号"].ToString()) == -1)
                     {
                         estimateNum = estimateNum + data["見積番号"].ToString();
                         estimateNum = estimateNum + Environment.NewLine;
@@ -921,6 +921,12 @@ namespace SalesInput
                     string message = "顧客に対して、請求先が登録されていません。" + Environment.NewLine + "顧客登録画面で請求先を登録してください";
                     this.ShowDefaultErrorMessageBox(message);
                     this.Close();
+                    // A confirmed close ends the search; when the user keeps the screen open it
+                    // is filled in as before.
+                    if (this.DialogResult == System.Windows.Forms.DialogResult.Cancel)
+                    {
+                        return;
+                    }
                 }
 
                 if (baseData["請求先no"] != null)

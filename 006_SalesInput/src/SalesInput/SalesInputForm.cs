@@ -504,11 +504,9 @@ namespace SalesInput
             }
             else
             {
-                // An exchange rate that cannot be parsed is stored as 0 rather than rejected,
-                // because the result of TryParse is not checked.
-                double rate = 0f;
-                double.TryParse(this.tbx_Rate.Text, out rate);
-                _searchData.ExchangeRate = rate;
+                // Like the discount, a rate that is not a number throws here, before the database
+                // is opened.
+                _searchData.ExchangeRate = double.Parse(this.tbx_Rate.Text);
             }
             
             _searchData.Memo = this.txb_Memo.Text;
