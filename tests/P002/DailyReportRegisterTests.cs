@@ -278,6 +278,28 @@ namespace Tests.P002
         }
 
         [Fact]
+        public void Split_LeavesEmptyAShortWorkOrderThatIsNotInTheList()
+        {
+            // a finished 業務 is not in the work order list: the entry shows "F92(J)"
+            Sql("INSERT INTO 業務マスター (業務id, 指示書no, 集計用指示書no, jobname, 作業終了日, 納入終了日)" +
+                " VALUES (92005, 'F92-1', 'F92', 'J', '2020-01-01', '2020-01-01')");
+            AddReport(92101, 92001, 2, "F92", "2020-02-03 09:00", "2020-02-03 12:00");
+            var form = Open();
+            Pickup(form, "2020-02-03", "2020-02-03");
+            var texts = WithDialog<SpritForm>(() => Menu(form, "分割", 0), dialog =>
+            {
+                DataGridView pieces = Field<DataGridView>(dialog, "gridSprit");
+                pieces.Rows[0].Cells[1].Value = "2020/02/03 10:30";
+                pieces.Rows.Add("N92A(JobA)", "2020/02/03 12:00");
+                Field<Button>(dialog, "btnOK").PerformClick();
+            });
+            Assert.Empty(texts);
+            Assert.Equal(1, Cell(form, 0, STATUS));
+            Assert.Equal(new object[] { "92101", null, null }, Ids(form));
+            Assert.Equal(new object[] { null, "N92A(JobA)" }, new[] { Cell(form, 1, ORDER), Cell(form, 2, ORDER) });
+        }
+
+        [Fact]
         public void Register_SavesEntriesSplittingThemAtMidnightAndBookingThemToTheBusinessDay()
         {
             var form = Open();
@@ -307,6 +329,20 @@ namespace Tests.P002
                 "1 03-02 00:00:00 03-02 02:30:00 2:30 00:00 設計/雑務",
                 "2 03-02 02:30:00 03-02 04:00:00 1:30 00:00 設計/雑務",
             }, details);
+        }
+
+        [Fact]
+        public void Register_KeepsASavedEntryBeforeTheDayChangeOnItsBusinessDay()
+        {
+            var form = Open();
+            Insert(form, 92001, 1, null, null, "2020-03-03 02:30", "2020-03-03 04:00");
+            Click(form, "btnRegist", DialogResult.Yes);
+            // saved again, now as a stored entry
+            Grid(form).Rows[0].Cells[END].Value = "2020/03/03 03:30";
+            Assert.Equal(new[] { Confirm, Saved }, Click(form, "btnRegist", DialogResult.Yes));
+            Assert.Equal(1, Count("SELECT count(*) FROM 工数マスター WHERE 社員id = @p0", Staff));
+            Assert.Equal(1, Count("SELECT count(*) FROM 工数詳細マスター d JOIN 工数マスター m ON m.工数id = d.工数id" +
+                " WHERE m.社員id = @p0 AND m.日付 = '2020-03-02' AND d.終了時間 = '2020-03-02 03:30'", Staff));
         }
 
         [Fact]

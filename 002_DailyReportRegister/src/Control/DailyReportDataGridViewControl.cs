@@ -263,12 +263,12 @@ namespace DailyReportRegister.Control
                                 break;
                             }
                         }
-                        if (inventorBuffer == null)
+                        if (inventorBuffer == null && inventorOriginal.Length >= 7)
                         {
                             // Falls back to matching the first seven characters when the exact
                             // text is not in the drop-down, then takes the list entry that
-                            // contains them. Remove(7) throws if the text is shorter than seven
-                            // characters.
+                            // contains them. A shorter text has no such match and leaves the
+                            // piece's work order empty.
                             string trimInventor = inventorOriginal.Remove(7);
 
                             foreach (var item in comboBoxCell.Items)
@@ -989,10 +989,10 @@ namespace DailyReportRegister.Control
 			try
 			{
 				DataGridViewMaskedTextBoxCell cell = (DataGridViewMaskedTextBoxCell)target.Rows[RowIndex].Cells[ColIndex];
-				// When the other time cell is empty there is nothing to compare against, so the
-				// check passes without checking the format.
+				// When the other time cell is empty there is nothing to compare against, so only
+				// the format is checked.
 				if (cell.Value == null)
-					return true;
+					return CheckDateTime(FormattedValue);
 
 				bool retFlg = false;
 
@@ -1259,9 +1259,11 @@ namespace DailyReportRegister.Control
 
 					int i = inventor.IndexOf("(");
 					// Keeps only the text before the first "(", e.g. "A123456(x)" stores
-					// "A123456". IndexOf returns -1 when there is no "(", and Remove(-1) throws,
-					// so a non-empty value must contain "(".
-					inventor = inventor.Remove(i);
+					// "A123456". A value without "(" is stored as it is.
+					if (i > -1)
+					{
+						inventor = inventor.Remove(i);
+					}
 
 					objectDate.作業指示書No = inventor;
 				}

@@ -314,6 +314,8 @@ namespace DailyReportRegister.Action.Entry
                         manDayDetailedData.工数詳細ID = dailyReportData.工数ID.Value;
                         manDayDetailedData.開始時間 = dailyReportData.開始時刻;
                         manDayDetailedData.終了時間 = dailyReportData.終了時刻;
+                        // Checked on the entry's own times, before they are moved back below.
+                        CheckDataForBusinessTime(manDayDetailedData, dailyReportData, ref manDayDatas, ref manDayIDtmp, inputStaffID, changeHour, changeMinute);
 
                         DateTime businessDay = GetBusinessData(dailyReportData.開始時刻.Value, changeHour, changeMinute);
                         if (dailyReportData.開始時刻.Value >= businessDay.Date && dailyReportData.終了時刻.Value < businessDay)
@@ -334,7 +336,6 @@ namespace DailyReportRegister.Action.Entry
                         {
                             manDayDetailedData.Minus調整時間 = new DateTime(manDayDetailedData.開始時間.Value.Year, manDayDetailedData.開始時間.Value.Month, manDayDetailedData.開始時間.Value.Day, 0, 0, 0);
                         }
-                        CheckDataForBusinessTime(manDayDetailedData, dailyReportData, ref manDayDatas, ref manDayIDtmp, inputStaffID, changeHour, changeMinute);
 
                         // For this entry, the stored second half of an earlier split is looked up
                         // and reconciled with the current times.
