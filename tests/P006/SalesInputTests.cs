@@ -247,7 +247,11 @@ namespace Tests.P006
             Assert.False(Get<Button>("btn_Rate").Enabled);
             Get<RadioButton>("rbn_En").Checked = true;
             Assert.Equal(new[] { "為替レートが入力されていません" }, Dialogs.Answer(() => Get<Button>("btn_Rate").PerformClick()));
+            // Each conversion starts again from the price in the other currency.
+            Get<TextBox>("tbx_Rate").Text = "1l0";
+            Get<Button>("btn_Rate").PerformClick();
             Get<TextBox>("tbx_Rate").Text = "110";
+            Get<Button>("btn_Rate").PerformClick();
             Get<Button>("btn_Rate").PerformClick();
             Assert.Equal(1100.0, Grid["clm_UnitPrice", 0].Value);
 
@@ -255,6 +259,35 @@ namespace Tests.P006
             int slip = int.Parse(Get<TextBox>("tbx_SlipNum").Text);
             Assert.Equal("0,110,3|1100,10", Scalar("SELECT concat_ws(',', k.通貨flag, k.為替レート, k.課税方法) || '|' || concat_ws(',', m.単価, m.単価ドル)" +
                 " FROM 売上管理テーブル k JOIN 売上明細テーブル m ON m.伝票番号 = k.伝票番号 WHERE k.伝票番号 = @p0", slip));
+        }
+
+        [Fact]
+        public void EditedSlip_NewInstructionLine_LeavesOtherSlipsSalesRecords()
+        {
+            Func<string, int> save = number =>
+            {
+                Open();
+                Fill(new object[] { "試作品A", 1, 1000 });
+                Edit(0, "clm_InstructionsNumber", number);
+                Edit(0, "clm_Detail", 96501);
+                Register(DialogResult.No, DialogResult.OK);
+                return int.Parse(Get<TextBox>("tbx_SlipNum").Text);
+            };
+            int first = save("S96501"), second = save("S96502");
+
+            // The first slip, edited, gets a line of another instruction number: its sales record
+            // takes a new id, not the one after the first slip's own (the second slip's).
+            form = new SalesInputForm(first);
+            Dialogs.Answer(() => form.Show());
+            Edit(1, "clm_ModelName", "試作品C");
+            Edit(1, "clm_Quantity", 1);
+            Edit(1, "clm_UnitPrice", 100);
+            Edit(1, "clm_InstructionsNumber", "S96503");
+            Edit(1, "clm_Detail", 96501);
+            Assert.Equal("登録が完了しました", Register(DialogResult.No, DialogResult.OK).Last());
+
+            Assert.Equal("96501:1,96502:2,96503:1", Scalar("SELECT string_agg(m.業務id || ':' || CASE m.伝票番号 WHEN @p0 THEN 1 WHEN @p1 THEN 2 END, ','" +
+                " ORDER BY m.業務id) FROM 売上マスター m JOIN 売上詳細マスター d ON d.売上id = m.売上id WHERE m.業務id BETWEEN 96500 AND 96599", first, second));
         }
 
         [Fact]

@@ -692,10 +692,11 @@ namespace SalesInput
                     }
                     else
                     {
-                        //外貨
+                        //外貨（換算は毎回、最初に控えた外貨の単価から）
                         if (this._isRate)
                         {
-                            data.UnitPriceDol = data.UnitPrice;
+                            data.UnitPriceDol = data.UnitPriceDol ?? data.UnitPrice;
+                            data.UnitPrice = data.UnitPriceDol;
                         }
 
 

@@ -175,15 +175,15 @@ namespace SalesInput
                         salesMaster.指示書no = data.InstructionsNo;
                         // A line that already has an earnings id reuses it, so editing a slip
                         // keeps the existing sales id; otherwise the next id after the maximum is
-                        // used. Reassigning salesId also means a later new group continues from
-                        // the reused value, not from the maximum.
+                        // used, so a new group never takes another slip's sales id.
                         if (data.EarningsID.HasValue)
                         {
-                            salesId = data.EarningsID.Value;
+                            salesMaster.売上id = data.EarningsID.Value;
                         }
                         else
                         {
                             salesId++;
+                            salesMaster.売上id = salesId;
                         }
 
                         // The sales master row records the process's second command-line argument
@@ -198,7 +198,6 @@ namespace SalesInput
                         DataRow dr = drc[0];
                         
                         
-                        salesMaster.売上id = salesId;
                         salesMaster.業務id = (int)dr["業務id"];
                         salesMaster.業務詳細id = 0;
                         salesMaster.入力社員id = secondID;
