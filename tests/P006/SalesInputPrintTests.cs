@@ -88,6 +88,33 @@ namespace Tests.P006
         }
 
         [Fact]
+        public void InstructionSearch_WithoutCutoffDay_StillLoadsTheLines()
+        {
+            TestEnvironment.Sql("UPDATE 請求先マスター SET 締日1 = NULL WHERE 請求先no = 96501");
+            Open();
+
+            Assert.Equal(new[] { "締日1が設定されていません", "請求日が設定されていません" }, Search("S96501").Distinct());
+            Assert.Equal(2, Grid.Rows.Cast<DataGridViewRow>().Count(r => !r.IsNewRow));
+        }
+
+        [Fact]
+        public void InstructionSearch_ClearedDates_AreMarkedAsChanged()
+        {
+            Open();
+            Assert.Empty(Search("S96501"));
+
+            // The blank billing address clears both dates; leaving the date boxes marks them.
+            Combo("cmb_Billing").ItemSelect(CommonProcessLib.CommonConstantClass._BlankCode);
+            Call("cmb_Billing_SelectionChangeCommitted", null, EventArgs.Empty);
+            Assert.Empty(Dialogs.Answer(() =>
+            {
+                Call("dtp_BillingDate_Validated", null, EventArgs.Empty);
+                Call("dtp_DatePayment_Validated", null, EventArgs.Empty);
+            }));
+            Assert.Equal(new[] { Color.Red, Color.Red }, new[] { Get<Label>("label11").ForeColor, Get<Label>("label12").ForeColor });
+        }
+
+        [Fact]
         public void InstructionSearch_RejectsNumbersThatDoNotFit()
         {
             Open();

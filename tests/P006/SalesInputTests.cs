@@ -140,8 +140,8 @@ namespace Tests.P006
             terms = Get<MasterCustomerRegData>("_MasterCustomerRegData");
             terms.CutoffDate1 = null;
             Assert.Equal(new[] { "締日1が設定されていません" }, Dialogs.Answer(() => Get<Button>("btn_CutoffDateAuto").PerformClick()));
-            document.Value = null;
-            Assert.Equal(new[] { "伝票日付が設定されていません" }, Dialogs.Answer(() => Get<Button>("btn_DatePaymentAuto").PerformClick()));
+            billing.Value = null;
+            Assert.Equal(new[] { "請求日が設定されていません" }, Dialogs.Answer(() => Get<Button>("btn_DatePaymentAuto").PerformClick()));
         }
 
         [Fact]

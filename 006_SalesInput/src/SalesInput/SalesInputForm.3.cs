@@ -563,11 +563,11 @@ namespace SalesInput
                 //2015/09/27 仕様変更 集計対象フラグ ADD START
                 if (isInstructionsNumber)
                 {
-                    DateTime date = (DateTime)_instructionsNumberData.BillingDate;
+                    DateTime? date = _instructionsNumberData.BillingDate;
 
-                    // CompareTo compares full ticks, so a differing time of day also counts as a
-                    // change.
-                    if (date.CompareTo((DateTime)dtp_BillingDate.Value) != 0)
+                    // The dates compare in full ticks, so a differing time of day also counts as a
+                    // change; an empty date differs from any set one.
+                    if (date != dtp_BillingDate.Value)
                     {
                         label11.ForeColor = changeColor;
                     }
@@ -596,9 +596,9 @@ namespace SalesInput
             //2015/09/27 仕様変更 集計対象フラグ ADD START
             if (isInstructionsNumber)
             {
-                DateTime date = (DateTime)_instructionsNumberData.DatePayment;
+                DateTime? date = _instructionsNumberData.DatePayment;
 
-                if (date.CompareTo((DateTime)dtp_DatePayment.Value) != 0)
+                if (date != dtp_DatePayment.Value)
                 {
                     label12.ForeColor = changeColor;
                 }

@@ -391,7 +391,7 @@ namespace SalesInput
                 {
 
                     //保持データと違う場合ラベルの文字色変更
-                    if (!(this._instructionsNumberData.BillingDate.Value.CompareTo(this.dtp_BillingDate.Value.Value) == 0))
+                    if (this._instructionsNumberData.BillingDate != this.dtp_BillingDate.Value)
                     {
                         this.label11.ForeColor = changeColor;
                     }
@@ -472,7 +472,7 @@ namespace SalesInput
             {
 
                 //保持データと違う場合ラベルの文字色変更
-                if (!(this._instructionsNumberData.BillingDate.Value.CompareTo(this.dtp_BillingDate.Value.Value) == 0))
+                if (this._instructionsNumberData.BillingDate != this.dtp_BillingDate.Value)
                 {
                     this.label11.ForeColor = changeColor;
                 }
@@ -537,7 +537,7 @@ namespace SalesInput
                 {
 
                     //保持データと違う場合ラベルの文字色変更
-                    if (!(this._instructionsNumberData.DatePayment.Value.CompareTo(this.dtp_DatePayment.Value.Value) == 0))
+                    if (this._instructionsNumberData.DatePayment != this.dtp_DatePayment.Value)
                     {
                         this.label12.ForeColor = changeColor;
                     }
@@ -563,9 +563,9 @@ namespace SalesInput
             {
                 return null;
             }
-            if (!this.dtp_DocumentDate.Value.HasValue)
+            if (!this.dtp_BillingDate.Value.HasValue)
             {
-                this.ShowDefaultErrorMessageBox("伝票日付が設定されていません");
+                this.ShowDefaultErrorMessageBox("請求日が設定されていません");
                 return null;
             }
             DateTime newDateTime = (DateTime)(this.dtp_BillingDate.Value);
@@ -590,7 +590,7 @@ namespace SalesInput
             {
 
                 //保持データと違う場合ラベルの文字色変更
-                if (!(this._instructionsNumberData.DatePayment.Value.CompareTo(this.dtp_DatePayment.Value.Value) == 0))
+                if (this._instructionsNumberData.DatePayment != this.dtp_DatePayment.Value)
                 {
                     this.label12.ForeColor = changeColor;
                 }
