@@ -130,6 +130,7 @@ namespace Tests.P006
             terms.CutoffDate1 = 10;
             terms.CutoffDate2 = 25;
             Assert.Equal(new DateTime(2026, 10, 25), auto(new DateTime(2026, 10, 15))[0]);
+            Assert.Equal(new DateTime(2026, 10, 25), auto(new DateTime(2026, 10, 25))[0]);
             Assert.Equal(new DateTime(2026, 11, 10), auto(new DateTime(2026, 10, 28))[0]);
 
             // 締日1 0: the billing date is the document date; no months, no day: payment the same day.

@@ -450,7 +450,7 @@ namespace SalesInput
                 billingDate = billingDate.AddMonths(1);
             }
             //締日2より前
-            else if (documentDate.Day < data.CutoffDate2 && data.CutoffDate2.HasValue)
+            else if (documentDate.Day <= data.CutoffDate2 && data.CutoffDate2.HasValue)
             {
                 billingDate = checkCutoffDate((int)data.CutoffDate2 , (DateTime)(this.dtp_DocumentDate.Value));
             }
@@ -987,8 +987,8 @@ namespace SalesInput
                     }
 
 
-                    int unitPrice = 0;
-                    result = int.TryParse(row["単価"].ToString(), out unitPrice);
+                    double unitPrice = 0;
+                    result = double.TryParse(row["単価"].ToString(), out unitPrice);
                     if (result)
                     {
                         salesInputData.UnitPrice = unitPrice;

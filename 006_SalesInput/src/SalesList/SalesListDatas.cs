@@ -102,6 +102,8 @@ namespace SalesList
             temp.TaxCategory = this.TaxCategory;
             temp.TaxationMethod = this.TaxationMethod;
             temp._consumptionTaxTableData = this._consumptionTaxTableData.deepCopy();
+            temp.CurrencyFlag = this.CurrencyFlag;
+            temp.ExchangeRate = this.ExchangeRate;
             return temp;
         }
         /// <summary>
