@@ -255,10 +255,14 @@ namespace Tests.P006
             Get<Button>("btn_Rate").PerformClick();
             Get<Button>("btn_Rate").PerformClick();
             Assert.Equal(1100.0, Grid["clm_UnitPrice", 0].Value);
+            // A price typed after a conversion is the one the next conversion starts from.
+            Edit(0, "clm_UnitPrice", 12);
+            Get<Button>("btn_Rate").PerformClick();
+            Assert.Equal(1320.0, Grid["clm_UnitPrice", 0].Value);
 
             Register(DialogResult.No, DialogResult.OK);
             int slip = int.Parse(Get<TextBox>("tbx_SlipNum").Text);
-            Assert.Equal("0,110,3|1100,10", Scalar("SELECT concat_ws(',', k.通貨flag, k.為替レート, k.課税方法) || '|' || concat_ws(',', m.単価, m.単価ドル)" +
+            Assert.Equal("0,110,3|1320,12", Scalar("SELECT concat_ws(',', k.通貨flag, k.為替レート, k.課税方法) || '|' || concat_ws(',', m.単価, m.単価ドル)" +
                 " FROM 売上管理テーブル k JOIN 売上明細テーブル m ON m.伝票番号 = k.伝票番号 WHERE k.伝票番号 = @p0", slip));
         }
 

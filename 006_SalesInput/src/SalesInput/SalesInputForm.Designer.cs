@@ -220,7 +220,9 @@ namespace SalesInput
                 }
                 else if (colmName.Equals(this.clm_UnitPrice.Name))
                 {
-                    
+                    // A typed price is the one that the next 換算 converts.
+                    salesInputData.UnitPriceDol = null;
+
                     if (this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value == null || string.IsNullOrEmpty(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString()))
                     {
                         salesInputData.UnitPrice = 0;
