@@ -3,12 +3,12 @@
 set -e
 cd "$(dirname "$0")"
 case "$1" in
-    DailyReportOutput) dir=001_DailyReportOutput ;;
-    DailyReportRegister) dir=002_DailyReportRegister ;;
-    ProcessDirective) dir=003_ProcessDirective ;;
-    WrkPln) dir=004_WrkPln ;;
-    PayMaster) dir=006_SalesInput ;;
-    SellTakesResidual) dir=006_SalesInput/SellTakesResidual ;;
+    DailyReportOutput) dir=DailyReportOutput ;;
+    DailyReportRegister) dir=DailyReportRegister ;;
+    ProcessDirective) dir=ProcessDirective ;;
+    WrkPln) dir=WrkPln ;;
+    PayMaster) dir=PayMaster ;;
+    SellTakesResidual) dir=PayMaster/SellTakesResidual ;;
     *) echo "usage: $0 PROGRAM [社員ID]"; exit 2 ;;
 esac
 bin="$PWD/$dir/bin/Debug/net48"
