@@ -51,7 +51,7 @@ namespace DailyReportOutput
         protected Range<DateTime> targetDates = new Range<DateTime>();
         protected List<社員マスターTableDataSetType> users;
 
-        private DailyReportExeclOutPut excelOutPut;
+        private DailyReportExcelOutPut excelOutPut;
 
 
         //
@@ -254,7 +254,7 @@ namespace DailyReportOutput
 
                         // The day grid starts at 08:00 and ends at 23:59. Times outside this
                         // window are clamped to it when cells are colored.
-                        excelOutPut = new DailyReportExeclOutPut(dictionaryDatas, dictionaryColor, this.barProgress, targetDates, this.targetUser, TimeSpan.FromHours(08), new TimeSpan(23, 59, 0), this);
+                        excelOutPut = new DailyReportExcelOutPut(dictionaryDatas, dictionaryColor, this.barProgress, targetDates, this.targetUser, TimeSpan.FromHours(08), new TimeSpan(23, 59, 0), this);
 
                         excelOutPut.OutPutData();
                     }                    

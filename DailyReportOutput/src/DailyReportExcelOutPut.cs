@@ -17,7 +17,7 @@ namespace DailyReportOutput
     /// Writes one sheet per employee into a copy of the template: day columns, 2-minute rows
     /// colored by process, and per-process hour totals in a legend.
     /// </summary>
-    public class DailyReportExeclOutPut
+    public class DailyReportExcelOutPut
     {
         //
         // 定数定義
@@ -86,7 +86,7 @@ namespace DailyReportOutput
         //
         // コンストラクタ
         //
-        public DailyReportExeclOutPut(Dictionary<int, List<日報データテーブルTableDataSetType>> dictionaryDatas, SortedList<int, 色マスターTableDataSetType> dictionaryColor, ProgressBar createDataProgress, CommonClassLib.Types.Range<DateTime> targetDates, string targetUser, TimeSpan defStartTime, TimeSpan defEndTime, DailyReportOutputProgressForm form)
+        public DailyReportExcelOutPut(Dictionary<int, List<日報データテーブルTableDataSetType>> dictionaryDatas, SortedList<int, 色マスターTableDataSetType> dictionaryColor, ProgressBar createDataProgress, CommonClassLib.Types.Range<DateTime> targetDates, string targetUser, TimeSpan defStartTime, TimeSpan defEndTime, DailyReportOutputProgressForm form)
         {
             try
             {
