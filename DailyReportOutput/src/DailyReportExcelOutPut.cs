@@ -282,28 +282,28 @@ namespace DailyReportOutput
                         工程マスターTableDataSetType workMasterRow = WorkMasterInfo.GetData(colorKey);
 
 
-                        // Legend wrap. Example: number 7 gives umber 1, column 2+7-6=3, row
+                        // Legend wrap. Example: number 7 gives legendRow 1, column 2+7-6=3, row
                         // 486+2=488.
-                        int umber = number / WorkColorMax;
+                        int legendRow = number / WorkColorMax;
 
-                        int sum = WorkColorMax * umber;
-                        int sum2 = 0;
+                        int legendRowFirst = WorkColorMax * legendRow;
+                        int legendRowOffset = 0;
 
-                        for (int i = 0; i < umber; i++)
+                        for (int i = 0; i < legendRow; i++)
                         {
-                            sum2 += 2;
+                            legendRowOffset += 2;
                         }
 
 
-                        copyFileExcel.SetColorForRange(WorkColor_X + number - sum, WorkColor_Y + sum2, WorkColor_X + number - sum, WorkColor_Y + sum2, workColorRow.色名);
-                        copyFileExcel.SetTextForRange(WorkColor_X + number - sum, WorkColor_Y + sum2, WorkColor_X + number - sum, WorkColor_Y + sum2, workMasterRow.工程名);
+                        copyFileExcel.SetColorForRange(WorkColor_X + number - legendRowFirst, WorkColor_Y + legendRowOffset, WorkColor_X + number - legendRowFirst, WorkColor_Y + legendRowOffset, workColorRow.色名);
+                        copyFileExcel.SetTextForRange(WorkColor_X + number - legendRowFirst, WorkColor_Y + legendRowOffset, WorkColor_X + number - legendRowFirst, WorkColor_Y + legendRowOffset, workMasterRow.工程名);
 
                         // Rounded half up to 2 decimals. Example: 1.235 becomes 1.24.
                         day = this.RoundOff(day , 2);
 
                         string dayInput = string.Format("{0} h", day);
 
-                        copyFileExcel.SetTextForRange(WorkColor_X + number - sum, WorkColor_Y + sum2 + 1, WorkColor_X + number - sum, WorkColor_Y + sum2 + 1, dayInput);
+                        copyFileExcel.SetTextForRange(WorkColor_X + number - legendRowFirst, WorkColor_Y + legendRowOffset + 1, WorkColor_X + number - legendRowFirst, WorkColor_Y + legendRowOffset + 1, dayInput);
 
                         this.form.progressBar(1);
                         CheckCancel();
