@@ -395,37 +395,37 @@ namespace DailyReportOutput
             {
                 DateTime defStartTime = new DateTime(startTime.Year, startTime.Month, startTime.Day, this.defStartTime.Hours, this.defStartTime.Minutes, this.defStartTime.Seconds);
 
-                TimeSpan span = startTime - defStartTime;
+                TimeSpan startSpan = startTime - defStartTime;
 
-                if (span.TotalMinutes < 0)
+                if (startSpan.TotalMinutes < 0)
                 {
                     startTime = defStartTime;
                 }
 
                 DateTime defEndTime = new DateTime(endTime.Year, endTime.Month, endTime.Day, this.defEndTime.Hours, this.defEndTime.Minutes, this.defEndTime.Seconds);
 
-                TimeSpan span2 = defEndTime - endTime;
+                TimeSpan endSpan = defEndTime - endTime;
 
-                if (span2.TotalMinutes < 0)
+                if (endSpan.TotalMinutes < 0)
                 {
                     endTime = defEndTime;
                 }
 
 
-                TimeSpan startEndSecpan = endTime.Date - startTime.Date;
+                TimeSpan daySpan = endTime.Date - startTime.Date;
 
 
                 // A span that crosses days is split: the first day runs from start to the window
                 // end, middle days cover the full window, and the last day runs from the window
                 // start to end.
-                for (int i = 0; i <= startEndSecpan.Days; i++)
+                for (int i = 0; i <= daySpan.Days; i++)
                 {
                     DateTime tmpStartTime = new DateTime(startTime.AddDays(i).Year, startTime.AddDays(i).Month, startTime.AddDays(i).Day);
                     DateTime tmpEndTime = new DateTime(endTime.Year, endTime.Month, endTime.Day);
 
-                    if (0 < startEndSecpan.Days)
+                    if (0 < daySpan.Days)
                     {
-                        if (i == startEndSecpan.Days)
+                        if (i == daySpan.Days)
                         {
                             tmpEndTime = endTime;
                         }
@@ -447,7 +447,7 @@ namespace DailyReportOutput
                     {
                         tmpStartTime = startTime;
 
-                        if (startEndSecpan.Days == 0)
+                        if (daySpan.Days == 0)
                         {
                             tmpEndTime = endTime;
                         }
@@ -487,9 +487,9 @@ namespace DailyReportOutput
                     double endSum = end_X + end_Y + 5 - 1;
 
                     // Throws when the date is outside the calendar range that was built.
-                    int mysql_value = dictionaryCalendar[tmpStartTime.Date];
+                    int column = dictionaryCalendar[tmpStartTime.Date];
 
-                    excel.SetColorForRange(Convert.ToInt32(mysql_value), Convert.ToInt32(StartSum), Convert.ToInt32(mysql_value), Convert.ToInt32(endSum), color);
+                    excel.SetColorForRange(column, Convert.ToInt32(StartSum), column, Convert.ToInt32(endSum), color);
                 }
 
                 Rectangle rect = new Rectangle();
