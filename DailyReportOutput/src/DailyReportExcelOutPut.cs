@@ -323,9 +323,7 @@ namespace DailyReportOutput
                 // Pushes the bar to full even when fewer steps ran than were counted.
                 if (this.createDataProgress.Value != this.createDataProgress.Maximum)
                 {
-                    int value = this.createDataProgress.Maximum - this.createDataProgress.Value;
-
-                    this.form.progressBar(value);
+                    this.form.progressBar(this.createDataProgress.Maximum - this.createDataProgress.Value);
                 }
                 copyFileExcel.Visible(true);
 
@@ -474,8 +472,6 @@ namespace DailyReportOutput
 
                     double StartSum = start_X + start_Y + 5;
 
-                    TimeSpan timeSpan = tmpEndTime - tmpStartTime;
-
                     double endPoint_X = ((tmpEndTime.Hour - this.defStartTime.Hours) * 60) / MINUTE_SPAN;
                     double endPoint_Y = tmpEndTime.Minute / MINUTE_SPAN;
 
@@ -492,9 +488,7 @@ namespace DailyReportOutput
                     excel.SetColorForRange(column, Convert.ToInt32(StartSum), column, Convert.ToInt32(endSum), color);
                 }
 
-                Rectangle rect = new Rectangle();
-
-                return rect;
+                return new Rectangle();
             }
             catch (Exception ex)
             {
