@@ -145,7 +145,7 @@ namespace DailyReportOutput
         public bool OutPutData()
         {
             string fileCopyFrom = System.IO.Directory.GetCurrentDirectory() + FixedNumber.FixedNumberClass.FILE_PATH;
-            string fileCopyTo = System.IO.Directory.GetCurrentDirectory() + FixedNumber.FixedNumberClass.FILE_PATH_TEMPLATE;
+            string fileCopyTo = System.IO.Directory.GetCurrentDirectory() + FixedNumber.FixedNumberClass.FILE_PATH_TEMP;
 
             DateTime startDate = this.targetDates.Start;
             DateTime endDate = this.targetDates.End;

@@ -15,6 +15,6 @@ namespace DailyReportOutput.FixedNumber
         /// </summary>
         public const string FILE_NAME_TEMPLATE = "【日報】{0}{1}{2}-{3}{4}{5}({6}).xls";
 
-        public const string FILE_PATH_TEMPLATE = "\\temp\\";
+        public const string FILE_PATH_TEMP = "\\temp\\";
     }
 }
