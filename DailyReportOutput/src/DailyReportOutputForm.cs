@@ -101,7 +101,7 @@ namespace DailyReportOutput {
         private void btnOutput_Click(object sender, EventArgs e) {
             try {
                 // TEMPの日報ファイルは削除
-                string tempDirPath = Directory.GetCurrentDirectory() + "\\temp\\";
+                string tempDirPath = Directory.GetCurrentDirectory() + FixedNumber.FixedNumberClass.FILE_PATH_TEMP;
                 string[] tempFilePaths = FileOperation.GetFiles(tempDirPath);
                 if (tempFilePaths != null) {
                     foreach (string path in tempFilePaths) {
