@@ -114,10 +114,10 @@ namespace DailyReportOutput {
 
                 // 指定日より一週間
                 Range<DateTime> weekRange = new Range<DateTime>();
-                int dayOfWeek = 1 - (int)targetDate.DayOfWeek;
-                if (dayOfWeek > 0) { dayOfWeek -= 7; }
-                weekRange.Start = targetDate.AddDays(dayOfWeek);
-                weekRange.End = targetDate.AddDays(dayOfWeek).AddDays(6);
+                int mondayOffset = (int)DayOfWeek.Monday - (int)targetDate.DayOfWeek;
+                if (mondayOffset > 0) { mondayOffset -= 7; }
+                weekRange.Start = targetDate.AddDays(mondayOffset);
+                weekRange.End = targetDate.AddDays(mondayOffset).AddDays(6);
 
                 // 確認ダイアログ
                 string msg = string.Format("■  {0}の{1}～{2}の日報を出力します。", this.drpTargetUser.SelectedItem.Name, weekRange.Start.ToString("MM月dd日"), weekRange.End.ToString("MM月dd日"));
@@ -134,8 +134,8 @@ namespace DailyReportOutput {
                             targetStaffList.Add(data.Get社員());
                         }
                     } else {
-                        StaffData c = StaffInfo.GetData(drpTargetUserId);
-                        targetStaffList.Add(c.Get社員());
+                        StaffData staffData = StaffInfo.GetData(drpTargetUserId);
+                        targetStaffList.Add(staffData.Get社員());
                     }
                     // プログレスウインドウを呼ぶ
                     using (DailyReportOutputProgressForm form = new DailyReportOutputProgressForm(this.drpTargetUser.SelectedItem.Name,targetStaffList, weekRange)) {
