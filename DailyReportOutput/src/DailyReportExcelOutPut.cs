@@ -151,8 +151,7 @@ namespace DailyReportOutput
             DateTime endDate = this.targetDates.End;
 
             // Example: 2024-01-05 to 2024-01-31 for user "A" gives "【日報】20240105-20240131(A).xls".
-            // The true argument to FileOperation.Copy presumably overwrites an earlier copy, since
-            // the parameter is not shown.
+            // The true argument lets FileOperation.Copy overwrite an earlier copy.
             string fileCopyName = string.Format(FixedNumber.FixedNumberClass.FILE_NAME_TEMPLATE, string.Format("{0:D4}", startDate.Year), string.Format("{0:D2}", startDate.Month), string.Format("{0:D2}", startDate.Day), string.Format("{0:D4}", endDate.Year), string.Format("{0:D2}", endDate.Month), string.Format("{0:D2}", endDate.Day), this.targetUser);
 
             FileOperation.Copy(fileCopyFrom, fileCopyTo, fileCopyName, true);
