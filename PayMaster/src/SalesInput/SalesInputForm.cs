@@ -115,7 +115,7 @@ namespace SalesInput
                 // Command-line arguments are read here because element 1 is used below as the
                 // employee id for the master rows and for the sales management table, in both
                 // insert and update modes.
-                string[] s = System.Environment.GetCommandLineArgs();
+                string[] args = System.Environment.GetCommandLineArgs();
 
                 dataBase = new CommonClassLib.Db.DBAccess(CommonClassLib.Globals.InitParam);
                 dataBase.Connect();
@@ -159,11 +159,11 @@ namespace SalesInput
                    
                     // Lines that share an instruction number are grouped under one sales master;
                     // when a number appears more than once in the collection, the last match wins.
-                    foreach (var s1 in salesMasterDataCollection)
+                    foreach (var master in salesMasterDataCollection)
                     {
-                        if (s1.指示書no.Equals(data.InstructionsNo))
+                        if (master.指示書no.Equals(data.InstructionsNo))
                         {
-                            salesMaster = s1;
+                            salesMaster = master;
                         }
                     }
 
@@ -189,7 +189,7 @@ namespace SalesInput
                         // The sales master row records the process's second command-line argument
                         // as the input, creator and checker employee id; it must be an integer, or
                         // the whole registration rolls back.
-                        int secondID = int.Parse(s[1].ToString() );
+                        int secondID = int.Parse(args[1]);
                         
                         DataRowCollection drc = dataBase.Select業務マスターFor指示書番号(data.InstructionsNo);
                         // Instruction numbers were checked to exist in checkEntryData, so the
@@ -259,7 +259,7 @@ namespace SalesInput
                     case SalesInputFormType.SalesInputFormType_Insert:
                         dataBase.Insert売上管理テーブル(int.Parse(_searchData.SlipNum), _searchData.InstructionsNum, int.Parse(_searchData.Customer), int.Parse( _searchData.SalesRepresentative), _searchData.DocumentDate.Value,
                                 _searchData.BillingDate.Value, _searchData.DatePayment.Value, _searchData.TaxCategory, _searchData.Billing, _searchData.Deposit
-                                , int.Parse(s[1].ToString()), _searchData.BillingNo.Value, _searchData.Memo, _searchData.EstimatedNum, _searchData.TaxationMethod, _searchData.Discount, _searchData.CurrencyFlag, _searchData.ExchangeRate);
+                                , int.Parse(args[1]), _searchData.BillingNo.Value, _searchData.Memo, _searchData.EstimatedNum, _searchData.TaxationMethod, _searchData.Discount, _searchData.CurrencyFlag, _searchData.ExchangeRate);
 
                         // In insert mode, line numbers are reassigned from 1 upward in list order,
                         // so each line's MoreNum is the previous line's plus one, for example 1,
@@ -297,7 +297,7 @@ namespace SalesInput
                     
                         dataBase.Update売上管理テーブル(int.Parse(_searchData.SlipNum), _searchData.InstructionsNum, int.Parse(_searchData.Customer), int.Parse(_searchData.SalesRepresentative), _searchData.DocumentDate.Value,
                                     _searchData.BillingDate.Value, _searchData.DatePayment.Value, _searchData.TaxCategory, _searchData.Billing, _searchData.Deposit
-                                    , int.Parse(s[1].ToString()), _searchData.BillingNo.Value, _searchData.Memo, _searchData.EstimatedNum, _searchData.TaxationMethod, _searchData.Discount, _searchData.CurrencyFlag,_searchData.ExchangeRate);
+                                    , int.Parse(args[1]), _searchData.BillingNo.Value, _searchData.Memo, _searchData.EstimatedNum, _searchData.TaxationMethod, _searchData.Discount, _searchData.CurrencyFlag,_searchData.ExchangeRate);
                         
                         foreach (SalesInputData data in this._SalesListDatas)
                         {
@@ -333,14 +333,14 @@ namespace SalesInput
                     // Each group's sales master and detail rows are deleted and then inserted
                     // again, so re-registering an existing sales id replaces its rows instead of
                     // duplicating them.
-                    foreach (var s1 in salesMasterDataCollection)
+                    foreach (var master in salesMasterDataCollection)
                     {
-                        dataBase.Delete売上マスターFor売上id(s1.売上id);
-                        dataBase.Insert売上マスター(s1.売上id, s1.業務id, s1.業務詳細id, s1.入力社員id, s1.その他, s1.作成者id, s1.確認者id, s1.伝票, s1.入金, s1.伝票番号);
-                        dataBase.Delete売上詳細マスターFor売上id(s1.売上id);
-                        foreach (SalesDetailsMaster sm in s1.salesDetailsMaster)
+                        dataBase.Delete売上マスターFor売上id(master.売上id);
+                        dataBase.Insert売上マスター(master.売上id, master.業務id, master.業務詳細id, master.入力社員id, master.その他, master.作成者id, master.確認者id, master.伝票, master.入金, master.伝票番号);
+                        dataBase.Delete売上詳細マスターFor売上id(master.売上id);
+                        foreach (SalesDetailsMaster detail in master.salesDetailsMaster)
                         {
-                            dataBase.Insert売上詳細マスター(sm.売上詳細id.Value, sm.売上id, sm.工程no, sm.工程, sm.工程詳細no, sm.工程詳細, sm.数量, sm.アットマーク, sm.マイナス調整金額, sm.プラス調整金額, sm.備考);
+                            dataBase.Insert売上詳細マスター(detail.売上詳細id.Value, detail.売上id, detail.工程no, detail.工程, detail.工程詳細no, detail.工程詳細, detail.数量, detail.アットマーク, detail.マイナス調整金額, detail.プラス調整金額, detail.備考);
                         }
                     }
                 }
