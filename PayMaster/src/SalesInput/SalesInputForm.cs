@@ -191,14 +191,14 @@ namespace SalesInput
                         // the whole registration rolls back.
                         int secondID = int.Parse(args[1]);
                         
-                        DataRowCollection drc = dataBase.Select業務マスターFor指示書番号(data.InstructionsNo);
+                        DataRowCollection businessRows = dataBase.Select業務マスターFor指示書番号(data.InstructionsNo);
                         // Instruction numbers were checked to exist in checkEntryData, so the
                         // first matching business master row is taken; if none is returned,
                         // indexing throws and the transaction rolls back.
-                        DataRow dr = drc[0];
+                        DataRow businessRow = businessRows[0];
                         
                         
-                        salesMaster.業務id = (int)dr["業務id"];
+                        salesMaster.業務id = (int)businessRow["業務id"];
                         salesMaster.業務詳細id = 0;
                         salesMaster.入力社員id = secondID;
                         salesMaster.入力日 = DateTime.Now;
@@ -228,11 +228,11 @@ namespace SalesInput
 
                     // RevenueItemId must have a value and a matching revenue item row, or this
                     // line throws and the whole registration rolls back.
-                    DataRowCollection drc3 = dataBase.Select売上項目マスターFor売上項目id( data.RevenueItemId.Value);
-                    DataRow dr3 = drc3[0];
+                    DataRowCollection revenueItemRows = dataBase.Select売上項目マスターFor売上項目id( data.RevenueItemId.Value);
+                    DataRow revenueItemRow = revenueItemRows[0];
 
                     sdm.売上id = salesMaster.売上id;
-                    sdm.工程no = (int)dr3["工程no"];
+                    sdm.工程no = (int)revenueItemRow["工程no"];
                     sdm.工程 = data.ProcessName;
                     sdm.工程詳細no = (int)data.ProcessDetailsNo;
                     sdm.工程詳細 = data.ProcessMoreName;
@@ -374,18 +374,18 @@ namespace SalesInput
                 // The delivery note reads billing address data and the honorific name after the
                 // commit, on the same connection; a failure here shows an error, and calling
                 // Rollback after the commit is part of the same catch.
-                DataRowCollection r1 = dataBase.Select請求先マスターFor請求先no(int.Parse(this.cmb_Billing.SelectedItem.Id));
+                DataRowCollection billingRows = dataBase.Select請求先マスターFor請求先no(int.Parse(this.cmb_Billing.SelectedItem.Id));
 
                 this._billingMasterData = new BillingMasterData();
-                DataRow rc1 = r1[0];
-                this._billingMasterData.PostCode    = rc1["郵便番号"].ToString();
-                this._billingMasterData.Address1    = rc1["住所1"].ToString();
-                this._billingMasterData.Address2    = rc1["住所2"].ToString();
+                DataRow billingRow = billingRows[0];
+                this._billingMasterData.PostCode    = billingRow["郵便番号"].ToString();
+                this._billingMasterData.Address1    = billingRow["住所1"].ToString();
+                this._billingMasterData.Address2    = billingRow["住所2"].ToString();
 
-                int titleCode = (int)rc1["敬称"];
-                DataRowCollection r2 = dataBase.Select区分マスターFor区分idAnd区分コード(CommonConstantClass.区分コード_敬称, titleCode);
+                int titleCode = (int)billingRow["敬称"];
+                DataRowCollection titleRows = dataBase.Select区分マスターFor区分idAnd区分コード(CommonConstantClass.区分コード_敬称, titleCode);
 
-                this._billingMasterData.Title = r2[0]["名称"].ToString();
+                this._billingMasterData.Title = titleRows[0]["名称"].ToString();
 
                 printingInvoice();
      
