@@ -69,8 +69,7 @@ namespace SalesInput
             try
             {
                 //入力チェック
-                bool eResult = checkEntryData();
-                if (!eResult)
+                if (!checkEntryData())
                 {
                     return;
                 }
@@ -94,10 +93,8 @@ namespace SalesInput
                     }
                     else if (CommonConstantClass._PrivateVoucherCode.Equals(_MasterCustomerRegData.PrivateVoucher))
                     {
-                        var message = "専用伝票です。発行しますか？";
-                        DialogResult dr = MessageBox.Show( message, "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                        result = dr;
-                        if (dr == DialogResult.No)
+                        result = MessageBox.Show("専用伝票です。発行しますか？", "確認", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        if (result == DialogResult.No)
                         {
                             _searchData.Billing = 0;
                         }
@@ -601,7 +598,7 @@ namespace SalesInput
                             // The database connection is opened only to check that each
                             // instruction number exists; the required-field checks above it need
                             // no connection.
-                            bool foundData = (bool)dataBase.is業務マスターFor指示書番号(inputRow.Cells[this.clm_InstructionsNumber.Name].Value.ToString());
+                            bool foundData = dataBase.is業務マスターFor指示書番号(inputRow.Cells[this.clm_InstructionsNumber.Name].Value.ToString());
 
                             if (!foundData)
                             {
@@ -689,24 +686,24 @@ namespace SalesInput
                 newrow.Cells[this.clm_Unit.Name].Value = data.Unit;
             }
 
-            double? unkunniryo;
+            double? unitPrice;
             var taxtype =this.cmb_TaxationMethod.SelectedItem;
             // With taxation method id "1", the tax-included unit price is shown; otherwise the
             // tax-excluded one. The amount is that price times the quantity, for example 1000 × 3
             // = 3000, and it is null if either value is null.
             if ( taxtype != null && taxtype.Id.Equals("1"))
             {
-                unkunniryo = data.UnitPriceTax;
+                unitPrice = data.UnitPriceTax;
                 
             }
             else
             {
-                unkunniryo = data.UnitPrice;
+                unitPrice = data.UnitPrice;
             }
 
-            newrow.Cells[this.clm_UnitPrice.Name].Value = unkunniryo;          
+            newrow.Cells[this.clm_UnitPrice.Name].Value = unitPrice;          
 
-            newrow.Cells[this.clm_Amount.Name].Value = (double?)unkunniryo*data.Quantity;
+            newrow.Cells[this.clm_Amount.Name].Value = unitPrice*data.Quantity;
 
             newrow.Cells[this.clm_Remarks.Name].Value = data.Remarks;
 
