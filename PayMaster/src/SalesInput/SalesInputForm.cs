@@ -421,15 +421,13 @@ namespace SalesInput
 
             if (!String.IsNullOrEmpty(this.lbx_InstructionsNumber.Text))
             {
-                string s = string.Empty;
                 string temp = this.lbx_InstructionsNumber.Text;
 
                 // Multi-line instruction and estimate numbers are stored as one comma-separated
                 // string, with trailing commas trimmed; for example "A1", newline, "A2", newline
                 // becomes "A1,A2".
                 temp = temp.Replace(Environment.NewLine,  (',').ToString());
-                s = temp.TrimEnd(new[] { ',' });
-                _searchData.InstructionsNum = s;
+                _searchData.InstructionsNum = temp.TrimEnd(new[] { ',' });
             }
 
             _searchData.SlipNum = this.tbx_SlipNum.Text;
@@ -437,13 +435,11 @@ namespace SalesInput
 
             if (!String.IsNullOrEmpty(this.tbx_EstimateNum.Text))
             {
-                string s = string.Empty;                
                 string temp = this.tbx_EstimateNum.Text;
                 
                 temp = temp.Replace(Environment.NewLine,  (',').ToString());
                 
-                s = temp.TrimEnd(new[] { ',' });
-                _searchData.EstimatedNum = s;
+                _searchData.EstimatedNum = temp.TrimEnd(new[] { ',' });
             }
             _searchData.BillingNo = int.Parse(this.cmb_Billing.SelectedItem.Id);
 
