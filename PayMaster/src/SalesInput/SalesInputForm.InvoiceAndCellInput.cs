@@ -120,22 +120,22 @@ namespace SalesInput
 				excelObj.SetTextForRange(AddressCol, 2, AddressCol, 2, this._billingMasterData.PostCode);
 				excelObj.SetTextForRange(AddressCol, 3, AddressCol, 3, this._billingMasterData.Address1);
 
-				int RowModel = 4;
+				int addressRow = 4;
 
 				// The second address line is optional, so the addressee name moves up one row when
 				// it is empty.
 				if (!string.IsNullOrEmpty(this._billingMasterData.Address2))
 				{
-					excelObj.SetTextForRange(AddressCol, RowModel, AddressCol, RowModel, this._billingMasterData.Address2);
-					RowModel++;
+					excelObj.SetTextForRange(AddressCol, addressRow, AddressCol, addressRow, this._billingMasterData.Address2);
+					addressRow++;
 				}
 
 
-				string Keisho = this.cmb_Billing.SelectedItem.Name;
+				string addressee = this.cmb_Billing.SelectedItem.Name;
 				string Title = string.Empty;
 
 				//略称の変換
-				Keisho = CommonConstant.changeCompanyAcronym(Keisho);
+				addressee = CommonConstant.changeCompanyAcronym(addressee);
 
 				// The title after the addressee is only added for the English layout; otherwise
 				// the name gets a trailing space.
@@ -144,15 +144,15 @@ namespace SalesInput
 					Title = _MasterCustomerRegData.Title;
 				}
 				
-				Keisho = string.Format("{0} {1}", Keisho, Title);
-				excelObj.SetTextForRange(AddressCol, RowModel, AddressCol, RowModel, Keisho);
+				addressee = string.Format("{0} {1}", addressee, Title);
+				excelObj.SetTextForRange(AddressCol, addressRow, AddressCol, addressRow, addressee);
 				
 				excelObj.SetTextForRange(DateCol, 5, DateCol, 5, this.dtp_DocumentDate.Value.Value.ToString("yyyy/MM/dd"));
 				excelObj.SetTextForRange(CustomerCodeCol, 5, CustomerCodeCol, 5, this.tbx_CustomerCode.Text);
 				excelObj.SetTextForRange(SalesCol, 5, SalesCol, 5, this.cmb_Sales.Text);
 				excelObj.SetTextForRange(SlipNuCol, 5, SlipNuCol, 5, this.tbx_SlipNum.Text);
-				DataGridViewComboBoxColumn comboBoxCell = (DataGridViewComboBoxColumn)grid.Columns[clm_Detail.Name];
-				DataTable data_Detail = (DataTable)comboBoxCell.DataSource;
+				DataGridViewComboBoxColumn detailColumn = (DataGridViewComboBoxColumn)grid.Columns[clm_Detail.Name];
+				DataTable data_Detail = (DataTable)detailColumn.DataSource;
 
 				#region -- grid出力 --
 
@@ -226,7 +226,7 @@ namespace SalesInput
 						double value = double.Parse(row.Cells[clm_UnitPrice.Name].Value.ToString());
 						// The unit price is formatted with two decimals in the chosen culture so
 						// the sheet matches the screen; the amount below uses zero decimals.
-						string amountString = CommonConstant.ReplaceComma(value.ToString("C2", culture));
+						string amountString = CommonConstant.ReplaceComma(value.ToString(clmUnitPriceDefaultCellStyleFormat_EnDouble, culture));
 
 						excelObj.SetTextForRange(InvoicePrintingUnitPriceX, excelColumnStart + excelRow, InvoicePrintingUnitPriceX, excelColumnStart + excelRow, amountString);
 					}
@@ -490,8 +490,8 @@ namespace SalesInput
 				return;
 			}
 
-			DataGridViewComboBoxColumn comboBoxCell = (DataGridViewComboBoxColumn)this.grid.Columns[this.clm_Detail.Name];
-			DataTable data_Detail = (DataTable)comboBoxCell.DataSource;
+			DataGridViewComboBoxColumn detailColumn = (DataGridViewComboBoxColumn)this.grid.Columns[this.clm_Detail.Name];
+			DataTable data_Detail = (DataTable)detailColumn.DataSource;
 			int detailKey = 0;
 			DataRow[] flItemRows = null;
 
