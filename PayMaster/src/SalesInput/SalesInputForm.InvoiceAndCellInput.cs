@@ -419,7 +419,7 @@ namespace SalesInput
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void grid_KeyPress(object sender, KeyPressEventArgs e)
+		private void QuantityCell_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// 押されたキーが 0～9でない場合は、イベントをキャンセルする
 			if ((e.KeyChar < '0' || e.KeyChar > '9'))
@@ -439,7 +439,7 @@ namespace SalesInput
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void grid_KeyPress2(object sender, KeyPressEventArgs e)
+		private void UnitPriceCell_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// 押されたキーが 0～9でない場合は、イベントをキャンセルする
 			if ((e.KeyChar < '0' || e.KeyChar > '9'))
@@ -625,8 +625,8 @@ namespace SalesInput
 
 
 					//KeyPressイベントハンドラを一度削除
-					editedTextBox.KeyPress -= new KeyPressEventHandler(grid_KeyPress);
-					editedTextBox.KeyPress -= new KeyPressEventHandler(grid_KeyPress2);
+					editedTextBox.KeyPress -= new KeyPressEventHandler(QuantityCell_KeyPress);
+					editedTextBox.KeyPress -= new KeyPressEventHandler(UnitPriceCell_KeyPress);
 
 					//列が数量か単価
 					if (grid.Columns[focusColumnIndex].Name.Equals(this.clm_Quantity.Name)
@@ -636,13 +636,13 @@ namespace SalesInput
 						if (grid.Columns[focusColumnIndex].Name.Equals(this.clm_Quantity.Name))
 						{
 							//KeyPressイベントハンドラを追加
-							editedTextBox.KeyPress += new KeyPressEventHandler(grid_KeyPress);
+							editedTextBox.KeyPress += new KeyPressEventHandler(QuantityCell_KeyPress);
 						}
 						//列が単価
 						else if (grid.Columns[focusColumnIndex].Name.Equals(this.clm_UnitPrice.Name))
 						{
 							//KeyPressイベントハンドラを追加
-							editedTextBox.KeyPress += new KeyPressEventHandler(grid_KeyPress2);
+							editedTextBox.KeyPress += new KeyPressEventHandler(UnitPriceCell_KeyPress);
 						}
 					}
 				}
