@@ -360,12 +360,12 @@ namespace SalesInput
 
                 // The honorific is stored as an ID and resolved to its display name through the
                 // category master.
-                DataRowCollection p_Rows2 = p_DbAccess.Select区分マスターFor区分idAnd区分コード(
+                DataRowCollection p_TitleRows = p_DbAccess.Select区分マスターFor区分idAnd区分コード(
                     CommonConstantClass.区分コード_敬称, TitleId);
 
-                DataRow p_Row2 = p_Rows2[0];
+                DataRow p_TitleRow = p_TitleRows[0];
 
-                _MasterCustomerRegData.Title = p_Row2["名称"].ToString();
+                _MasterCustomerRegData.Title = p_TitleRow["名称"].ToString();
 
             }
             catch (Exception ec)
@@ -467,22 +467,22 @@ namespace SalesInput
         /// </summary>
         private void setUnitPrice()
         {
-            CustomComboBoxItemType item1 = cmb_TaxCategory.SelectedItem;
-            CustomComboBoxItemType item2 = cmb_TaxationMethod.SelectedItem;
+            CustomComboBoxItemType taxCategory = cmb_TaxCategory.SelectedItem;
+            CustomComboBoxItemType taxationMethod = cmb_TaxationMethod.SelectedItem;
 
-            if (item2.Id.Equals("1"))
+            if (taxationMethod.Id.Equals("1"))
             {
                 //課税方法が「外税」の場合
 
-                if (item1.Id.Equals("1"))
+                if (taxCategory.Id.Equals("1"))
                 {
                     setUnitPrice(_UnitPriceType.UnitPriceTypeB);
                 }
-                else if (item1.Id.Equals("2"))
+                else if (taxCategory.Id.Equals("2"))
                 {
                     setUnitPrice(_UnitPriceType.UnitPriceTypeD);
                 }
-                else if (item1.Id.Equals("3"))
+                else if (taxCategory.Id.Equals("3"))
                 {
                     setUnitPrice(_UnitPriceType.UnitPriceTypeC);
 
@@ -493,14 +493,14 @@ namespace SalesInput
                 }
 
             }
-            else if (item2.Id.Equals("2"))
+            else if (taxationMethod.Id.Equals("2"))
             {
                 //課税方法が「内税」の場合
 
                 setUnitPrice(_UnitPriceType.UnitPriceTypeA);
 
             }
-            else if (item2.Id.Equals("3"))
+            else if (taxationMethod.Id.Equals("3"))
             {
                 //課税方法が「税方式無し」の場合
 
