@@ -231,9 +231,9 @@ namespace SalesInput
                         return;
                     }
 
-                    double unitPriceTax;
+                    double enteredPrice;
 
-                    if (!double.TryParse(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out unitPriceTax))
+                    if (!double.TryParse(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out enteredPrice))
                     {
                         this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = 0;
                         salesInputData.UnitPrice = 0;
@@ -245,16 +245,16 @@ namespace SalesInput
                     string id = cmb_TaxationMethod.SelectedItem.Id; 
                     if (id.Equals("2"))
                     {
-                        double unitPrice = unitPriceTax / (double)this._consumptionTaxTableData.税;
+                        double unitPrice = enteredPrice / (double)this._consumptionTaxTableData.税;
                         int unitFraction = this.setFraction(unitPrice);
 
-                        salesInputData.UnitPrice = unitPriceTax - unitFraction;
-                        salesInputData.UnitPriceTax = unitPriceTax;
+                        salesInputData.UnitPrice = enteredPrice - unitFraction;
+                        salesInputData.UnitPriceTax = enteredPrice;
                     }
                     else
                     {
-                        salesInputData.UnitPrice = unitPriceTax;
-                        salesInputData.UnitPriceTax = unitPriceTax * (double)this._consumptionTaxTableData.消費税;
+                        salesInputData.UnitPrice = enteredPrice;
+                        salesInputData.UnitPriceTax = enteredPrice * (double)this._consumptionTaxTableData.消費税;
                     }
 
                     if (isInstructionsNumber)
@@ -370,9 +370,9 @@ namespace SalesInput
         /// <param name="e"></param>
         private void button1_Click(object sender, EventArgs e)
         {
-            SalesInputData hoge = sample();
-            setGridData(hoge);
-            _SalesListDatas.Add(hoge);
+            SalesInputData sampleData = sample();
+            setGridData(sampleData);
+            _SalesListDatas.Add(sampleData);
 
             setUnitPrice();
 
@@ -779,16 +779,16 @@ namespace SalesInput
             this.tbx_TotalAmount.Text = string.Format(format, totalAmount - discount);
         }
 
-        private double setRate(double UnitPriceTax)
+        private double setRate(double price)
         {
             if (_isRate)
             {
                 double rate = 0;
                 double.TryParse(this.tbx_Rate.Text, out rate);
 
-                UnitPriceTax = UnitPriceTax * rate;
+                price = price * rate;
             }
-            return UnitPriceTax;
+            return price;
         }
 
         /// <summary>
