@@ -29,12 +29,12 @@ namespace SalesInput
         /// <summary>
         /// 締1
         /// </summary>
-        public string Tighten1;
+        public string CutoffDate1;
 
         /// <summary>
         /// 締2
         /// </summary>
-        public string Tighten2;
+        public string CutoffDate2;
 
         /// <summary>
         /// 顧客コード
@@ -61,8 +61,8 @@ namespace SalesInput
             PostCode = string.Empty;
             Address1 = string.Empty;
             Address2 = string.Empty;
-            Tighten1 = string.Empty;
-            Tighten2 = string.Empty;
+            CutoffDate1 = string.Empty;
+            CutoffDate2 = string.Empty;
             CustomersCode = string.Empty;
             Title = string.Empty;
         }
