@@ -57,10 +57,7 @@ namespace SalesInput
             // Returns price × 税率 with no rounding, and the 消費税 and 税 fields play no part. Example:
             // 税率 0.10 and a price of 1000 give 100. The decimal rate is converted to double, so
             // the caller may need to round the result.
-            double 消費税 = 0;
-            消費税 = UnitPrice * (double)this.税率;
-
-            return 消費税; 
+            return UnitPrice * (double)this.税率;
         
         }
 
