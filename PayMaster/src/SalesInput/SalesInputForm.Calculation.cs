@@ -934,11 +934,11 @@ namespace SalesInput
 
                 if (baseData["請求先no"] != null)
                 {
-                    string targetData = baseData["請求先no"].ToString();
-                    if (!string.IsNullOrEmpty(targetData))
+                    string billingNo = baseData["請求先no"].ToString();
+                    if (!string.IsNullOrEmpty(billingNo))
                     {
-                        this.cmb_Billing.ItemSelect(targetData);
-                        this.txb_Billing.Text = targetData;
+                        this.cmb_Billing.ItemSelect(billingNo);
+                        this.txb_Billing.Text = billingNo;
                         this._instructionsNumberData.BillingID = this.txb_Billing.Text;
 
                         //ラベル色変更
