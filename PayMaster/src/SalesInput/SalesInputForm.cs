@@ -786,7 +786,7 @@ namespace SalesInput
         {
             try
             {
-                setGridmenu();
+                setNewRowGridmenu();
             }
             catch (Exception ex)
             {
@@ -807,7 +807,7 @@ namespace SalesInput
         /// <summary>
         /// 新規行にコンテキストメニューを設定する
         /// </summary>
-        private void setGridmenu()
+        private void setNewRowGridmenu()
         {
             // The last row is the new-row placeholder, and it receives the row context menu
             // whenever rows are added.
