@@ -17,8 +17,7 @@ namespace SellTakesResidual
             // Both amounts are floored before subtracting, so fractions never reach the balance.
             // Example: 1000.7 billed and 400.9 paid give 1000 - 400 = 600. An overpayment gives a
             // negative balance.
-            decimal 売掛残 = Math.Floor(請求金額) - Math.Floor(入金金額);
-            return 売掛残;
+            return Math.Floor(請求金額) - Math.Floor(入金金額);
         }
 
         public SellTakesResidualData()
