@@ -325,11 +325,11 @@ namespace Tests.P006
         public void CustomerMaster_OpensOnTheChosenCustomer()
         {
             Open();
-            Assert.Equal(new[] { "顧客を選択してください" }, Dialogs.Answer(() => Get<Button>("btn_EstimateVersionRef").PerformClick()));
+            Assert.Equal(new[] { "顧客を選択してください" }, Dialogs.Answer(() => Get<Button>("btn_CustomerMaster").PerformClick()));
 
             Combo("cmb_CustomerName").ItemSelect("96501");
             string shown = null;
-            WhileOpen<MasutaMentenansu.MasterCustomerReg.MasterCustomerRegForm>(() => Get<Button>("btn_EstimateVersionRef").PerformClick(),
+            WhileOpen<MasutaMentenansu.MasterCustomerReg.MasterCustomerRegForm>(() => Get<Button>("btn_CustomerMaster").PerformClick(),
                 "btn_Close", 1, f => shown = Field<Label>(f, "lbl_CustomerName").Text + "|" + string.Join(",",
                     Field<DataGridView>(f, "grid_Invoice").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + " " + r.Cells[1].Value)));
 

@@ -58,7 +58,7 @@ namespace SalesInput
         private GroupBox grb_Confirm, grb_Currency;
         private Label label1, label2, label3, label4, label5, label6, label7, label8, label9;
         private Label label10, label11, label12, label13, label14, label15, label16, label17;
-        private Button btn_EstimateVersionRef, btn_CustomerDetail, btn_Registration, btn_Cancel, btn_InstructionsNumber;
+        private Button btn_CustomerMaster, btn_CustomerDetail, btn_Registration, btn_Cancel, btn_InstructionsNumber;
         private Button btn_CutoffDateAuto, btn_DatePaymentAuto, btn_Rate, button1;
 
         public SalesInputForm()
@@ -102,7 +102,7 @@ namespace SalesInput
             place(this, this.label4 = new Label(), "label4", "顧客", 12, 118, 80, 20);
             place(this, this.tbx_CustomerCode = new TextBox(), "tbx_CustomerCode", "", 95, 115, 60, 20);
             place(this, this.cmb_CustomerName = new CustomComboBox { DropDownStyle = ComboBoxStyle.DropDownList }, "cmb_CustomerName", "", 160, 115, 260, 20);
-            place(this, this.btn_EstimateVersionRef = new Button(), "btn_EstimateVersionRef", "顧客マスター", 425, 113, 100, 25);
+            place(this, this.btn_CustomerMaster = new Button(), "btn_CustomerMaster", "顧客マスター", 425, 113, 100, 25);
             place(this, this.btn_CustomerDetail = new Button { Visible = false }, "btn_CustomerDetail", "詳細", 530, 113, 60, 25);
             place(this, this.label14 = new Label(), "label14", "請求先", 12, 148, 80, 20);
             place(this, this.txb_Billing = new TextBox(), "txb_Billing", "", 95, 145, 60, 20);
@@ -170,7 +170,7 @@ namespace SalesInput
             place(this, this.button1 = new Button { Visible = false }, "button1", "テスト", 620, 640, 100, 30);
 
             // イベント
-            this.btn_EstimateVersionRef.Click += new EventHandler(this.btn_EstimateVersionRef_Click);
+            this.btn_CustomerMaster.Click += new EventHandler(this.btn_CustomerMaster_Click);
             this.btn_CustomerDetail.Click += new EventHandler(this.btn_CustomerDetail_Click);
             this.btn_Registration.Click += new EventHandler(this.btn_Registration_Click);
             this.btn_Cancel.Click += new EventHandler(this.btn_Cancel_Click);

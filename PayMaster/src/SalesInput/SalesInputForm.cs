@@ -16,7 +16,7 @@ namespace SalesInput
         /// <summary>
         /// 顧客マスターを開く
         /// </summary>
-        private void btn_EstimateVersionRef_Click(object sender, EventArgs e)
+        private void btn_CustomerMaster_Click(object sender, EventArgs e)
         {
             try
             {
