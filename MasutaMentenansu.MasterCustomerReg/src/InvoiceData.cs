@@ -26,8 +26,8 @@ namespace MasutaMentenansu.MasterCustomerReg
         public Nullable<int> TaxRate;//税率確定日
         public int Rounding;//端数処理
         public int Title;//敬称区分
-        public string Tighten1;//締日１
-        public string Tighten2;//締日２
+        public string CutoffDate1;//締日１
+        public string CutoffDate2;//締日２
         public int TaxationMethod;//課税方式
         public string Recovery;//売掛金残高回収案内表示
         public int Months;//回収予定日（月）
@@ -69,8 +69,8 @@ namespace MasutaMentenansu.MasterCustomerReg
             TaxRate = null;
             Rounding = -1;
             Title = -1;
-            Tighten1 = string.Empty;
-            Tighten2 = string.Empty;
+            CutoffDate1 = string.Empty;
+            CutoffDate2 = string.Empty;
             TaxationMethod = -1;
             Recovery = string.Empty;
             Months = -1;

@@ -93,15 +93,15 @@ namespace MasutaMentenansu.MasterCustomerReg
                     data.PostalCode = row["郵便番号"].ToString();
                     data.Address1 = row["住所1"].ToString();
                     data.Address2 = row["住所2"].ToString();
-                    data.Tighten1 = row["締日1"].ToString();
-                    data.Tighten2 = row["締日2"].ToString();
+                    data.CutoffDate1 = row["締日1"].ToString();
+                    data.CutoffDate2 = row["締日2"].ToString();
                     data.Rounding = (int)row["端数処理"];
                     data.TaxationMethod = (int)row["課税方法"];
                     data.Title = (int)row["敬称"];
                     data.Months = (int)row["回収予定月数"];
                     data.Days = (int)row["回収予定日数"];
                     this.grid_Invoice.Rows.Add(data.NOBilling, data.BillingName, data.PostalCode, data.Address1, data.Address2,
-                        data.Tighten1, data.Tighten2, data.Months, data.Days);
+                        data.CutoffDate1, data.CutoffDate2, data.Months, data.Days);
                 }
             }
             catch (Exception ex)
