@@ -5,7 +5,7 @@ using DailyReportRegister.Static;
 using System.Windows.Forms;
 using DailyReportRegister.Types;
 
-namespace DailyReportRegister.NewFolder1
+namespace DailyReportRegister.DataStorage
 {
     class  DataStorage
     {
