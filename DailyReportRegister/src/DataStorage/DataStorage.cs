@@ -45,7 +45,7 @@ namespace DailyReportRegister.DataStorage
         /// </summary>
         public void AddItem(SpritBuffer  addItem)
         {
-            MaxSeqence = MaxSeqence  = MaxSeqence + 1;
+            MaxSeqence = MaxSeqence + 1;
             addItem.seqno = MaxSeqence;
             BufferItem.Add(MaxSeqence ,addItem);
         }
