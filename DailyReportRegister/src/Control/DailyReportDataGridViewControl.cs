@@ -46,7 +46,7 @@ namespace DailyReportRegister.Control
 			Work = IDs.COLUMN_INDEX_JOB,
 			WorkDetail = IDs.COLUMN_INDEX_DETAIL,
 			WorkIndicationNo = IDs.COLUMN_INDEX_EXECUTION,
-			VisitRank = IDs.COLUMN_INDEX_COMPANY,
+			VisitRank = IDs.COLUMN_INDEX_VISIT_RANK,
 		}
 
 		#endregion
@@ -286,7 +286,7 @@ namespace DailyReportRegister.Control
                         //訪問ランク
                         if (selectSpritBuffer.Rank.HasValue)
                         {
-                            dataGridViewDatas[IDs.COLUMN_INDEX_COMPANY]	= selectSpritBuffer.Rank.Value;
+                            dataGridViewDatas[IDs.COLUMN_INDEX_VISIT_RANK]	= selectSpritBuffer.Rank.Value;
                         }
 
                         //開始日、終了日
@@ -743,8 +743,8 @@ namespace DailyReportRegister.Control
 					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_EXECUTION);
 					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = null;
 
-					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_COMPANY);
-					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_COMPANY].Value = null;
+					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
+					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_VISIT_RANK].Value = null;
 				}
 				else if (ColIndex == IDs.COLUMN_INDEX_JOB)
 				{
@@ -798,8 +798,8 @@ namespace DailyReportRegister.Control
 						target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = null;
 
 						// 訪問ランクの利用中の値を破棄する
-						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_COMPANY);
-						target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_COMPANY].Value = null;
+						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
+						target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_VISIT_RANK].Value = null;
 					}
 						// 区分「1：作業指示書No」のみ入力可、「訪問ランク」は入力不可
 					else if ("1".Equals(Judgment))
@@ -817,8 +817,8 @@ namespace DailyReportRegister.Control
 						base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_EXECUTION);
 						// 作業指示書Noと訪問ランクの利用中の値を破棄する
 
-						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_COMPANY);
-						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_COMPANY].Value = null;
+						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
+						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_VISIT_RANK].Value = null;
 					}
 					// 区分「2：訪問ランク」のみ入力可、「作業指示書No」は入力不可
 					else if ("2".Equals(Judgment))
@@ -831,8 +831,8 @@ namespace DailyReportRegister.Control
 						this.CellValidatingObject = String.Empty;
 						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = null;
 
-						base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_COMPANY);
-						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_COMPANY].Value = null;
+						base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
+						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_VISIT_RANK].Value = null;
 					}
 						// 処理不正用
 					else
@@ -1178,7 +1178,7 @@ namespace DailyReportRegister.Control
 						else if ("2".Equals(Judgment))
 						{
 							// 訪問ランクが[ブランク]チェック
-							if (data[IDs.COLUMN_INDEX_COMPANY] == null)
+							if (data[IDs.COLUMN_INDEX_VISIT_RANK] == null)
 							{
 								isAlert = true;
 								msg = "訪問ランクが未入力です";
@@ -1273,9 +1273,9 @@ namespace DailyReportRegister.Control
 				}
 
 				//訪問ランク
-				if (oriData[IDs.COLUMN_INDEX_COMPANY] != null)
+				if (oriData[IDs.COLUMN_INDEX_VISIT_RANK] != null)
 				{
-					objectDate.訪問ランクID =oriData[IDs.COLUMN_INDEX_COMPANY].ToString();
+					objectDate.訪問ランクID =oriData[IDs.COLUMN_INDEX_VISIT_RANK].ToString();
 				}
 				else
 				{
@@ -1340,7 +1340,7 @@ namespace DailyReportRegister.Control
 					if (datas[IDs.COLUMN_INDEX_JOB] != null) data[IDs.COLUMN_INDEX_JOB] = datas[IDs.COLUMN_INDEX_JOB].code;
 					if (datas[IDs.COLUMN_INDEX_DETAIL] != null) data[IDs.COLUMN_INDEX_DETAIL] = datas[IDs.COLUMN_INDEX_DETAIL].code;
 					if (datas[IDs.COLUMN_INDEX_EXECUTION] != null) data[IDs.COLUMN_INDEX_EXECUTION] = datas[IDs.COLUMN_INDEX_EXECUTION].value;
-					if (datas[IDs.COLUMN_INDEX_COMPANY] != null) data[IDs.COLUMN_INDEX_COMPANY] = datas[IDs.COLUMN_INDEX_COMPANY].code;
+					if (datas[IDs.COLUMN_INDEX_VISIT_RANK] != null) data[IDs.COLUMN_INDEX_VISIT_RANK] = datas[IDs.COLUMN_INDEX_VISIT_RANK].code;
 					if (datas[IDs.COLUMN_INDEX_BEGINING] != null) data[IDs.COLUMN_INDEX_BEGINING] = datas[IDs.COLUMN_INDEX_BEGINING].code;
 					if (datas[IDs.COLUMN_INDEX_ENDING] != null) data[IDs.COLUMN_INDEX_ENDING] = datas[IDs.COLUMN_INDEX_ENDING].code;
 					if (datas[IDs.COLUMN_INDEX_COUNT] != null) data[IDs.COLUMN_INDEX_COUNT] = datas[IDs.COLUMN_INDEX_COUNT].value;

@@ -16,7 +16,7 @@ namespace DailyReportRegister.Objects
         /// <summary>作業指示書No</summary>
         public const int COLUMN_INDEX_EXECUTION = StaticClass.IDX_作業指示書No;
         /// <summary>訪問ランク</summary>
-        public const int COLUMN_INDEX_COMPANY = StaticClass.IDX_訪問ランクID;
+        public const int COLUMN_INDEX_VISIT_RANK = StaticClass.IDX_訪問ランクID;
         /// <summary>開始時刻</summary>
         public const int COLUMN_INDEX_BEGINING = StaticClass.IDX_開始時刻;
         /// <summary>終了時刻</summary>

@@ -113,7 +113,7 @@ namespace DailyReportRegister.SubForm
                 buffer.Production = ToID(rowData[IDs.COLUMN_INDEX_PROCESS].code);
                 buffer.Work = ToID(rowData[IDs.COLUMN_INDEX_JOB].code);
                 buffer.WorkDatel = ToID(rowData[IDs.COLUMN_INDEX_DETAIL].code);
-                buffer.Rank = ToID(rowData[IDs.COLUMN_INDEX_COMPANY].code);
+                buffer.Rank = ToID(rowData[IDs.COLUMN_INDEX_VISIT_RANK].code);
                 buffer.Inventor = inventor;
                 buffer.StartDate = start.ToString(DATETIME_FORMAT);
                 buffer.EndDate = end.ToString(DATETIME_FORMAT);
