@@ -45,7 +45,7 @@ namespace DailyReportRegister.Control
 			Production = IDs.COLUMN_INDEX_PROCESS,
 			Work = IDs.COLUMN_INDEX_JOB,
 			WorkDetail = IDs.COLUMN_INDEX_DETAIL,
-			WorkIndicationNo = IDs.COLUMN_INDEX_EXECUTION,
+			WorkIndicationNo = IDs.COLUMN_INDEX_WORK_INDICATION_NO,
 			VisitRank = IDs.COLUMN_INDEX_VISIT_RANK,
 		}
 
@@ -251,7 +251,7 @@ namespace DailyReportRegister.Control
                         }
 
                         //作業指示書
-                        DataGridViewComboBoxCell comboBoxCell = (DataGridViewComboBoxCell)target.Rows[target.CurrentCell.RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION];
+                        DataGridViewComboBoxCell comboBoxCell = (DataGridViewComboBoxCell)target.Rows[target.CurrentCell.RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO];
                         object inventorBuffer = null;
                         string inventorOriginal = selectSpritBuffer.Inventor.ToString();
                         foreach (var item in comboBoxCell.Items)
@@ -281,7 +281,7 @@ namespace DailyReportRegister.Control
                                 }
                             }
                         }
-                        dataGridViewDatas[IDs.COLUMN_INDEX_EXECUTION]	= inventorBuffer;
+                        dataGridViewDatas[IDs.COLUMN_INDEX_WORK_INDICATION_NO]	= inventorBuffer;
 
                         //訪問ランク
                         if (selectSpritBuffer.Rank.HasValue)
@@ -569,7 +569,7 @@ namespace DailyReportRegister.Control
 				if (e.Control is DataGridViewComboBoxEditingControl)
 				{
 					DataGridView dgv = (DataGridView)sender;
-					if (dgv.CurrentCell.OwningColumn.Name.Equals(dgv.Columns[IDs.COLUMN_INDEX_EXECUTION].Name))
+					if (dgv.CurrentCell.OwningColumn.Name.Equals(dgv.Columns[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Name))
 					{
 						DataGridViewComboBoxEditingControl dataGridViewComboBoxEditingControl = (DataGridViewComboBoxEditingControl)e.Control;
 						// Only the work order column is made typeable (DropDown), with at most 21
@@ -645,8 +645,8 @@ namespace DailyReportRegister.Control
 				// 空の一覧への追加で、選択肢の無いうちに始まった編集は捨てる
 				target.CancelEdit();
 				// 作業指示No.(投入)退避用に現在値を保持
-				CellValidatingObject = addData[IDs.COLUMN_INDEX_EXECUTION];
-				target.Rows[target.Rows.Count - 1].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = CellValidatingObject;
+				CellValidatingObject = addData[IDs.COLUMN_INDEX_WORK_INDICATION_NO];
+				target.Rows[target.Rows.Count - 1].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value = CellValidatingObject;
 				target.Rows[target.Rows.Count - 1].Cells[IDs.COLUMN_INDEX_STATUS].Value = 0;
 				// The next-day flag is stored in a cell of the row, and GetIsNextDates reads it
 				// back.
@@ -740,8 +740,8 @@ namespace DailyReportRegister.Control
 					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_DETAIL].Value = null;
 
 					this.CellValidatingObject = null;
-					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_EXECUTION);
-					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = null;
+					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_WORK_INDICATION_NO);
+					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value = null;
 
 					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
 					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_VISIT_RANK].Value = null;
@@ -794,8 +794,8 @@ namespace DailyReportRegister.Control
 					{
 						// 作業指示書Noの利用中の値を破棄する
 						this.CellValidatingObject = null;
-						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_EXECUTION);
-						target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = null;
+						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_WORK_INDICATION_NO);
+						target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value = null;
 
 						// 訪問ランクの利用中の値を破棄する
 						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
@@ -807,14 +807,14 @@ namespace DailyReportRegister.Control
 						DataGridView dgv = target;
 
 						// 作業指示書Noと訪問ランクの利用中の値を破棄する
-						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_EXECUTION);
+						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_WORK_INDICATION_NO);
 						this.CellValidatingObject = null;
 						// An empty string rather than null is left as the held value once the work
 						// order column is cleared.
 						this.CellValidatingObject = String.Empty;
-						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = null;
+						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value = null;
 						
-						base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_EXECUTION);
+						base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_WORK_INDICATION_NO);
 						// 作業指示書Noと訪問ランクの利用中の値を破棄する
 
 						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
@@ -827,9 +827,9 @@ namespace DailyReportRegister.Control
 
 						// 作業指示書Noと訪問ランクの利用中の値を破棄する
 						this.CellValidatingObject = null;
-						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_EXECUTION);
+						base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_WORK_INDICATION_NO);
 						this.CellValidatingObject = String.Empty;
-						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value = null;
+						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value = null;
 
 						base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
 						dgv.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_VISIT_RANK].Value = null;
@@ -885,7 +885,7 @@ namespace DailyReportRegister.Control
             {
                 switch (e.ColumnIndex)
                 {
-                    case (int)IDs.COLUMN_INDEX_EXECUTION:
+                    case (int)IDs.COLUMN_INDEX_WORK_INDICATION_NO:
                         {
                             DataGridView dgv = (DataGridView)sender;
 
@@ -1059,7 +1059,7 @@ namespace DailyReportRegister.Control
 				target.Rows[e.RowIndex].HeaderCell.ContextMenuStrip = dgvRowsHeaderMenu;
 
 				// A cast, not Convert, so a non-string value in the work order column throws here.
-				string inventor = (string)target.Rows[e.RowIndex].Cells[IDs.COLUMN_INDEX_EXECUTION].Value;
+				string inventor = (string)target.Rows[e.RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value;
 				if (inventor != string.Empty && inventor != null)
 				{
 					int i = inventor.IndexOf("(");
@@ -1168,7 +1168,7 @@ namespace DailyReportRegister.Control
 						if ("1".Equals(Judgment))
 						{
 							// 作業指示書Noが[ブランク）チェック
-							if (data[IDs.COLUMN_INDEX_EXECUTION] == null)
+							if (data[IDs.COLUMN_INDEX_WORK_INDICATION_NO] == null)
 							{
 								isAlert = true;
 								msg = "作業指示 No が未入力です";
@@ -1252,10 +1252,10 @@ namespace DailyReportRegister.Control
 				}
 
 				//作業指示書No
-				if (oriData[IDs.COLUMN_INDEX_EXECUTION] != null
-					&& !string.IsNullOrWhiteSpace(oriData[IDs.COLUMN_INDEX_EXECUTION].ToString()))
+				if (oriData[IDs.COLUMN_INDEX_WORK_INDICATION_NO] != null
+					&& !string.IsNullOrWhiteSpace(oriData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].ToString()))
 				{
-					string inventor = oriData[IDs.COLUMN_INDEX_EXECUTION].ToString();
+					string inventor = oriData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].ToString();
 
 					int i = inventor.IndexOf("(");
 					// Keeps only the text before the first "(", e.g. "A123456(x)" stores
@@ -1339,7 +1339,7 @@ namespace DailyReportRegister.Control
 					if (datas[IDs.COLUMN_INDEX_PROCESS] != null) data[IDs.COLUMN_INDEX_PROCESS] = datas[IDs.COLUMN_INDEX_PROCESS].code;
 					if (datas[IDs.COLUMN_INDEX_JOB] != null) data[IDs.COLUMN_INDEX_JOB] = datas[IDs.COLUMN_INDEX_JOB].code;
 					if (datas[IDs.COLUMN_INDEX_DETAIL] != null) data[IDs.COLUMN_INDEX_DETAIL] = datas[IDs.COLUMN_INDEX_DETAIL].code;
-					if (datas[IDs.COLUMN_INDEX_EXECUTION] != null) data[IDs.COLUMN_INDEX_EXECUTION] = datas[IDs.COLUMN_INDEX_EXECUTION].value;
+					if (datas[IDs.COLUMN_INDEX_WORK_INDICATION_NO] != null) data[IDs.COLUMN_INDEX_WORK_INDICATION_NO] = datas[IDs.COLUMN_INDEX_WORK_INDICATION_NO].value;
 					if (datas[IDs.COLUMN_INDEX_VISIT_RANK] != null) data[IDs.COLUMN_INDEX_VISIT_RANK] = datas[IDs.COLUMN_INDEX_VISIT_RANK].code;
 					if (datas[IDs.COLUMN_INDEX_BEGINING] != null) data[IDs.COLUMN_INDEX_BEGINING] = datas[IDs.COLUMN_INDEX_BEGINING].code;
 					if (datas[IDs.COLUMN_INDEX_ENDING] != null) data[IDs.COLUMN_INDEX_ENDING] = datas[IDs.COLUMN_INDEX_ENDING].code;

@@ -14,7 +14,7 @@ namespace DailyReportRegister.Objects
         /// <summary>作業詳細</summary>
         public const int COLUMN_INDEX_DETAIL = StaticClass.IDX_作業詳細ID;
         /// <summary>作業指示書No</summary>
-        public const int COLUMN_INDEX_EXECUTION = StaticClass.IDX_作業指示書No;
+        public const int COLUMN_INDEX_WORK_INDICATION_NO = StaticClass.IDX_作業指示書No;
         /// <summary>訪問ランク</summary>
         public const int COLUMN_INDEX_VISIT_RANK = StaticClass.IDX_訪問ランクID;
         /// <summary>開始時刻</summary>

@@ -42,7 +42,7 @@ namespace DailyReportRegister.SubForm
             InitializeComponent();
 
             // 分割元と同じ終了時刻の区切り1つから始める
-            string inventor = rowData[IDs.COLUMN_INDEX_EXECUTION].value;
+            string inventor = rowData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].value;
             DataGridViewComboBoxColumn colInventor = (DataGridViewComboBoxColumn)gridSprit.Columns[COL_INVENTOR];
             colInventor.Items.AddRange(WrkPln.Data.GetDataCells.GetWorkIndicationNoDataForList().ToArray());
             if (!colInventor.Items.Contains(inventor))
@@ -57,7 +57,7 @@ namespace DailyReportRegister.SubForm
             Label lblSource = new Label();
             lblSource.AutoSize = true;
             lblSource.Location = new Point(12, 12);
-            lblSource.Text = string.Format("分割元：{0}　{1} ～ {2}", rowData[IDs.COLUMN_INDEX_EXECUTION].value,
+            lblSource.Text = string.Format("分割元：{0}　{1} ～ {2}", rowData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].value,
                 startDate.ToString(DATETIME_FORMAT), endDate.ToString(DATETIME_FORMAT));
 
             gridSprit = new DataGridView();
