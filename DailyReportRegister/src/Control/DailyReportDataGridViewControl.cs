@@ -357,7 +357,7 @@ namespace DailyReportRegister.Control
 				for(int i = currentRowCunt; i < target.RowCount; i++)
 				{
 					target.Rows[i].HeaderCell.ContextMenuStrip = this.dgvRowsHeaderMenu;
-					target.Rows[i].Cells[IDs.COLUMN_INDEX_COUNT].Value = null;
+					target.Rows[i].Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value = null;
 				}
 			}
 			catch(Exception ex)
@@ -485,10 +485,10 @@ namespace DailyReportRegister.Control
 				// ローカル変数宣言の書式が正しくありません。のアラート消し
 				DataGridView dgv = (DataGridView)sender;
 
-				if (e.Row.Cells[IDs.COLUMN_INDEX_COUNT].Value != null)
+				if (e.Row.Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value != null)
 				{
 					// The ID of a deleted row is kept in the buffer.
-					deleteBuffer.Add(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_COUNT].Value));
+					deleteBuffer.Add(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value));
 				}
 			}
 			catch (Exception ex)
@@ -514,9 +514,9 @@ namespace DailyReportRegister.Control
 				{
 					// 取消行の場合
 					// 削除バッファのチェックから取消行を削除
-					if (deleteBuffer.Contains(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_COUNT].Value)))
+					if (deleteBuffer.Contains(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value)))
 					{
-						int removeCount = Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_COUNT].Value);
+						int removeCount = Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value);
 						deleteBuffer.Remove(removeCount);
 					}
 
@@ -527,10 +527,10 @@ namespace DailyReportRegister.Control
 				else
 				{
 					// 非取消行の場合
-					if (e.Row.Cells[IDs.COLUMN_INDEX_COUNT].Value != null
-						&& deleteBuffer.Contains(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_COUNT].Value)) == false)
+					if (e.Row.Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value != null
+						&& deleteBuffer.Contains(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value)) == false)
 					{
-						deleteBuffer.Add(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_COUNT].Value));
+						deleteBuffer.Add(Convert.ToInt32(e.Row.Cells[IDs.COLUMN_INDEX_MAN_DAY_ID].Value));
 					}
 
 					// 取消行の色付けを行う
@@ -863,7 +863,7 @@ namespace DailyReportRegister.Control
 					// carries an existing ID or a deleted state.
 					foreach (object[] objs in (List<object[]>)copyBuffer)
 					{
-						objs[IDs.COLUMN_INDEX_COUNT] = null;
+						objs[IDs.COLUMN_INDEX_MAN_DAY_ID] = null;
 						objs[IDs.COLUMN_INDEX_STATUS] = 0;
 					}
 				}
@@ -1303,10 +1303,10 @@ namespace DailyReportRegister.Control
 				}
 
 				//NO
-				if (oriData[IDs.COLUMN_INDEX_COUNT] != null
-					&& !string.IsNullOrEmpty(oriData[IDs.COLUMN_INDEX_COUNT].ToString()))
+				if (oriData[IDs.COLUMN_INDEX_MAN_DAY_ID] != null
+					&& !string.IsNullOrEmpty(oriData[IDs.COLUMN_INDEX_MAN_DAY_ID].ToString()))
 				{
-					objectDate.工数ID = int.Parse(oriData[IDs.COLUMN_INDEX_COUNT].ToString());
+					objectDate.工数ID = int.Parse(oriData[IDs.COLUMN_INDEX_MAN_DAY_ID].ToString());
 				}
 
 				return objectDate;
@@ -1343,7 +1343,7 @@ namespace DailyReportRegister.Control
 					if (datas[IDs.COLUMN_INDEX_VISIT_RANK] != null) data[IDs.COLUMN_INDEX_VISIT_RANK] = datas[IDs.COLUMN_INDEX_VISIT_RANK].code;
 					if (datas[IDs.COLUMN_INDEX_BEGINING] != null) data[IDs.COLUMN_INDEX_BEGINING] = datas[IDs.COLUMN_INDEX_BEGINING].code;
 					if (datas[IDs.COLUMN_INDEX_ENDING] != null) data[IDs.COLUMN_INDEX_ENDING] = datas[IDs.COLUMN_INDEX_ENDING].code;
-					if (datas[IDs.COLUMN_INDEX_COUNT] != null) data[IDs.COLUMN_INDEX_COUNT] = datas[IDs.COLUMN_INDEX_COUNT].value;
+					if (datas[IDs.COLUMN_INDEX_MAN_DAY_ID] != null) data[IDs.COLUMN_INDEX_MAN_DAY_ID] = datas[IDs.COLUMN_INDEX_MAN_DAY_ID].value;
 
 					Datas.Add(ConvertToObjectData(data));
 				}
@@ -1373,7 +1373,7 @@ namespace DailyReportRegister.Control
 					{
 						// Rows whose ID is in the delete buffer are left out of the records
 						// entirely.
-						if (datas[IDs.COLUMN_INDEX_COUNT] != null && deleteNum == Convert.ToInt32(datas[IDs.COLUMN_INDEX_COUNT]))
+						if (datas[IDs.COLUMN_INDEX_MAN_DAY_ID] != null && deleteNum == Convert.ToInt32(datas[IDs.COLUMN_INDEX_MAN_DAY_ID]))
 						{
 							dtFlag = true;
 							break;
@@ -1387,7 +1387,7 @@ namespace DailyReportRegister.Control
 						// A row with no ID and status 1 is skipped, since it was added and deleted
 						// in this session and has nothing to save. A row with an ID that is still
 						// listed in the delete buffer was already skipped above.
-						if (datas[IDs.COLUMN_INDEX_COUNT] != null || logicallyDelete != 1)
+						if (datas[IDs.COLUMN_INDEX_MAN_DAY_ID] != null || logicallyDelete != 1)
 						{
 							Datas.Add(ConvertToObjectData(datas));
 						}

@@ -22,7 +22,7 @@ namespace DailyReportRegister.Objects
         /// <summary>終了時刻</summary>
         public const int COLUMN_INDEX_ENDING = StaticClass.IDX_終了時刻;
         /// <summary>工数ID</summary>
-        public const int COLUMN_INDEX_COUNT = StaticClass.IDX_工数ID;
+        public const int COLUMN_INDEX_MAN_DAY_ID = StaticClass.IDX_工数ID;
         /// <summary>論理削除（0:未削除、1:削除）</summary>
         public const int COLUMN_INDEX_STATUS = StaticClass.IDX_削除フラグ;
         /// <summary>日跨ぎフラグ</summary>
