@@ -12,6 +12,7 @@ using CommonProcessLib;
 using CommonProcessLib.Control.ControlData;
 using CommonControlsLib.Controls;
 using DailyReportRegister.Control;
+using DailyReportRegister.Objects;
 
 using Data = WrkPln.Data;
 using Check = WrkPln.Check;
@@ -542,7 +543,7 @@ namespace DailyReportRegister
 
                 // Rows loaded from the database carry their 工数ID in the hidden column. New rows
                 // leave it null.
-                Rowcells[7] = Data.工数ID.Value.ToString();
+                Rowcells[IDs.COLUMN_INDEX_MAN_DAY_ID] = Data.工数ID.Value.ToString();
                 
                 // The second argument is the day-crossing flag computed above.
                 dgvControl.Add(Rowcells,DateCheckflg);
@@ -743,7 +744,7 @@ namespace DailyReportRegister
                 };
 
                 // A null 工数ID marks the row as new for the save step.
-                Rowcells[7] = null;
+                Rowcells[IDs.COLUMN_INDEX_MAN_DAY_ID] = null;
 
                 //更新チェック
                 dgvControl.Selecteds(false);
@@ -820,7 +821,7 @@ namespace DailyReportRegister
                     // Column 8 is the hidden Delete check column, whose TrueValue is "0" and
                     // FalseValue is "1". Only rows whose value is not 1 have their highlight reset
                     // before the checks recolor problem rows.
-                    if (Convert.ToInt32(row.Cells[8].Value) != 1)
+                    if (Convert.ToInt32(row.Cells[IDs.COLUMN_INDEX_STATUS].Value) != 1)
                     {
                         row.DefaultCellStyle.BackColor = Color.Empty;
                     }

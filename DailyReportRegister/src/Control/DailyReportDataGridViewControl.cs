@@ -150,16 +150,14 @@ namespace DailyReportRegister.Control
 					}
 
 					DataGridViewRow dataRow = target.SelectedRows[0];
-					// Columns are addressed by fixed positions here (3, 6, 8), not by the IDs
-					// constants used elsewhere.
-					string production =Convert.ToString(dataRow.Cells[3].Value);	// 作業指示書No.
-					string work		  =Convert.ToString(dataRow.Cells[6].Value);	// 終了時刻
-					int status		  =Convert.ToInt32(dataRow.Cells[8].Value);		// 論理削除
+					string workIndicationNo =Convert.ToString(dataRow.Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value);	// 作業指示書No.
+					string endTime		  =Convert.ToString(dataRow.Cells[IDs.COLUMN_INDEX_ENDING].Value);	// 終了時刻
+					int status		  =Convert.ToInt32(dataRow.Cells[IDs.COLUMN_INDEX_STATUS].Value);		// 論理削除
 
 					// Splitting is offered only for one live row that has a work order No. and an
 					// end time.
-					if( production != ""
-						&& work != ""
+					if( workIndicationNo != ""
+						&& endTime != ""
 						&& status == 0)
 					{
 						dgvRowsHeaderMenu.Items[IDX_CONTEXT_MENU_STRIP_SPRIT].Enabled = true;
