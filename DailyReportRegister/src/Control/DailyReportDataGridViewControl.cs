@@ -306,8 +306,7 @@ namespace DailyReportRegister.Control
                             int i = inventor.IndexOf("(");
                             if (i > -1)
                             {
-                                int i2 = 0;
-                                string sub = inventor.Substring(i2, i);
+                                string sub = inventor.Substring(0, i);
                                 if (sub == "share")
                                 {
                                     target.Rows[target.CurrentCell.RowIndex + insertCount].DefaultCellStyle.ForeColor = Color.Blue;
@@ -379,7 +378,7 @@ namespace DailyReportRegister.Control
 				// KeyEventArgsの書式が正しくありません。のアラート消し
 				KeyEventArgs _e = new KeyEventArgs(Keys.C | Keys.Control);
 
-				base.target_KeyDown((object)target, _e);
+				base.target_KeyDown(target, _e);
 				target_KeyDown(target, _e);
 			}
 			catch (Exception ex)
@@ -883,7 +882,7 @@ namespace DailyReportRegister.Control
             {
                 switch (e.ColumnIndex)
                 {
-                    case (int)IDs.COLUMN_INDEX_WORK_INDICATION_NO:
+                    case IDs.COLUMN_INDEX_WORK_INDICATION_NO:
                         {
                             DataGridView dgv = (DataGridView)sender;
 
@@ -911,8 +910,7 @@ namespace DailyReportRegister.Control
                                     int i = formattedValueD.IndexOf("(");
                                     if (i > -1)
                                     {
-                                        int i2 = 0;
-                                        string sub = formattedValueD.Substring(i2, i);
+                                        string sub = formattedValueD.Substring(0, i);
                                         if (sub == "share")
                                         {
                                             target.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.Blue;
@@ -941,10 +939,10 @@ namespace DailyReportRegister.Control
                         }
                         break;
 
-                    case (int)IDs.COLUMN_INDEX_BEGINING:
+                    case IDs.COLUMN_INDEX_BEGINING:
                         {
                             // The new start time is compared with the end time already in the row.
-                            bool cellDBegining = CheckDateTime(e.FormattedValue.ToString(), e.RowIndex, (int)IDs.COLUMN_INDEX_ENDING);
+                            bool cellDBegining = CheckDateTime(e.FormattedValue.ToString(), e.RowIndex, IDs.COLUMN_INDEX_ENDING);
                             if (!cellDBegining)
                             {
                                 e.Cancel = true;
@@ -952,10 +950,10 @@ namespace DailyReportRegister.Control
                         }
                         break;
 
-                    case (int)IDs.COLUMN_INDEX_ENDING:
+                    case IDs.COLUMN_INDEX_ENDING:
                         {
                             // The new end time is compared with the start time already in the row.
-                            bool cellDEnding = CheckDateTime(e.FormattedValue.ToString(), e.RowIndex, (int)IDs.COLUMN_INDEX_BEGINING);
+                            bool cellDEnding = CheckDateTime(e.FormattedValue.ToString(), e.RowIndex, IDs.COLUMN_INDEX_BEGINING);
                             if (!cellDEnding)
                             {
                                 e.Cancel = true;
@@ -1063,8 +1061,7 @@ namespace DailyReportRegister.Control
 					int i = inventor.IndexOf("(");
 					if (i > -1)
 					{
-						int i2 = 0;
-						string sub = inventor.Substring(i2, i);
+						string sub = inventor.Substring(0, i);
 						if (sub == "share")
 						{
 							target.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.Blue;
