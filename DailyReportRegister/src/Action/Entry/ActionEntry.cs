@@ -54,8 +54,8 @@ namespace DailyReportRegister.Action.Entry
                 int manHourDetID = 0;
                 data = accesser.SelectDataForTransaction("SELECT MAX(工数詳細id) FROM 工数詳細マスター");
                 manDayDatatmp = data[0];
-                int man = 0;
-                if (manDayDatatmp[0] != DBNull.Value && !int.TryParse(manDayDatatmp[0].ToString(), out man))
+                int maxManHourDetID = 0;
+                if (manDayDatatmp[0] != DBNull.Value && !int.TryParse(manDayDatatmp[0].ToString(), out maxManHourDetID))
                 {
                     throw new System.Exception("工数詳細マスターの工程詳細ID の取得に失敗しました");
                 }
@@ -64,19 +64,19 @@ namespace DailyReportRegister.Action.Entry
                 // This keeps a newly issued id from colliding with either table.
                 data = accesser.SelectDataForTransaction("SELECT MAX(工数id) FROM 日報データテーブル");
                 manDayDatatmp = data[0];
-                int day = 0;
-                if (manDayDatatmp[0] != DBNull.Value && !int.TryParse(manDayDatatmp[0].ToString(), out day))
+                int maxDailyReportID = 0;
+                if (manDayDatatmp[0] != DBNull.Value && !int.TryParse(manDayDatatmp[0].ToString(), out maxDailyReportID))
                 {
                     throw new System.Exception("日報データテーブルの工程ID の取得に失敗しました");
                 }
 
-                if (man > day)
+                if (maxManHourDetID > maxDailyReportID)
                 {
-                    manHourDetID = man;
+                    manHourDetID = maxManHourDetID;
                 }
                 else
                 {
-                    manHourDetID = day;
+                    manHourDetID = maxDailyReportID;
                 }
 
                 int count = 0;
