@@ -701,13 +701,13 @@ namespace DailyReportRegister.Control
 			{
 				if (ColIndex == IDs.COLUMN_INDEX_PROCESS)
 				{
-					DataGridViewComboBoxCell cmbW = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_PROCESS];
+					DataGridViewComboBoxCell processCell = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_PROCESS];
 
-					DataGridViewComboBoxCell cmbD = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_JOB];
+					DataGridViewComboBoxCell workCell = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_JOB];
 					// Changing the process clears job, detail, work order and visit rank, because
 					// every one of them depends on the chosen process.
 					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_JOB);
-					cmbD.Value = null;
+					workCell.Value = null;
 					base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_JOB);
 
 					string selectValue = string.Empty;
@@ -725,11 +725,11 @@ namespace DailyReportRegister.Control
 						selectValue = CmbValue.SelectedValue.ToString();
 					}
 
-					DataTable dtW = (DataTable)cmbD.DataSource;
+					DataTable workTable = (DataTable)workCell.DataSource;
 
 					// The filter text is built by plain formatting, so selectValue must be a
 					// numeric ID for the filter to parse.
-					dtW.DefaultView.RowFilter = string.Format("{0} = {1}",
+					workTable.DefaultView.RowFilter = string.Format("{0} = {1}",
 						工程マスターTableFieldsType.工程ID.Name,
 						selectValue);
 
@@ -760,7 +760,7 @@ namespace DailyReportRegister.Control
 						ComboBox CmbValue = (ComboBox)sender;
 						selectValue = CmbValue.SelectedValue.ToString();
 					}
-					DataGridViewComboBoxCell cmbW = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_PROCESS];
+					DataGridViewComboBoxCell processCell = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_PROCESS];
 
 					// IDs.COLUMN_INDEX_VISIT_RANKを選択判定処理に追加のため、selectValueのnullチェック追加
 					if (string.IsNullOrEmpty(selectValue))
@@ -769,22 +769,22 @@ namespace DailyReportRegister.Control
 					}
 
 					//作業詳細
-					DataGridViewComboBoxCell cmbD = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_DETAIL];
-					cmbD.Value = null;
+					DataGridViewComboBoxCell workDetailCell = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_DETAIL];
+					workDetailCell.Value = null;
 					base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_DETAIL);
 
-					DataTable dtD = (DataTable)cmbD.DataSource;
-					DataView dvD = dtD.DefaultView;
-					dvD.RowFilter = string.Format("{0} = {1} And {2} = {3}",
+					DataTable workDetailTable = (DataTable)workDetailCell.DataSource;
+					DataView workDetailView = workDetailTable.DefaultView;
+					workDetailView.RowFilter = string.Format("{0} = {1} And {2} = {3}",
 						作業詳細マスターTableFieldsType.工程ID.Name,
-						cmbW.Value.ToString(),
+						processCell.Value.ToString(),
 						作業詳細マスターTableFieldsType.作業ID.Name,
 						selectValue);
 
 					// The returned division decides which of work order No. and visit rank may be
 					// entered: "0" neither, "1" work order only, "2" visit rank only. Any other
 					// value throws.
-					string Judgment = Check.Check.GetJudgmentDivision(int.Parse(cmbW.Value.ToString()), int.Parse(selectValue));
+					string Judgment = Check.Check.GetJudgmentDivision(int.Parse(processCell.Value.ToString()), int.Parse(selectValue));
 
 					// 区分「0：作業指示書No」「訪問ランク」を入力不可
 					if ("0".Equals(Judgment))
