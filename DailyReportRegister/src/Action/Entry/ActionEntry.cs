@@ -178,18 +178,18 @@ namespace DailyReportRegister.Action.Entry
                         if (manDayDetailedData.開始時間 != null && manDayDetailedData.終了時間 != null)
                         {
                             System.TimeSpan spantmp = new TimeSpan();
-                            System.TimeSpan spantmpM = new TimeSpan();
-                            System.TimeSpan spantmpP = new TimeSpan();
+                            System.TimeSpan entrySpan = new TimeSpan();
+                            System.TimeSpan halfSpan = new TimeSpan();
 
                             // Counts the calendar dates between start and end. Any value above
                             // zero means the entry crosses midnight and is split into two records.
                             spantmp = dailyReportData.終了時刻.Value.Date - dailyReportData.開始時刻.Value.Date;
 
-                            spantmpM = dailyReportData.終了時刻.Value - dailyReportData.開始時刻.Value;
+                            entrySpan = dailyReportData.終了時刻.Value - dailyReportData.開始時刻.Value;
                             // Only the Hours and Minutes parts of the span are kept, so whole days
                             // in a span are not counted in 稼動_時.
-                            manDayDetailedData.稼動_時 = spantmpM.Hours;
-                            manDayDetailedData.稼動_分 = spantmpM.Minutes;
+                            manDayDetailedData.稼動_時 = entrySpan.Hours;
+                            manDayDetailedData.稼動_分 = entrySpan.Minutes;
                             manDayDetailedData.Plus調整時間 = new DateTime(manDayDetailedData.開始時間.Value.Year, manDayDetailedData.開始時間.Value.Month, manDayDetailedData.開始時間.Value.Day, 0, 0, 0);
                             manDayDetailedData.Minus調整時間 = new DateTime(manDayDetailedData.開始時間.Value.Year, manDayDetailedData.開始時間.Value.Month, manDayDetailedData.開始時間.Value.Day, 0, 0, 0);
 
@@ -241,24 +241,24 @@ namespace DailyReportRegister.Action.Entry
                                 manDayDetailedData2.終了時間 = new DateTime(startTmp.Year, startTmp.Month, startTmp.Day, dailyReportData.終了時刻.Value.Hour, dailyReportData.終了時刻.Value.Minute, dailyReportData.終了時刻.Value.Second);
                                 manDayDetailedData.終了時間 = new DateTime(startTmp.Year, startTmp.Month, startTmp.Day, 23, 59, 59);
 
-                                spantmpP = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
-                                manDayDetailedData2.稼動_時 = spantmpP.Hours;
-                                manDayDetailedData2.稼動_分 = spantmpP.Minutes;
+                                halfSpan = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
+                                manDayDetailedData2.稼動_時 = halfSpan.Hours;
+                                manDayDetailedData2.稼動_分 = halfSpan.Minutes;
                                 manDayDetailedData2.Plus調整時間 = new DateTime(startTmp.Year, startTmp.Month, startTmp.Day, 0, 0, 0);
 
                                 //長期業務　１レコード目
-                                spantmpP = manDayDetailedData.終了時間.Value - manDayDetailedData.開始時間.Value;
-                                manDayDetailedData.稼動_時 = spantmpP.Hours;
-                                manDayDetailedData.稼動_分 = spantmpP.Minutes;
+                                halfSpan = manDayDetailedData.終了時間.Value - manDayDetailedData.開始時間.Value;
+                                manDayDetailedData.稼動_時 = halfSpan.Hours;
+                                manDayDetailedData.稼動_分 = halfSpan.Minutes;
                                 // The first half gets Plus調整時間 at 00:01 and the second half at
                                 // 00:00, so the two halves of a split entry carry different
                                 // values.
                                 manDayDetailedData.Plus調整時間 = new DateTime(manDayDetailedData.開始時間.Value.Year, manDayDetailedData.開始時間.Value.Month, manDayDetailedData.開始時間.Value.Day, 0, 1, 0);
 
                                 // 上と１レコード目が逆転してるので直す
-                                spantmpP = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
-                                manDayDetailedData2.稼動_時 = spantmpP.Hours;
-                                manDayDetailedData2.稼動_分 = spantmpP.Minutes;
+                                halfSpan = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
+                                manDayDetailedData2.稼動_時 = halfSpan.Hours;
+                                manDayDetailedData2.稼動_分 = halfSpan.Minutes;
 
                                 manDayDetailed.Add(manDayDetailedData);
                                 manDayDetailed.Add(manDayDetailedData2);
@@ -324,11 +324,11 @@ namespace DailyReportRegister.Action.Entry
                             manDayDetailedData.終了時間 = manDayDetailedData.終了時間.Value.AddDays(-1);
                         }
 
-                        System.TimeSpan spantmpa = new TimeSpan();
+                        System.TimeSpan detailSpan = new TimeSpan();
 
-                        spantmpa = manDayDetailedData.終了時間.Value - manDayDetailedData.開始時間.Value;
-                        manDayDetailedData.稼動_時 = spantmpa.Hours;
-                        manDayDetailedData.稼動_分 = spantmpa.Minutes;
+                        detailSpan = manDayDetailedData.終了時間.Value - manDayDetailedData.開始時間.Value;
+                        manDayDetailedData.稼動_時 = detailSpan.Hours;
+                        manDayDetailedData.稼動_分 = detailSpan.Minutes;
                         manDayDetailedData.Plus調整時間 = new DateTime(manDayDetailedData.開始時間.Value.Year, manDayDetailedData.開始時間.Value.Month, manDayDetailedData.開始時間.Value.Day, 0, 0, 0);
                         // A Minus調整時間 already stored on the detail is kept. It is filled only when
                         // empty.
@@ -406,9 +406,9 @@ namespace DailyReportRegister.Action.Entry
                             else if (spantmp.Days > 0)
                             {
                                 //長期業務　２レコード目
-                                spantmpa = manDayDetailed2.終了時間.Value - manDayDetailed2.開始時間.Value;
-                                manDayDetailed2.稼動_時 = spantmpa.Hours;
-                                manDayDetailed2.稼動_分 = spantmpa.Minutes;
+                                detailSpan = manDayDetailed2.終了時間.Value - manDayDetailed2.開始時間.Value;
+                                manDayDetailed2.稼動_時 = detailSpan.Hours;
+                                manDayDetailed2.稼動_分 = detailSpan.Minutes;
 
                                 //長期業務　１レコード目
                                 manDayDetailedData.終了時間 = new DateTime(manDayDetailedData.開始時間.Value.Year, manDayDetailedData.開始時間.Value.Month, manDayDetailedData.開始時間.Value.Day, 23, 59, 59);
@@ -441,10 +441,10 @@ namespace DailyReportRegister.Action.Entry
                         {
                             spantmp = dailyReportData.終了時刻.Value.Date - dailyReportData.開始時刻.Value.Date;
 
-                            System.TimeSpan spantmp4 = new TimeSpan();
-                            spantmp4 = dailyReportData.終了時刻.Value - dailyReportData.開始時刻.Value;
-                            manDayDetailedData.稼動_時 = spantmp4.Hours;
-                            manDayDetailedData.稼動_分 = spantmp4.Minutes;
+                            System.TimeSpan entrySpan = new TimeSpan();
+                            entrySpan = dailyReportData.終了時刻.Value - dailyReportData.開始時刻.Value;
+                            manDayDetailedData.稼動_時 = entrySpan.Hours;
+                            manDayDetailedData.稼動_分 = entrySpan.Minutes;
 
                             //長期業務なのでレコードは2つ登録する
                             工数詳細マスターTableDataSetType manDayDetailedData2 = null;
@@ -486,22 +486,22 @@ namespace DailyReportRegister.Action.Entry
                             manDayDetailedData2.終了時間 = new DateTime(startTmp.Year, startTmp.Month, startTmp.Day, dailyReportData.終了時刻.Value.Hour, dailyReportData.終了時刻.Value.Minute, dailyReportData.終了時刻.Value.Second);
                             manDayDetailedData.終了時間 = new DateTime(startTmp.Year, startTmp.Month, startTmp.Day, 23, 59, 59);
 
-                            System.TimeSpan spantmpk = new TimeSpan();
-                            spantmpk = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
-                            manDayDetailedData2.稼動_時 = spantmpk.Hours;
-                            manDayDetailedData2.稼動_分 = spantmpk.Minutes;
+                            System.TimeSpan halfSpan = new TimeSpan();
+                            halfSpan = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
+                            manDayDetailedData2.稼動_時 = halfSpan.Hours;
+                            manDayDetailedData2.稼動_分 = halfSpan.Minutes;
                             manDayDetailedData2.Plus調整時間 = new DateTime(startTmp.Year, startTmp.Month, startTmp.Day, 0, 0, 0);
 
                             //長期業務　１レコード目
-                            spantmpk = manDayDetailedData.終了時間.Value - manDayDetailedData.開始時間.Value;
-                            manDayDetailedData.稼動_時 = spantmpk.Hours;
-                            manDayDetailedData.稼動_分 = spantmpk.Minutes;
+                            halfSpan = manDayDetailedData.終了時間.Value - manDayDetailedData.開始時間.Value;
+                            manDayDetailedData.稼動_時 = halfSpan.Hours;
+                            manDayDetailedData.稼動_分 = halfSpan.Minutes;
                             manDayDetailedData.Plus調整時間 = new DateTime(manDayDetailedData.開始時間.Value.Year, manDayDetailedData.開始時間.Value.Month, manDayDetailedData.開始時間.Value.Day, 0, 1, 0);
 
                             // 上と１レコード目が逆転してるので直す
-                            spantmpk = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
-                            manDayDetailedData2.稼動_時 = spantmpk.Hours;
-                            manDayDetailedData2.稼動_分 = spantmpk.Minutes;
+                            halfSpan = manDayDetailedData2.終了時間.Value - manDayDetailedData2.開始時間.Value;
+                            manDayDetailedData2.稼動_時 = halfSpan.Hours;
+                            manDayDetailedData2.稼動_分 = halfSpan.Minutes;
 
                             // 長期インターフェイス日報削除対象の場合
                             if (deleteBuffer.Contains(manDayDetailedData.工数詳細ID))
