@@ -243,9 +243,9 @@ namespace DailyReportRegister.Control
                         }
 
                         //作業詳細
-                        if (selectSpritBuffer.WorkDatel.HasValue)
+                        if (selectSpritBuffer.WorkDetail.HasValue)
                         {
-                            dataGridViewDatas[IDs.COLUMN_INDEX_DETAIL]	= selectSpritBuffer.WorkDatel.Value;
+                            dataGridViewDatas[IDs.COLUMN_INDEX_DETAIL]	= selectSpritBuffer.WorkDetail.Value;
                         }
 
                         //作業指示書

@@ -7,7 +7,7 @@ namespace DailyReportRegister.Types
     {
         public int? Production { get; set; }
         public int? Work { get; set; }
-        public int? WorkDatel { get; set; }
+        public int? WorkDetail { get; set; }
         public int? Rank { get; set; }
         /// <summary>作業指示書No（"no(job)"）</summary>
         public string Inventor { get; set; }
