@@ -26,10 +26,10 @@ namespace DailyReportRegister.DataStorage
         public void  GridBuffer ()
         {
         }
-        public SpritBuffer  GetBufferItem (Int32 pry)
+        public SpritBuffer  GetBufferItem (Int32 seqNo)
         {
             // Throws KeyNotFoundException for a number that was never issued or has been removed.
-            return BufferItem [pry];
+            return BufferItem [seqNo];
         }
 
         public Dictionary <Int32 ,SpritBuffer > GetBufferItem ()
