@@ -43,7 +43,7 @@ namespace DailyReportRegister.Control
 		public enum GridColumnIndexEnum
 		{
 			Production = IDs.COLUMN_INDEX_PROCESS,
-			Work = IDs.COLUMN_INDEX_JOB,
+			Work = IDs.COLUMN_INDEX_WORK,
 			WorkDetail = IDs.COLUMN_INDEX_DETAIL,
 			WorkIndicationNo = IDs.COLUMN_INDEX_WORK_INDICATION_NO,
 			VisitRank = IDs.COLUMN_INDEX_VISIT_RANK,
@@ -239,7 +239,7 @@ namespace DailyReportRegister.Control
                         //作業
                         if (selectSpritBuffer.Work.HasValue)
                         {
-                            dataGridViewDatas[IDs.COLUMN_INDEX_JOB]		= selectSpritBuffer.Work.Value;
+                            dataGridViewDatas[IDs.COLUMN_INDEX_WORK]		= selectSpritBuffer.Work.Value;
                         }
 
                         //作業詳細
@@ -703,12 +703,12 @@ namespace DailyReportRegister.Control
 				{
 					DataGridViewComboBoxCell processCell = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_PROCESS];
 
-					DataGridViewComboBoxCell workCell = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_JOB];
+					DataGridViewComboBoxCell workCell = (DataGridViewComboBoxCell)target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_WORK];
 					// Changing the process clears job, detail, work order and visit rank, because
 					// every one of them depends on the chosen process.
-					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_JOB);
+					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_WORK);
 					workCell.Value = null;
-					base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_JOB);
+					base.SetComboBoxCellAuto(RowIndex, IDs.COLUMN_INDEX_WORK);
 
 					string selectValue = string.Empty;
 
@@ -743,7 +743,7 @@ namespace DailyReportRegister.Control
 					base.DeleteComboBoxCell(RowIndex, IDs.COLUMN_INDEX_VISIT_RANK);
 					target.Rows[RowIndex].Cells[IDs.COLUMN_INDEX_VISIT_RANK].Value = null;
 				}
-				else if (ColIndex == IDs.COLUMN_INDEX_JOB)
+				else if (ColIndex == IDs.COLUMN_INDEX_WORK)
 				{
 					string selectValue = string.Empty;
 
@@ -1151,14 +1151,14 @@ namespace DailyReportRegister.Control
 							msg = "工程が未入力です";
 						}
 							// 作業が[ブランク]チェック
-						else if (data[IDs.COLUMN_INDEX_JOB] == null)
+						else if (data[IDs.COLUMN_INDEX_WORK] == null)
 						{
 							isAlert = true;
 							msg = "作業が未入力です";
 						}
 
 						// 工程・作業が未入力なら判定区分は見ない
-						string Judgment = isAlert ? null : Check.Check.GetJudgmentDivision(Convert.ToInt32(data[IDs.COLUMN_INDEX_PROCESS]), Convert.ToInt32(data[IDs.COLUMN_INDEX_JOB]));
+						string Judgment = isAlert ? null : Check.Check.GetJudgmentDivision(Convert.ToInt32(data[IDs.COLUMN_INDEX_PROCESS]), Convert.ToInt32(data[IDs.COLUMN_INDEX_WORK]));
 						// 工程・作業が[その他]の場合
 						if ("1".Equals(Judgment))
 						{
@@ -1213,10 +1213,10 @@ namespace DailyReportRegister.Control
 				}
 
 				//作業
-				if (oriData[IDs.COLUMN_INDEX_JOB] != null
-					&& !string.IsNullOrEmpty(oriData[IDs.COLUMN_INDEX_JOB].ToString()))
+				if (oriData[IDs.COLUMN_INDEX_WORK] != null
+					&& !string.IsNullOrEmpty(oriData[IDs.COLUMN_INDEX_WORK].ToString()))
 				{
-					objectDate.作業ID = int.Parse(oriData[IDs.COLUMN_INDEX_JOB].ToString());
+					objectDate.作業ID = int.Parse(oriData[IDs.COLUMN_INDEX_WORK].ToString());
 				}
 
 				//作業詳細
@@ -1332,7 +1332,7 @@ namespace DailyReportRegister.Control
 					// shown value. Deleted rows and the delete buffer are not filtered here,
 					// unlike GetDatas.
 					if (datas[IDs.COLUMN_INDEX_PROCESS] != null) data[IDs.COLUMN_INDEX_PROCESS] = datas[IDs.COLUMN_INDEX_PROCESS].code;
-					if (datas[IDs.COLUMN_INDEX_JOB] != null) data[IDs.COLUMN_INDEX_JOB] = datas[IDs.COLUMN_INDEX_JOB].code;
+					if (datas[IDs.COLUMN_INDEX_WORK] != null) data[IDs.COLUMN_INDEX_WORK] = datas[IDs.COLUMN_INDEX_WORK].code;
 					if (datas[IDs.COLUMN_INDEX_DETAIL] != null) data[IDs.COLUMN_INDEX_DETAIL] = datas[IDs.COLUMN_INDEX_DETAIL].code;
 					if (datas[IDs.COLUMN_INDEX_WORK_INDICATION_NO] != null) data[IDs.COLUMN_INDEX_WORK_INDICATION_NO] = datas[IDs.COLUMN_INDEX_WORK_INDICATION_NO].value;
 					if (datas[IDs.COLUMN_INDEX_VISIT_RANK] != null) data[IDs.COLUMN_INDEX_VISIT_RANK] = datas[IDs.COLUMN_INDEX_VISIT_RANK].code;

@@ -10,7 +10,7 @@ namespace DailyReportRegister.Objects
         /// <summary>工程</summary>
         public const int COLUMN_INDEX_PROCESS = StaticClass.IDX_工程ID;
         /// <summary>作業</summary>
-        public const int COLUMN_INDEX_JOB = StaticClass.IDX_作業ID;
+        public const int COLUMN_INDEX_WORK = StaticClass.IDX_作業ID;
         /// <summary>作業詳細</summary>
         public const int COLUMN_INDEX_DETAIL = StaticClass.IDX_作業詳細ID;
         /// <summary>作業指示書No</summary>

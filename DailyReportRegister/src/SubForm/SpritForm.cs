@@ -111,7 +111,7 @@ namespace DailyReportRegister.SubForm
 
                 SelectSpritBuffer buffer = new SelectSpritBuffer();
                 buffer.Production = ToID(rowData[IDs.COLUMN_INDEX_PROCESS].code);
-                buffer.Work = ToID(rowData[IDs.COLUMN_INDEX_JOB].code);
+                buffer.Work = ToID(rowData[IDs.COLUMN_INDEX_WORK].code);
                 buffer.WorkDetail = ToID(rowData[IDs.COLUMN_INDEX_DETAIL].code);
                 buffer.Rank = ToID(rowData[IDs.COLUMN_INDEX_VISIT_RANK].code);
                 buffer.Inventor = inventor;
