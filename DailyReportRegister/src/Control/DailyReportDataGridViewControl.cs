@@ -250,36 +250,36 @@ namespace DailyReportRegister.Control
 
                         //作業指示書
                         DataGridViewComboBoxCell comboBoxCell = (DataGridViewComboBoxCell)target.Rows[target.CurrentCell.RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO];
-                        object inventorBuffer = null;
-                        string inventorOriginal = selectSpritBuffer.Inventor.ToString();
+                        object workIndicationNoBuffer = null;
+                        string workIndicationNoOriginal = selectSpritBuffer.WorkIndicationNo.ToString();
                         foreach (var item in comboBoxCell.Items)
                         {
                             string comborDatas = item.ToString();
-                            if (comborDatas.Equals(inventorOriginal))
+                            if (comborDatas.Equals(workIndicationNoOriginal))
                             {
-                                inventorBuffer = selectSpritBuffer.Inventor;
+                                workIndicationNoBuffer = selectSpritBuffer.WorkIndicationNo;
                                 break;
                             }
                         }
-                        if (inventorBuffer == null && inventorOriginal.Length >= 7)
+                        if (workIndicationNoBuffer == null && workIndicationNoOriginal.Length >= 7)
                         {
                             // Falls back to matching the first seven characters when the exact
                             // text is not in the drop-down, then takes the list entry that
                             // contains them. A shorter text has no such match and leaves the
                             // piece's work order empty.
-                            string trimInventor = inventorOriginal.Remove(7);
+                            string trimWorkIndicationNo = workIndicationNoOriginal.Remove(7);
 
                             foreach (var item in comboBoxCell.Items)
                             {
                                 string comborDatas = item.ToString();
-                                if (comborDatas.Contains(trimInventor))
+                                if (comborDatas.Contains(trimWorkIndicationNo))
                                 {
-                                    inventorBuffer = comborDatas;
+                                    workIndicationNoBuffer = comborDatas;
                                     break;
                                 }
                             }
                         }
-                        dataGridViewDatas[IDs.COLUMN_INDEX_WORK_INDICATION_NO]	= inventorBuffer;
+                        dataGridViewDatas[IDs.COLUMN_INDEX_WORK_INDICATION_NO]	= workIndicationNoBuffer;
 
                         //訪問ランク
                         if (selectSpritBuffer.Rank.HasValue)
@@ -299,14 +299,14 @@ namespace DailyReportRegister.Control
                         target.Rows[target.CurrentCell.RowIndex + insertCount].HeaderCell.ContextMenuStrip = this.dgvRowsHeaderMenu;
 
                         //色の設定
-                        string inventor = selectSpritBuffer.Inventor;
+                        string workIndicationNo = selectSpritBuffer.WorkIndicationNo;
 
-                        if (inventor != string.Empty && inventor != null)
+                        if (workIndicationNo != string.Empty && workIndicationNo != null)
                         {
-                            int i = inventor.IndexOf("(");
+                            int i = workIndicationNo.IndexOf("(");
                             if (i > -1)
                             {
-                                string sub = inventor.Substring(0, i);
+                                string sub = workIndicationNo.Substring(0, i);
                                 if (sub == "share")
                                 {
                                     target.Rows[target.CurrentCell.RowIndex + insertCount].DefaultCellStyle.ForeColor = Color.Blue;
@@ -1055,13 +1055,13 @@ namespace DailyReportRegister.Control
 				target.Rows[e.RowIndex].HeaderCell.ContextMenuStrip = dgvRowsHeaderMenu;
 
 				// A cast, not Convert, so a non-string value in the work order column throws here.
-				string inventor = (string)target.Rows[e.RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value;
-				if (inventor != string.Empty && inventor != null)
+				string workIndicationNo = (string)target.Rows[e.RowIndex].Cells[IDs.COLUMN_INDEX_WORK_INDICATION_NO].Value;
+				if (workIndicationNo != string.Empty && workIndicationNo != null)
 				{
-					int i = inventor.IndexOf("(");
+					int i = workIndicationNo.IndexOf("(");
 					if (i > -1)
 					{
-						string sub = inventor.Substring(0, i);
+						string sub = workIndicationNo.Substring(0, i);
 						if (sub == "share")
 						{
 							target.Rows[e.RowIndex].DefaultCellStyle.ForeColor = Color.Blue;
@@ -1250,17 +1250,17 @@ namespace DailyReportRegister.Control
 				if (oriData[IDs.COLUMN_INDEX_WORK_INDICATION_NO] != null
 					&& !string.IsNullOrWhiteSpace(oriData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].ToString()))
 				{
-					string inventor = oriData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].ToString();
+					string workIndicationNo = oriData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].ToString();
 
-					int i = inventor.IndexOf("(");
+					int i = workIndicationNo.IndexOf("(");
 					// Keeps only the text before the first "(", e.g. "A123456(x)" stores
 					// "A123456". A value without "(" is stored as it is.
 					if (i > -1)
 					{
-						inventor = inventor.Remove(i);
+						workIndicationNo = workIndicationNo.Remove(i);
 					}
 
-					objectDate.作業指示書No = inventor;
+					objectDate.作業指示書No = workIndicationNo;
 				}
 				else
 				{

@@ -16,7 +16,7 @@ namespace DailyReportRegister.SubForm
     public class SpritForm : Form
     {
         private const string DATETIME_FORMAT = "yyyy/MM/dd HH:mm";
-        private const int COL_INVENTOR = 0;
+        private const int COL_WORK_INDICATION_NO = 0;
         private const int COL_END = 1;
 
         private readonly DataGridViewData[] rowData;
@@ -42,14 +42,14 @@ namespace DailyReportRegister.SubForm
             InitializeComponent();
 
             // 分割元と同じ終了時刻の区切り1つから始める
-            string inventor = rowData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].value;
-            DataGridViewComboBoxColumn colInventor = (DataGridViewComboBoxColumn)gridSprit.Columns[COL_INVENTOR];
-            colInventor.Items.AddRange(WrkPln.Data.GetDataCells.GetWorkIndicationNoDataForList().ToArray());
-            if (!colInventor.Items.Contains(inventor))
+            string workIndicationNo = rowData[IDs.COLUMN_INDEX_WORK_INDICATION_NO].value;
+            DataGridViewComboBoxColumn colWorkIndicationNo = (DataGridViewComboBoxColumn)gridSprit.Columns[COL_WORK_INDICATION_NO];
+            colWorkIndicationNo.Items.AddRange(WrkPln.Data.GetDataCells.GetWorkIndicationNoDataForList().ToArray());
+            if (!colWorkIndicationNo.Items.Contains(workIndicationNo))
             {
-                colInventor.Items.Add(inventor);
+                colWorkIndicationNo.Items.Add(workIndicationNo);
             }
-            gridSprit.Rows.Add(inventor, endDate.ToString(DATETIME_FORMAT));
+            gridSprit.Rows.Add(workIndicationNo, endDate.ToString(DATETIME_FORMAT));
         }
 
         private void InitializeComponent()
@@ -95,9 +95,9 @@ namespace DailyReportRegister.SubForm
                 {
                     continue;
                 }
-                string inventor = Convert.ToString(row.Cells[COL_INVENTOR].Value);
+                string workIndicationNo = Convert.ToString(row.Cells[COL_WORK_INDICATION_NO].Value);
                 DateTime end;
-                if (string.IsNullOrWhiteSpace(inventor))
+                if (string.IsNullOrWhiteSpace(workIndicationNo))
                 {
                     ShowError(string.Format("{0} 行目の作業指示書Noを選択してください。", row.Index + 1));
                     return;
@@ -114,7 +114,7 @@ namespace DailyReportRegister.SubForm
                 buffer.Work = ToID(rowData[IDs.COLUMN_INDEX_WORK].code);
                 buffer.WorkDetail = ToID(rowData[IDs.COLUMN_INDEX_DETAIL].code);
                 buffer.Rank = ToID(rowData[IDs.COLUMN_INDEX_VISIT_RANK].code);
-                buffer.Inventor = inventor;
+                buffer.WorkIndicationNo = workIndicationNo;
                 buffer.StartDate = start.ToString(DATETIME_FORMAT);
                 buffer.EndDate = end.ToString(DATETIME_FORMAT);
                 datas.Add(datas.Count + 1, buffer);

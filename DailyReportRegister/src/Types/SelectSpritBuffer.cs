@@ -10,7 +10,7 @@ namespace DailyReportRegister.Types
         public int? WorkDetail { get; set; }
         public int? Rank { get; set; }
         /// <summary>作業指示書No（"no(job)"）</summary>
-        public string Inventor { get; set; }
+        public string WorkIndicationNo { get; set; }
         /// <summary>開始時刻 "yyyy/MM/dd HH:mm"</summary>
         public string StartDate { get; set; }
         /// <summary>終了時刻 "yyyy/MM/dd HH:mm"</summary>
