@@ -1636,7 +1636,7 @@ namespace ProcessDirective
       this.LblTitle.TabIndex = 0;
       this.LblTitle.Text = "　　作業指示書登録閲覧画面";
       this.LblTitle.TextAlign = ContentAlignment.MiddleLeft;
-      this.LblTitle.Click += new EventHandler(this.label14_Click);
+      this.LblTitle.Click += new EventHandler(this.LblTitle_Click);
       this.btn_QuoteListScreen.Location = new Point(16, 46);
       this.btn_QuoteListScreen.Name = "btn_QuoteListScreen";
       this.btn_QuoteListScreen.Size = new Size(105, 23);

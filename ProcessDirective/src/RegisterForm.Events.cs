@@ -83,7 +83,7 @@ namespace ProcessDirective
                 EntryMode.setMode(true);
 
                 //初期設定
-                initHalvelControl();
+                initControlArrays();
                 this.AutoScroll = true;
                 this.AutoScrollPosition = new Point(0, 0);
 

@@ -312,7 +312,7 @@ namespace ProcessDirective
             string imgExtension = "変換対象ファイル(*.pdf;*.jpeg)|*.pdf;*.PDF;*.jpeg;*.JPEG;*.jpg;*.JPG";
             string openDialogTitle = "開くファイルを選択してください";
 
-            rapedOpenFileDialog(sender, targetFileName, imgExtension, openDialogTitle);
+            wrappedOpenFileDialog(sender, targetFileName, imgExtension, openDialogTitle);
         }
 
         
@@ -323,7 +323,7 @@ namespace ProcessDirective
         /// <param name="inidir"></param>
         /// <param name="fileKind"></param>
         /// <param name="title"></param>
-        private void rapedOpenFileDialog(object sender, string inidir, string fileKind, string title)
+        private void wrappedOpenFileDialog(object sender, string inidir, string fileKind, string title)
         {
             OpenFileDialog openFileDialog = new OpenFileDialog();
 
@@ -414,7 +414,7 @@ namespace ProcessDirective
                     {
                         // Buttons are matched to their slot by Name, so each picture button must
                         // sit at the same index as its picture box and labels in
-                        // initHalvelControl.
+                        // initControlArrays.
                         if (picBtn.Name.Equals(sendBtn.Name))       //ボタン配列とイベント発火させたボタンの名前が同じかチェック
                         {   //同じだったら対応するピクチャーボックス配列に作成した画像を挿入
 
@@ -829,7 +829,7 @@ namespace ProcessDirective
         /// 起動時の初期処理
         /// 各配列にフォーム内のコントロールを紐づける
         /// </summary>
-        private void initHalvelControl()
+        private void initControlArrays()
         {
             partsTexts[0] = txtParts1;
             partsTexts[1] = txtParts2;
@@ -979,7 +979,7 @@ namespace ProcessDirective
         /// <summary>
         /// 起動時のDataGridのデータを挿入する
         /// </summary>
-        public void setInitGrid(int rowcownt)
+        public void setInitGrid(int rowCount)
         {
             List<CommonProcessLib.Control.ControlData.DataGridViewControlData> controlData = new List<CommonProcessLib.Control.ControlData.DataGridViewControlData>();
 
@@ -995,7 +995,7 @@ namespace ProcessDirective
             dgvControl = new ProcessDirectiveDataGridViewControl(this.dgvPartsInfo,false,controlData);            
 
 
-            dgvControl.SetDataTable(rowcownt);
+            dgvControl.SetDataTable(rowCount);
 
         }
 

@@ -695,7 +695,7 @@ namespace ProcessDirective
 
         }
 
-        private void label14_Click(object sender, EventArgs e)
+        private void LblTitle_Click(object sender, EventArgs e)
         {
 
         }
