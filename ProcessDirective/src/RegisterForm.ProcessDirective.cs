@@ -984,13 +984,13 @@ namespace ProcessDirective
             List<CommonProcessLib.Control.ControlData.DataGridViewControlData> controlData = new List<CommonProcessLib.Control.ControlData.DataGridViewControlData>();
 
             // Ties each combo column to its choice list: 3 data name, 5 material, 6 color, 7
-            // finishing, 8 paint, 9 material hardness data.
+            // finishing, 8 paint, 9 手配先.
             controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellDataName(), 3, true));
             controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellMaterialData(), 5, true));
             controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellColorData(), 6, true));
             controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellFinishingData(), 7, true));
             controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellPaintData(), 8, true));
-            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellMaterialHardnessData(), 9, true));
+            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellArrangementsAheadData(), 9, true));
 
             dgvControl = new ProcessDirectiveDataGridViewControl(this.dgvPartsInfo,false,controlData);            
 

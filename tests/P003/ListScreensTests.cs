@@ -269,7 +269,7 @@ namespace Tests.P003
                 Assert.Equal("93041", id(GetDataCells.GetCellMaterialData(), "P003材質硬度"));
                 Assert.Equal("93041", id(GetDataCells.GetCellFinishingData(), "P003表面処理"));
                 Assert.Equal("93041", id(GetDataCells.GetCellPaintData(), "P003塗装仕様"));
-                Assert.Equal("93041", id(GetDataCells.GetCellMaterialHardnessData(), "P003手配先"));
+                Assert.Equal("93041", id(GetDataCells.GetCellArrangementsAheadData(), "P003手配先"));
                 DataTable colours = GetDataCells.GetCellColorData();
                 Assert.Null(id(colours, "P003日報色"));
                 List<string> names = colours.Rows.Cast<DataRow>().Select(r => (string)r[1]).ToList();

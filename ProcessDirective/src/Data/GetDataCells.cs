@@ -185,14 +185,12 @@ namespace ProcessDirective.Data
         /// 手配先テーブル
         /// </summary>
         /// <returns></returns>
-        public static DataTable GetCellMaterialHardnessData()
+        public static DataTable GetCellArrangementsAheadData()
         {
             try
             {
                 DataTable returnValue = new DataTable();
 
-                // Despite the method name, this reads the 手配先 master through ArrangementsAhead.
-                // Material hardness rows come from GetCellMaterialData.
                 List<手配先マスターTableDataSetType> list = ArrangementsAhead.GetDatas();
 
                 // テーブルの列を定義
