@@ -70,7 +70,7 @@ namespace ProcessDirective
                 // is an int.
                 List<List<object>> dBList = accesser.SelectData("SELECT MAX(業務id) FROM 業務マスター");
                 List<object> dBListRow = dBList[0];
-                int returnVal = (int)(dBListRow[0] as int? ?? 0);
+                int returnVal = dBListRow[0] as int? ?? 0;
 
                 indicationTableType.業務ID = returnVal + 1;
 

@@ -111,7 +111,7 @@ namespace ProcessDirective
                     List<object> maxlist = max[0];
                     // The new customer ID is one above the current maximum, read inside the same
                     // transaction. Example: a highest 顧客id of 57 gives 58.
-                    CUST_ID = (int)(maxlist[0] as int? ?? 0) + 1;
+                    CUST_ID = (maxlist[0] as int? ?? 0) + 1;
 
                     CommonClassLib.Types.Db.Tables.PostgreSQL.顧客マスターTableDataSetType client = 
                         new CommonClassLib.Types.Db.Tables.PostgreSQL.顧客マスターTableDataSetType();
@@ -170,7 +170,7 @@ namespace ProcessDirective
                     if (rankMax.Count != 0)
                     {
                         List<object> rankMaxList = rankMax[0];
-                        rankID = (int)(rankMaxList[0] as int? ?? 0);
+                        rankID = rankMaxList[0] as int? ?? 0;
                     }
                     rankID++;
                     rank.ランクID = rankID;
@@ -393,7 +393,7 @@ namespace ProcessDirective
                 string setName = "SELECT MAX(業務id) FROM 業務マスター";
                 List<List<object>> setdata = dataBaseObj.SelectData(setName);
                 List<object> maxid = setdata[0];
-                int getID = (int)(maxid[0] as int? ?? 0);
+                int getID = maxid[0] as int? ?? 0;
 
                 bool deleteFlag = false;
                 System.Collections.Hashtable selRe =
