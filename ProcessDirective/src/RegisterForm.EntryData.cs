@@ -741,7 +741,7 @@ namespace ProcessDirective
             this.cmbMakerText = string.Empty;
 
             //パーツ画像の初期化
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < PARTS_NO; i++)
             {
                 this.partsTexts[i].Text = string.Empty;
                 this.invisiblLabels[i].Text = string.Empty;
@@ -860,7 +860,7 @@ namespace ProcessDirective
             for (int i = 0; i < this.dgvPartsInfo.RowCount; i++)
             {
                 // 10超えたら終了
-                if (i == 10)
+                if (i == PARTS_NO)
                 {
                     return;
                 }

@@ -28,12 +28,12 @@ namespace ProcessDirective
     public partial class RegisterForm : Form
     {
         #region デリゲートセット
-        private TextBox[] partsTexts      = new TextBox[10];
-        private PictureBox[] picBoxs      = new PictureBox[10];
-        private Button[] picButtons       = new Button[10];
-        private Button[] delButtons       = new Button[10];
-        private Label[] invisiblLabels     = new Label[10];
-        private Label[] invisiblEntryLabels = new Label[10];
+        private TextBox[] partsTexts      = new TextBox[PARTS_NO];
+        private PictureBox[] picBoxs      = new PictureBox[PARTS_NO];
+        private Button[] picButtons       = new Button[PARTS_NO];
+        private Button[] delButtons       = new Button[PARTS_NO];
+        private Label[] invisiblLabels     = new Label[PARTS_NO];
+        private Label[] invisiblEntryLabels = new Label[PARTS_NO];
 
         private PDFConvert converter = new PDFConvert();
         private List<業務マスターTableDataSetType> registData

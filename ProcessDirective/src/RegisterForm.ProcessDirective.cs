@@ -170,7 +170,7 @@ namespace ProcessDirective
 
                 // Always ten image slots, one per part picture box; empty slots carry whatever
                 // text the hidden label holds, including an empty string.
-                string[] fileNames = new string[10];
+                string[] fileNames = new string[PARTS_NO];
 
                 for (int i = 0; i < fileNames.Length; i++)
                 {
@@ -639,9 +639,9 @@ namespace ProcessDirective
                 }
 
 
-                string[] ProcessID  = new string[5];
+                string[] ProcessID  = new string[PRC_INFO_NO];
                 CommonClassLib.Types.Db.Tables.PostgreSQL.工程概要マスターTableDataSetType[] ProcessData 
-                                     = new CommonClassLib.Types.Db.Tables.PostgreSQL.工程概要マスターTableDataSetType[5];
+                                     = new CommonClassLib.Types.Db.Tables.PostgreSQL.工程概要マスターTableDataSetType[PRC_INFO_NO];
                
                 ProcessID[0] = data.工程概要ID1;
                 ProcessID[1] = data.工程概要ID2;
@@ -719,7 +719,7 @@ namespace ProcessDirective
 
 
                     //入手資料の取得処理
-                    string[] parser = new string[4];
+                    string[] parser = new string[DATA_NO];
                     parser = getDocumentData(data);
 
                     cmbGotData1.Text = parser[0];
@@ -906,8 +906,8 @@ namespace ProcessDirective
         private string[] getDocumentData(CommonClassLib.Types.Db.Tables.PostgreSQL.業務マスターTableDataSetType data)
         {
 
-            string[] returnData = new string[4];
-            string[] documentDatas = new string[4];
+            string[] returnData = new string[DATA_NO];
+            string[] documentDatas = new string[DATA_NO];
             documentDatas[0] = data.入手資料ID1;
             documentDatas[1] = data.入手資料ID2;
             documentDatas[2] = data.入手資料ID3;

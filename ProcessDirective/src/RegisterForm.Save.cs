@@ -37,7 +37,7 @@ namespace ProcessDirective
             for (int i = e.Row.Index + 1; i < this.dgvPartsInfo.RowCount; i++)
             {
                 // Shifting stops at index 10, and slots from there on are never touched.
-                if (i == 10)
+                if (i == PARTS_NO)
                 {
                     return;
                 }
