@@ -317,13 +317,13 @@ namespace ProcessDirective
                 foreach (材質硬度マスターTableDataSetType tempTableData in materialHardness)
                 {
                     //空だったら強制的に指定する
-                    if (parts[5].value == "")
+                    if (parts[(int)RowIndex.材質硬度].value == "")
                     {
                         zairyoKodoFlg = true;
                         break;
                     }
 
-                    if (parts[5].value == tempTableData.材質硬度名)
+                    if (parts[(int)RowIndex.材質硬度].value == tempTableData.材質硬度名)
                     {
                         returnList[i].材質硬度ID = tempTableData.材質硬度ID;
                         zairyoKodoFlg = true;
@@ -332,7 +332,7 @@ namespace ProcessDirective
                 }
 
                 //材質硬度の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (zairyoKodoFlg == false && parts[5].value != "")
+                if (zairyoKodoFlg == false && parts[(int)RowIndex.材質硬度].value != "")
                 {
                     材質硬度マスターTableDataSetType hardInf = new 材質硬度マスターTableDataSetType();
 
@@ -363,7 +363,7 @@ namespace ProcessDirective
                     returnList[i].材質硬度ID = nowHard_id.ToString();
 
                     hardInf.材質硬度ID = nowHard_id.ToString();
-                    hardInf.材質硬度名 = parts[5].value;
+                    hardInf.材質硬度名 = parts[(int)RowIndex.材質硬度].value;
                     hardInf.最終更新者 = CommonProcessLib.Types.LoginUserData.getID();
                     hardInf.最終更新日時 = DateTime.Now;
 
@@ -374,13 +374,13 @@ namespace ProcessDirective
                 List<色マスターTableDataSetType> colorMasterTable = CommonProcessLib.Process.Color._GetDataBySection("1");
                 foreach (色マスターTableDataSetType tempTableData in colorMasterTable)
                 {
-                    if (parts[6].value == "")
+                    if (parts[(int)RowIndex.色].value == "")
                     {
                         iroFlg = true;
                         break;
                     }
 
-                    if (parts[6].value == tempTableData.色名)
+                    if (parts[(int)RowIndex.色].value == tempTableData.色名)
                     {
                         returnList[i].色ID = tempTableData.色ID;
                         iroFlg = true;
@@ -389,7 +389,7 @@ namespace ProcessDirective
                 }
 
                 //色の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (iroFlg == false && parts[6].value != "")
+                if (iroFlg == false && parts[(int)RowIndex.色].value != "")
                 {
                     色マスターTableDataSetType colorInf = new 色マスターTableDataSetType();
 
@@ -417,7 +417,7 @@ namespace ProcessDirective
                     returnList[i].色ID = nowColor_id.ToString();
 
                     colorInf.色ID = nowColor_id.ToString();
-                    colorInf.色名 = parts[6].value;
+                    colorInf.色名 = parts[(int)RowIndex.色].value;
                     colorInf.区分コード = "1";//塗装
                     colorInf.最終更新者 = CommonProcessLib.Types.LoginUserData.getID();
                     colorInf.最終更新日時 = DateTime.Now;
@@ -430,13 +430,13 @@ namespace ProcessDirective
 
                 foreach (表面処理マスターTableDataSetType tempTableData in surfaceTreatmentMasterTableList)
                 {
-                    if (parts[7].value == "")
+                    if (parts[(int)RowIndex.表面処理].value == "")
                     {
                         hyomenShorigFlg = true;
                         break;
                     }
 
-                    if (parts[7].value == tempTableData.表面処理名)
+                    if (parts[(int)RowIndex.表面処理].value == tempTableData.表面処理名)
                     {
                         returnList[i].表面処理ID = tempTableData.表面処理ID;
                         hyomenShorigFlg = true;
@@ -445,7 +445,7 @@ namespace ProcessDirective
                 }
 
                 //表面処理の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (hyomenShorigFlg == false && parts[7].value != "")
+                if (hyomenShorigFlg == false && parts[(int)RowIndex.表面処理].value != "")
                 {
                     表面処理マスターTableDataSetType surInf = new 表面処理マスターTableDataSetType();
 
@@ -471,7 +471,7 @@ namespace ProcessDirective
                     returnList[i].表面処理ID = nowSurface_id.ToString();
 
                     surInf.表面処理ID = nowSurface_id.ToString();
-                    surInf.表面処理名 = parts[7].value;
+                    surInf.表面処理名 = parts[(int)RowIndex.表面処理].value;
                     surInf.最終更新者 = CommonProcessLib.Types.LoginUserData.getID();
                     surInf.最終更新日時 = DateTime.Now;
 
@@ -483,13 +483,13 @@ namespace ProcessDirective
 
                 foreach (塗装仕様マスターTableDataSetType tempTableData in coatingSpecificationMasterTableList)
                 {
-                    if (parts[8].value == "")
+                    if (parts[(int)RowIndex.塗装仕様].value == "")
                     {
                         tosoShiyoFlg = true;
                         break;
                     }
 
-                    if (parts[8].value == tempTableData.塗装仕様名)
+                    if (parts[(int)RowIndex.塗装仕様].value == tempTableData.塗装仕様名)
                     {
                         returnList[i].塗装仕様ID = tempTableData.塗装仕様ID;
                         tosoShiyoFlg = true;
@@ -498,7 +498,7 @@ namespace ProcessDirective
                 }
 
                 //塗装仕様の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (tosoShiyoFlg == false && parts[8].value != "")
+                if (tosoShiyoFlg == false && parts[(int)RowIndex.塗装仕様].value != "")
                 {
                     塗装仕様マスターTableDataSetType coatInf = new 塗装仕様マスターTableDataSetType();
 
@@ -524,7 +524,7 @@ namespace ProcessDirective
                     returnList[i].塗装仕様ID = nowCoatin_id.ToString();
 
                     coatInf.塗装仕様ID = nowCoatin_id.ToString();
-                    coatInf.塗装仕様名 = parts[8].value;
+                    coatInf.塗装仕様名 = parts[(int)RowIndex.塗装仕様].value;
                     coatInf.最終更新者 = CommonProcessLib.Types.LoginUserData.getID();
                     coatInf.最終更新日時 = DateTime.Now;
 
@@ -537,13 +537,13 @@ namespace ProcessDirective
 
                 foreach (手配先マスターTableDataSetType tempTableData in arrangementsAheadTable)
                 {
-                    if (parts[9].value == "")
+                    if (parts[(int)RowIndex.手配先].value == "")
                     {
                         tehaiSakiFlg = true;
                         break;
                     }
 
-                    if (parts[9].value == tempTableData.手配先名)
+                    if (parts[(int)RowIndex.手配先].value == tempTableData.手配先名)
                     {
                         returnList[i].手配先ID = tempTableData.手配先ID;
                         tehaiSakiFlg = true;
@@ -552,7 +552,7 @@ namespace ProcessDirective
                 }
 
                 //手配先の名前がない場合（新規登録）はIDのMAXを一つ進めて登録する
-                if (tehaiSakiFlg == false && parts[9].value != "")
+                if (tehaiSakiFlg == false && parts[(int)RowIndex.手配先].value != "")
                 {
                     手配先マスターTableDataSetType arraInf = new 手配先マスターTableDataSetType();
 
@@ -578,7 +578,7 @@ namespace ProcessDirective
                     returnList[i].手配先ID = nowArra_id.ToString();
 
                     arraInf.手配先ID = nowArra_id.ToString();
-                    arraInf.手配先名 = parts[9].value;
+                    arraInf.手配先名 = parts[(int)RowIndex.手配先].value;
                     arraInf.最終更新者 = CommonProcessLib.Types.LoginUserData.getID();
                     arraInf.最終更新日時 = DateTime.Now;
 
@@ -763,7 +763,7 @@ namespace ProcessDirective
             this.setInitGrid(0);
             // setInitGrid(0) must leave at least one row, or indexing row 0 throws. That row is
             // numbered 1.
-            this.dgvPartsInfo.Rows[0].Cells[1].Value = 1;
+            this.dgvPartsInfo.Rows[0].Cells[(int)RowIndex.NO].Value = 1;
         }
         #region 指示書NO（指示受付簿番号）取得
         /// <summary>
@@ -866,7 +866,7 @@ namespace ProcessDirective
                 }
 
                 // Mono では値を入れると同じ値でも（新規入力行では毎回）CellValueChanged が起きるので、入力行の番号が違うときだけ
-                if (!this.dgvPartsInfo.Rows[i].IsNewRow && !Equals(this.dgvPartsInfo.Rows[i].Cells[1].Value, i + 1)) this.dgvPartsInfo.Rows[i].Cells[1].Value = i + 1;
+                if (!this.dgvPartsInfo.Rows[i].IsNewRow && !Equals(this.dgvPartsInfo.Rows[i].Cells[(int)RowIndex.NO].Value, i + 1)) this.dgvPartsInfo.Rows[i].Cells[(int)RowIndex.NO].Value = i + 1;
 
                 if (this.initFlag && this.partsTexts[i] == null)
                 {
@@ -875,9 +875,9 @@ namespace ProcessDirective
 
                 // Column 2 holds the part name shown in the matching text box. A null cell clears
                 // the box only while initFlag is set.
-                if (this.dgvPartsInfo.Rows[i].Cells[2].Value != null)
+                if (this.dgvPartsInfo.Rows[i].Cells[(int)RowIndex.部品名称].Value != null)
                 {
-                    this.partsTexts[i].Text = this.dgvPartsInfo.Rows[i].Cells[2].Value.ToString();
+                    this.partsTexts[i].Text = this.dgvPartsInfo.Rows[i].Cells[(int)RowIndex.部品名称].Value.ToString();
                     
                 }
                 else if (this.initFlag)
@@ -899,7 +899,7 @@ namespace ProcessDirective
             // this event for it) deletes nothing: a number would keep a blank row as a part.
             for (int i = 0; i < this.dgvPartsInfo.RowCount && !e.Row.IsNewRow; i++)
             {
-                if (!this.dgvPartsInfo.Rows[i].IsNewRow) this.dgvPartsInfo.Rows[i].Cells[1].Value = i + 1;
+                if (!this.dgvPartsInfo.Rows[i].IsNewRow) this.dgvPartsInfo.Rows[i].Cells[(int)RowIndex.NO].Value = i + 1;
             }
         }
     }

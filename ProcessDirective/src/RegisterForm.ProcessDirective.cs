@@ -229,7 +229,7 @@ namespace ProcessDirective
 
                 // Column 4 holds the part count (see setDataGrid), so only that column gets IME
                 // disabled and the digit filter.
-                if (editView.CurrentCell.ColumnIndex == 4)
+                if (editView.CurrentCell.ColumnIndex == (int)RowIndex.個数)
                 {
                     partsTextControl.ImeMode = ImeMode.Disable;
                     partsTextControl.KeyPress += new KeyPressEventHandler(dgvPartsInfo_KeyPress);
@@ -548,7 +548,7 @@ namespace ProcessDirective
                                     MessageBoxDefaultButton.Button1);
 
                     createTable.Rows.Add(new object[] { "" });
-                    CommonProcessLib.Control.ControlData.DataGridViewControlData testData = new CommonProcessLib.Control.ControlData.DataGridViewControlData(createTable, 3, true);
+                    CommonProcessLib.Control.ControlData.DataGridViewControlData testData = new CommonProcessLib.Control.ControlData.DataGridViewControlData(createTable, (int)RowIndex.データ名, true);
                     return testData;
                 }
 
@@ -562,7 +562,7 @@ namespace ProcessDirective
                     createTable.Rows.Add(new object[] { splitName });
                 }
                 createTable.Rows.Add(new object[] { "" });
-                CommonProcessLib.Control.ControlData.DataGridViewControlData selectConData = new CommonProcessLib.Control.ControlData.DataGridViewControlData(createTable, 3, true);
+                CommonProcessLib.Control.ControlData.DataGridViewControlData selectConData = new CommonProcessLib.Control.ControlData.DataGridViewControlData(createTable, (int)RowIndex.データ名, true);
                 return selectConData;
             }
             catch(Exception ex)
@@ -950,22 +950,22 @@ namespace ProcessDirective
                 CommonClassLib.Types.Db.Tables.PostgreSQL.塗装仕様マスターTableDataSetType coatingSpecification = CommonProcessLib.Process.CoatingSpecification.GetData(data.塗装仕様ID);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.手配先マスターTableDataSetType arrangement = CommonProcessLib.Process.ArrangementsAhead.GetData(data.手配先ID);
 
-                obj[0] = data.業務詳細ID;
-                obj[1] = i.ToString();
-                obj[2] = data.部品名称;
-                obj[3] = data.データ名;
+                obj[(int)RowIndex.業務詳細ID] = data.業務詳細ID;
+                obj[(int)RowIndex.NO] = i.ToString();
+                obj[(int)RowIndex.部品名称] = data.部品名称;
+                obj[(int)RowIndex.データ名] = data.データ名;
 
                 // A null count leaves column 4 empty rather than writing "0".
                 if(data.個数.HasValue)
                 {
-                    obj[4] = data.個数.Value.ToString();
+                    obj[(int)RowIndex.個数] = data.個数.Value.ToString();
                 }
 
-                obj[5] = materialHardness.材質硬度ID; 
-                obj[6] = color?.色ID; 
-                obj[7] = surface.表面処理ID;
-                obj[8] = coatingSpecification.塗装仕様ID;
-                obj[9] = arrangement.手配先ID;
+                obj[(int)RowIndex.材質硬度] = materialHardness.材質硬度ID; 
+                obj[(int)RowIndex.色] = color?.色ID; 
+                obj[(int)RowIndex.表面処理] = surface.表面処理ID;
+                obj[(int)RowIndex.塗装仕様] = coatingSpecification.塗装仕様ID;
+                obj[(int)RowIndex.手配先] = arrangement.手配先ID;
 
                 //名称が書いてあるやつが参照しているID(マスタコード)を抽出する。(ex:材質→材料ID→005(ここの値が取得したいやつ))
                 dgvControl.Insert(dgvPartsInfo.RowCount - 1, obj);
@@ -985,12 +985,12 @@ namespace ProcessDirective
 
             // Ties each combo column to its choice list: 3 data name, 5 material, 6 color, 7
             // finishing, 8 paint, 9 手配先.
-            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellDataName(), 3, true));
-            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellMaterialData(), 5, true));
-            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellColorData(), 6, true));
-            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellFinishingData(), 7, true));
-            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellPaintData(), 8, true));
-            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellArrangementsAheadData(), 9, true));
+            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellDataName(), (int)RowIndex.データ名, true));
+            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellMaterialData(), (int)RowIndex.材質硬度, true));
+            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellColorData(), (int)RowIndex.色, true));
+            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellFinishingData(), (int)RowIndex.表面処理, true));
+            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellPaintData(), (int)RowIndex.塗装仕様, true));
+            controlData.Add(new CommonProcessLib.Control.ControlData.DataGridViewControlData(ProcessDirective.Data.GetDataCells.GetCellArrangementsAheadData(), (int)RowIndex.手配先, true));
 
             dgvControl = new ProcessDirectiveDataGridViewControl(this.dgvPartsInfo,false,controlData);            
 

@@ -613,7 +613,7 @@ namespace ProcessDirective
             try
             {
                 // 5列目はIMEを活性化させない
-                if (e.Cell.ColumnIndex == 4)
+                if (e.Cell.ColumnIndex == (int)RowIndex.個数)
                 {
                     // DataGridView has a single ImeMode for the whole control, so the mode is
                     // switched each time the current cell changes.
