@@ -371,7 +371,7 @@ namespace ProcessDirective
                 }
 
                 //色
-                List<色マスターTableDataSetType> colorMasterTable = CommonProcessLib.Process.Color._GetDataBySection("1");
+                List<色マスターTableDataSetType> colorMasterTable = CommonProcessLib.Process.Color._GetDataBySection(COLOR_CODE);
                 foreach (色マスターTableDataSetType tempTableData in colorMasterTable)
                 {
                     if (parts[(int)RowIndex.色].value == "")
@@ -395,7 +395,7 @@ namespace ProcessDirective
 
                     // The list is read again here because earlier rows in this loop may already
                     // have inserted colours.
-                    List<色マスターTableDataSetType> colorInfTable = CommonProcessLib.Process.Color._GetDataBySection("1");
+                    List<色マスターTableDataSetType> colorInfTable = CommonProcessLib.Process.Color._GetDataBySection(COLOR_CODE);
                     int nowColor_id = 0;
 
                     //すでに一つでもレコードがあるのなら、登録する前にIDのMAXが必要なので取得する。
@@ -418,7 +418,7 @@ namespace ProcessDirective
 
                     colorInf.色ID = nowColor_id.ToString();
                     colorInf.色名 = parts[(int)RowIndex.色].value;
-                    colorInf.区分コード = "1";//塗装
+                    colorInf.区分コード = COLOR_CODE;//塗装
                     colorInf.最終更新者 = CommonProcessLib.Types.LoginUserData.getID();
                     colorInf.最終更新日時 = DateTime.Now;
 

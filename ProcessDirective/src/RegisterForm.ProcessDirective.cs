@@ -945,7 +945,7 @@ namespace ProcessDirective
                 // count, 5 to 9 master IDs. The export reads columns 2 to 9 of this layout.
                 object[] obj = new object[10];
                 CommonClassLib.Types.Db.Tables.PostgreSQL.材質硬度マスターTableDataSetType materialHardness = CommonProcessLib.Process.MaterialHardness.GetData(data.材質硬度ID);
-                CommonClassLib.Types.Db.Tables.PostgreSQL.色マスターTableDataSetType color = CommonProcessLib.Process.Color.GetData(data.色ID, "1");
+                CommonClassLib.Types.Db.Tables.PostgreSQL.色マスターTableDataSetType color = CommonProcessLib.Process.Color.GetData(data.色ID, COLOR_CODE);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.表面処理マスターTableDataSetType surface = CommonProcessLib.Process.SurfaceTreatment.GetData(data.表面処理ID);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.塗装仕様マスターTableDataSetType coatingSpecification = CommonProcessLib.Process.CoatingSpecification.GetData(data.塗装仕様ID);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.手配先マスターTableDataSetType arrangement = CommonProcessLib.Process.ArrangementsAhead.GetData(data.手配先ID);
