@@ -54,8 +54,7 @@ namespace ProcessDirective
         #endregion
 
         /// <summary>
-        /// Equals the number of RowIndex members and columns in the grid; setDataGrid builds each
-        /// row array with a literal 21 instead.
+        /// Equals the number of RowIndex members and columns in the grid.
         /// </summary>
         private const int ROW_NUM = 21;
 
@@ -181,10 +180,8 @@ namespace ProcessDirective
                     var dt = string.Empty;
                     string temp = "集計日 = ";
                     instNo = "";
-                    // Cells 0 and 7 are 指示書NO and 集計日 in RowIndex; if those columns move, these
-                    // indexes must move with them.
-                    instNo = (string)dgvSummaryOnly.Rows[i].Cells[0].Value;
-                    dt = (string)dgvSummaryOnly.Rows[i].Cells[7].Value;
+                    instNo = (string)dgvSummaryOnly.Rows[i].Cells[(int)RowIndex.指示書NO].Value;
+                    dt = (string)dgvSummaryOnly.Rows[i].Cells[(int)RowIndex.集計日].Value;
                     // An empty cell clears the date in the database. A null cell fails this test,
                     // so it is written as a quoted literal.
                     if (dt == "")
@@ -304,8 +301,8 @@ namespace ProcessDirective
                 CommonProcessLib.Types.ClientPersonInChargeData cIP = ClientPersonInCharge.GetCIPDatas(data.顧客ID ?? 0, cPIC);
 
                 // Indexes follow RowIndex; cells that are not set stay null.
-                var datarow = new object[21];
-                datarow[0] = data.指示書NO;
+                var datarow = new object[ROW_NUM];
+                datarow[(int)RowIndex.指示書NO] = data.指示書NO;
                 if (data.顧客ID.HasValue)
                 {
                     CommonProcessLib.Types.ClientData dataClient = Client.GetData(data.顧客ID.Value);
@@ -313,31 +310,31 @@ namespace ProcessDirective
                     if (shopData != null)
                     {
                         // 得意先 stays null when there is no customer ID or no customer record.
-                        datarow[1] = shopData.会社名;
+                        datarow[(int)RowIndex.得意先] = shopData.会社名;
                     }
                 }
-                datarow[2] = data.JOBname;
+                datarow[(int)RowIndex.JOBNAME] = data.JOBname;
                 string dtDeliveryDate = "";
                 if (data.最終納入日.HasValue)
                 {
                     // Dates are shown without the time so they fit the "0000/00/00" mask columns.
                     dtDeliveryDate = proc.getWithoutTimeDate(data.最終納入日.Value);
                 }
-                datarow[3] = dtDeliveryDate;
+                datarow[(int)RowIndex.納入日] = dtDeliveryDate;
 
-                datarow[4] = data.納入方法;
-                datarow[5] = data.内製or外注;
-                datarow[9] = data.区分３_3Dデザイン;
-                datarow[10] = data.区分３_3D機構設計;
-                datarow[11] = data.区分３_3Dvivid;
-                datarow[12] = data.区分３_3D;
-                datarow[13] = data.区分３_光造形;
-                datarow[14] = data.区分３_注型;
-                datarow[15] = data.区分３_注型品;
-                datarow[16] = data.区分３_塗装;
-                datarow[17] = data.区分３_その他;
+                datarow[(int)RowIndex.納入方法] = data.納入方法;
+                datarow[(int)RowIndex.内外] = data.内製or外注;
+                datarow[(int)RowIndex.DE] = data.区分３_3Dデザイン;
+                datarow[(int)RowIndex.MDE] = data.区分３_3D機構設計;
+                datarow[(int)RowIndex.VI] = data.区分３_3Dvivid;
+                datarow[(int)RowIndex.MD] = data.区分３_3D;
+                datarow[(int)RowIndex.RP] = data.区分３_光造形;
+                datarow[(int)RowIndex.VM] = data.区分３_注型;
+                datarow[(int)RowIndex.VC] = data.区分３_注型品;
+                datarow[(int)RowIndex.PA] = data.区分３_塗装;
+                datarow[(int)RowIndex.OT] = data.区分３_その他;
                 // Cells 9 to 17 fill DE to OT, and 区分３ goes into その他.
-                datarow[18] = data.区分３;
+                datarow[(int)RowIndex.その他] = data.区分３;
 
                 string user = "";
                 if (cIP.Get顧客担当者() != null)
@@ -345,24 +342,24 @@ namespace ProcessDirective
                     user = cIP.Get顧客担当者().氏名;
                 }
 
-                datarow[19] = user;
-                datarow[20] = data.備考;
+                datarow[(int)RowIndex.担当] = user;
+                datarow[(int)RowIndex.備考] = data.備考;
                 // サンプル goes into the check-box column.
-                datarow[8] = data.サンプル;
+                datarow[(int)RowIndex.SAMPLE] = data.サンプル;
 
                 string dtTransactionDate = "";
                 if (data.納入終了日.HasValue)
                 {
                     dtTransactionDate = proc.getWithoutTimeDate(data.納入終了日.Value);
                 }
-                datarow[6] = dtTransactionDate;
+                datarow[(int)RowIndex.納入終了日] = dtTransactionDate;
 
                 string sumDateDisp = "";
                 if (data.集計日.HasValue)
                 {
                     sumDateDisp = proc.getWithoutTimeDate(data.集計日.Value);
                 }
-                datarow[7] = sumDateDisp;
+                datarow[(int)RowIndex.集計日] = sumDateDisp;
                 dgvSummaryOnly.Rows.Add(datarow);
             }
         }
