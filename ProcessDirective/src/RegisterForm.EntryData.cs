@@ -14,7 +14,7 @@ namespace ProcessDirective
     public partial class RegisterForm : Form
     {
         //事前登録と修正登録で共通使用
-        private Hashtable setEntryDataWorkMaster(bool alreadyFlg1)
+        private Hashtable setEntryDataWorkMaster(bool alreadyFlg)
         {
             Hashtable hashtableTemp = new Hashtable();
 
@@ -237,11 +237,11 @@ namespace ProcessDirective
 
             //作業者
             //社員IDを求める-----------------
-            CommonProcessLib.DirectDbAccess.process.DbAccesser accesser2 = new CommonProcessLib.DirectDbAccess.process.DbAccesser();
+            CommonProcessLib.DirectDbAccess.process.DbAccesser staffAccesser = new CommonProcessLib.DirectDbAccess.process.DbAccesser();
             // Single quotes are doubled so that a name containing an apostrophe still matches as a
             // literal. The first row's 社員id is used. With no matching employee, retTable[0]
             // throws.
-            List<List<object>> retTable = accesser2.SelectData("SELECT 社員id FROM 社員マスター WHERE 氏名 = '" + this.cmbOperate.Text.Replace("'", "''") + "'");
+            List<List<object>> retTable = staffAccesser.SelectData("SELECT 社員id FROM 社員マスター WHERE 氏名 = '" + this.cmbOperate.Text.Replace("'", "''") + "'");
             List<object> retRow = retTable[0];
             int retVal = (int)retRow[0];
 

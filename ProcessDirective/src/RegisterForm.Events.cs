@@ -319,8 +319,8 @@ namespace ProcessDirective
                 }
                 if (!(社員有無チェック))
                 {
-                    string NineCheckMess2 = "入力された営業担当者は存在しません。";
-                    MessageBox.Show(NineCheckMess2
+                    string noStaffMessage = "入力された営業担当者は存在しません。";
+                    MessageBox.Show(noStaffMessage
                                     , Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error,
                                     MessageBoxDefaultButton.Button1);
                     cmbOperate.Text = string.Empty;
@@ -342,19 +342,19 @@ namespace ProcessDirective
                 // either step returns without saving.
                 if (NumberingCheck.Count != 0)
                 {
-                    string warningMess2 = "保守アプリケーション";
-                    DialogResult warningResult2 = 
-                        MessageBox.Show("その指示書番号は既に使用されていますが、上書きして更新してもよろしいですか？", warningMess2,
+                    string warningCaption = "保守アプリケーション";
+                    DialogResult overwriteResult = 
+                        MessageBox.Show("その指示書番号は既に使用されていますが、上書きして更新してもよろしいですか？", warningCaption,
                                          MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning,
                                          MessageBoxDefaultButton.Button2);
-                    if (warningResult2 == DialogResult.Yes)
+                    if (overwriteResult == DialogResult.Yes)
                     {
-                        string warningMess3 = "本当に上書きを行ってもよろしいですか？";
-                        DialogResult warningResult3 =
-                            MessageBox.Show(warningMess3, warningMess2,
+                        string confirmMessage = "本当に上書きを行ってもよろしいですか？";
+                        DialogResult confirmResult =
+                            MessageBox.Show(confirmMessage, warningCaption,
                                             MessageBoxButtons.YesNo, MessageBoxIcon.Warning,
                                             MessageBoxDefaultButton.Button2);
-                        switch (warningResult3)
+                        switch (confirmResult)
                         {
                             case DialogResult.Yes:
                                     // The entry mode is switched off before saving an overwrite.
@@ -372,12 +372,12 @@ namespace ProcessDirective
                                     throw new Exception("再確認 Dialog にて意図しないメッセージを処理しました");
                         }
                     }
-                    if (warningResult2 == DialogResult.No)
+                    if (overwriteResult == DialogResult.No)
                     {
                         //「いいえ」がクリックされたときの処理
                         return;
                     }
-                    if (warningResult2 == DialogResult.Cancel)
+                    if (overwriteResult == DialogResult.Cancel)
                     {
                         //「キャンセル」がクリックされたときの処理
                         return;

@@ -101,9 +101,9 @@ namespace ProcessDirective
                 // The customer is matched by exact company name. No match leads to creating the
                 // customer together with its person, maker and rank rows.
                 string findCustom = "SELECT 顧客id FROM 顧客マスター WHERE 会社名= '" + escapeSqlLiteral(cmbClient.Text) + "'";
-                List<List<object>> outsoutParam = dataBaseObj.SelectData(findCustom);
+                List<List<object>> customerIds = dataBaseObj.SelectData(findCustom);
                 // 新規
-                if (outsoutParam.Count == 0)
+                if (customerIds.Count == 0)
                 {
                     //最大値取る
                     string maxcustom = "SELECT MAX(顧客id) FROM 顧客マスター";
@@ -187,10 +187,10 @@ namespace ProcessDirective
                 {
                     // 想定外でrowが複数あった場合は最初の行を使用
                     string sq = string.Format("Update 顧客マスター set 取引区分='1' where 顧客id='{0}'",
-                            outsoutParam[0][0]);
+                            customerIds[0][0]);
                     dataBaseObj.UpdateData2(sq);
 
-                    List<object> custom = outsoutParam[0];
+                    List<object> custom = customerIds[0];
                     CUST_ID = (int)custom[0];
                     // 担当者
                     if (!cmbctctPerson.Text.Equals(""))
@@ -351,8 +351,8 @@ namespace ProcessDirective
                     // largest numeric 納入方法ID. Example: IDs "2" and "11" give "12".
                     string name = "SELECT 納入方法id FROM 納入方法マスター WHERE " +
                         "納入方法名 = '" + escapeSqlLiteral(cmbHowToDelivery.Text) + "'";
-                    List<List<object>> outsoutParam2 = dataBaseObj.SelectData(name);
-                    if (outsoutParam2.Count == 0)
+                    List<List<object>> deliveryMethodIds = dataBaseObj.SelectData(name);
+                    if (deliveryMethodIds.Count == 0)
                     {
                         List<CommonClassLib.Types.Db.Tables.PostgreSQL.納入方法マスターTableDataSetType> delMaxStr = CommonProcessLib.Process.HowToDelivery._GetDatas();
                         int max = 0;
@@ -446,7 +446,7 @@ namespace ProcessDirective
         {
             if (name == "") return;
             string select = "SELECT 入手資料id FROM 入手資料マスター WHERE 入手資料名 = '" + escapeSqlLiteral(name) + "'";
-            List<List<object>> outsoutParam = dataBaseObj.SelectData(select);
+            List<List<object>> gotDataIds = dataBaseObj.SelectData(select);
             int max = 0;
             for (int i = 0; i < NEW_DATA_NAME.Count; i++)
             {
@@ -457,7 +457,7 @@ namespace ProcessDirective
                     return;
                 }
             }
-            if (outsoutParam.Count == 0)
+            if (gotDataIds.Count == 0)
             {
                 List<CommonClassLib.Types.Db.Tables.PostgreSQL.入手資料マスターTableDataSetType> getMaterial
                     = CommonProcessLib.Process.ObtainingMaterial._GetDatas();
@@ -486,7 +486,7 @@ namespace ProcessDirective
                 CommonProcessLib.Process.ObtainingMaterial.InsertData(gotDataTable);
             }else
             {
-                List<object> gotEmpty = outsoutParam[0];
+                List<object> gotEmpty = gotDataIds[0];
                 NEW_DATA_ID.Add((string)gotEmpty[0]);
                 NEW_DATA_NAME.Add(name);
             }
@@ -500,7 +500,7 @@ namespace ProcessDirective
         {
             if (name == "") return;
             string select = "SELECT 工程概要id FROM 工程概要マスター WHERE 工程概要名 = '" + escapeSqlLiteral(name) + "'";
-            List<List<object>> outsoutParam = dataBaseObj.SelectData(select);
+            List<List<object>> processIds = dataBaseObj.SelectData(select);
             for (int i = 0; i < NEW_WRK_INFO_NAME.Count; i++)
             {
                 if (NEW_WRK_INFO_NAME[i] == name)
@@ -510,7 +510,7 @@ namespace ProcessDirective
                     return;
                 }
             }
-            if (outsoutParam.Count == 0)
+            if (processIds.Count == 0)
             {
                 //最大値取る
                 List<CommonClassLib.Types.Db.Tables.PostgreSQL.工程概要マスターTableDataSetType> getProcessStr =
@@ -540,7 +540,7 @@ namespace ProcessDirective
             }
             else
             {
-                List<object> proEmpty = outsoutParam[0];
+                List<object> proEmpty = processIds[0];
                 NEW_WRK_INFO_ID.Add((string)proEmpty[0]);
                 NEW_WRK_INFO_NAME.Add(name);
             }
