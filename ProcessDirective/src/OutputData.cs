@@ -35,7 +35,7 @@ namespace ProcessDirective
         /// null.
         /// </summary>
         private const prc_DrctvGridData GridData = null;
-        private const prc_DrctvGridImageData GridImafe = null;
+        private const prc_DrctvGridImageData GridImage = null;
         private const string memo = "";
 
         private const string estimates = "";

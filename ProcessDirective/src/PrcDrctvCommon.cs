@@ -47,10 +47,10 @@ namespace ProcessDirective
                 // Blanks become zeros only for parsing. The check below still rejects any input
                 // that contains a space, so a partly filled date fails even when the zero-filled
                 // form parses.
-                string validatingDate1 = validatingDate.Replace(" ", "0") + " 00:00:00";
+                string zeroFilledDate = validatingDate.Replace(" ", "0") + " 00:00:00";
                 DateTime dt;
 
-                bool result = DateTime.TryParse(validatingDate1, out dt);
+                bool result = DateTime.TryParse(zeroFilledDate, out dt);
 
                 if (result == false || validatingDate.IndexOf(" ") != -1)
                 {

@@ -91,12 +91,12 @@ namespace ProcessDirective
 
                 // Set when either bound of the tallying period is unset; the bounds are then left
                 // at default(DateTime) and the flag is passed along in their place.
-                bool FG = false;
+                bool noPeriodFlag = false;
                 DateTime[] day = new DateTime[2];
                 var suummaryDay = SuumaryDay.GetData();
                 if (!suummaryDay.集計開始日.HasValue || !suummaryDay.集計終了日.HasValue)
                 {
-                    FG = true;
+                    noPeriodFlag = true;
                 }
                 else
                 {
@@ -105,7 +105,7 @@ namespace ProcessDirective
                 }
                 // The result replaces the list, so summaryData always holds what is currently
                 // loaded.
-                summaryData = OperationMaster.GetSummaryDatas(day[0], day[1], FG);
+                summaryData = OperationMaster.GetSummaryDatas(day[0], day[1], noPeriodFlag);
                 setDataGrid(summaryData);
             }
             catch (Exception ex)

@@ -31,10 +31,10 @@ namespace ProcessDirective.Register
                 if (delFlag)
                 {
                     //　既存情報の削除
-                    var delResult2 = accessor業務マスター.DeleteByKey(Datas.業務ID);
+                    var masterDelResult = accessor業務マスター.DeleteByKey(Datas.業務ID);
                     // Only -1 counts as failure; deleting zero rows is accepted, so replacing a
                     // job with no saved row still succeeds.
-                    if (delResult2 == -1)
+                    if (masterDelResult == -1)
                     {
                         var errorMsg = string.Format("{0}から工数ID[{1}]のデータ削除に失敗しました。", "業務マスター", Datas.業務ID);
                         throw new Exception(errorMsg);
@@ -56,8 +56,8 @@ namespace ProcessDirective.Register
                     if (delFlag && 業務詳細マスター == manDayDatas[0])
                     {
                         //　既存情報の削除
-                        var delResult1 = accessor業務詳細マスター.DeleteByKey(業務詳細マスター.業務ID);
-                        if (delResult1 == -1)
+                        var detailDelResult = accessor業務詳細マスター.DeleteByKey(業務詳細マスター.業務ID);
+                        if (detailDelResult == -1)
                         {
                             var delErrorMsg = string.Format("{0}から業務詳細ID[{1}]の業務詳細マスター情報削除に失敗しました。", "業務詳細マスターテーブル", 業務詳細マスター.業務ID);
                             throw new Exception(delErrorMsg);
