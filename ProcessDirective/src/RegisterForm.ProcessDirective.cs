@@ -379,16 +379,16 @@ namespace ProcessDirective
                         }
 
                         Button btnSender = (Button)sender;
-                        int num = 0;                                    //foreachの回数をカウントする変数
+                        int slotNum = 0;                                    //foreachの回数をカウントする変数
                         foreach (Button picBtn in picButtons)           //ボタン配列に入っているボタンの名前数分のfor文
                         {
                             if (picBtn.Name.Equals(btnSender.Name))     //ボタン配列とイベント発火させたボタンの名前が同じかチェック
                             {   //同じだったら対応するラベル配列に
                                 // The entry label gets the original PDF path right away. The loop
                                 // below sets it again together with the converted image path.
-                                invisiblEntryLabels[num].Text = openFileDialog.FileName;
+                                invisiblEntryLabels[slotNum].Text = openFileDialog.FileName;
                             }
-                            num++;
+                            slotNum++;
                         }
                         registFileName = openFileDialog.FileName;
 
@@ -449,22 +449,22 @@ namespace ProcessDirective
         private void btnPicDelete1_Click(object sender, EventArgs e)
         {
             Button sendBtn = (Button)sender;
-            int num = 0;
+            int btnNum = 0;
             foreach (Button delBtn in delButtons)
             {
                 if (delBtn.Name.Equals(sendBtn.Name))
                 {
-                    invisiblLabels[num].Text = string.Empty;
-                    invisiblEntryLabels[num].Text = string.Empty;
+                    invisiblLabels[btnNum].Text = string.Empty;
+                    invisiblEntryLabels[btnNum].Text = string.Empty;
                     // The image is disposed before it is cleared so the bitmap's file handle is
                     // released; a slot with no image only has its labels cleared.
-                    if (picBoxs[num].Image != null)
+                    if (picBoxs[btnNum].Image != null)
                     {
-                        picBoxs[num].Image.Dispose();
-                        picBoxs[num].Image = null;
+                        picBoxs[btnNum].Image.Dispose();
+                        picBoxs[btnNum].Image = null;
                     }
                 }
-                num++;
+                btnNum++;
             }
         }
 
@@ -494,11 +494,11 @@ namespace ProcessDirective
                     System.IO.FileInfo info = new System.IO.FileInfo(fbDialog.SelectedPath);
                     // Keeps only the last folder name for txtDataFolder, e.g. "C:\\data\\job01"
                     // gives "job01"; the full path goes into TargetPath.
-                    int num = fbDialog.SelectedPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
+                    int separatorIndex = fbDialog.SelectedPath.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
 
-                    string str = fbDialog.SelectedPath.Substring((num + 1));
+                    string folderName = fbDialog.SelectedPath.Substring((separatorIndex + 1));
 
-                    txtDataFolder.Text =  str;
+                    txtDataFolder.Text =  folderName;
 
                     TargetPath = fbDialog.SelectedPath;
 
@@ -943,32 +943,32 @@ namespace ProcessDirective
             {
                 // Grid cells by index: 0 detail ID, 1 row number, 2 part name, 3 data name, 4
                 // count, 5 to 9 master IDs. The export reads columns 2 to 9 of this layout.
-                object[] obj = new object[10];
+                object[] cells = new object[10];
                 CommonClassLib.Types.Db.Tables.PostgreSQL.材質硬度マスターTableDataSetType materialHardness = CommonProcessLib.Process.MaterialHardness.GetData(data.材質硬度ID);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.色マスターTableDataSetType color = CommonProcessLib.Process.Color.GetData(data.色ID, COLOR_CODE);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.表面処理マスターTableDataSetType surface = CommonProcessLib.Process.SurfaceTreatment.GetData(data.表面処理ID);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.塗装仕様マスターTableDataSetType coatingSpecification = CommonProcessLib.Process.CoatingSpecification.GetData(data.塗装仕様ID);
                 CommonClassLib.Types.Db.Tables.PostgreSQL.手配先マスターTableDataSetType arrangement = CommonProcessLib.Process.ArrangementsAhead.GetData(data.手配先ID);
 
-                obj[(int)RowIndex.業務詳細ID] = data.業務詳細ID;
-                obj[(int)RowIndex.NO] = i.ToString();
-                obj[(int)RowIndex.部品名称] = data.部品名称;
-                obj[(int)RowIndex.データ名] = data.データ名;
+                cells[(int)RowIndex.業務詳細ID] = data.業務詳細ID;
+                cells[(int)RowIndex.NO] = i.ToString();
+                cells[(int)RowIndex.部品名称] = data.部品名称;
+                cells[(int)RowIndex.データ名] = data.データ名;
 
                 // A null count leaves column 4 empty rather than writing "0".
                 if(data.個数.HasValue)
                 {
-                    obj[(int)RowIndex.個数] = data.個数.Value.ToString();
+                    cells[(int)RowIndex.個数] = data.個数.Value.ToString();
                 }
 
-                obj[(int)RowIndex.材質硬度] = materialHardness.材質硬度ID; 
-                obj[(int)RowIndex.色] = color?.色ID; 
-                obj[(int)RowIndex.表面処理] = surface.表面処理ID;
-                obj[(int)RowIndex.塗装仕様] = coatingSpecification.塗装仕様ID;
-                obj[(int)RowIndex.手配先] = arrangement.手配先ID;
+                cells[(int)RowIndex.材質硬度] = materialHardness.材質硬度ID; 
+                cells[(int)RowIndex.色] = color?.色ID; 
+                cells[(int)RowIndex.表面処理] = surface.表面処理ID;
+                cells[(int)RowIndex.塗装仕様] = coatingSpecification.塗装仕様ID;
+                cells[(int)RowIndex.手配先] = arrangement.手配先ID;
 
                 //名称が書いてあるやつが参照しているID(マスタコード)を抽出する。(ex:材質→材料ID→005(ここの値が取得したいやつ))
-                dgvControl.Insert(dgvPartsInfo.RowCount - 1, obj);
+                dgvControl.Insert(dgvPartsInfo.RowCount - 1, cells);
                 i++;
             }
 
