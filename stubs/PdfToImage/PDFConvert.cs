@@ -1,6 +1,6 @@
 // Stand-in for the outside library PdfToImage.PDFConvert (a Ghostscript wrapper that needs gsdll32.dll),
 // which cannot be had here. It does the same conversion by running Debian's Ghostscript (`gs`, package
-// `ghostscript`, installed by the project's scripts) and is compiled into ProcessDirective (003).
+// `ghostscript`, installed by the project's scripts) and is compiled into ProcessDirective.
 using System.Diagnostics;
 using System.IO;
 
