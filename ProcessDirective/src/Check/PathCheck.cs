@@ -68,8 +68,7 @@ namespace ProcessDirective.Check
         {
             try
             {
-                RETURN_CHECK_TYPE isExists = this.CheckPath(CHECK_TYPE.TYPE_DATADIRECTORY);
-                return isExists;
+                return this.CheckPath(CHECK_TYPE.TYPE_DATADIRECTORY);
             }
             catch (Exception ex)
             {
@@ -85,8 +84,7 @@ namespace ProcessDirective.Check
         {
             try
             {
-                RETURN_CHECK_TYPE isExists = this.CheckPath(CHECK_TYPE.TYPE_PRODUCTION);
-                return isExists;
+                return this.CheckPath(CHECK_TYPE.TYPE_PRODUCTION);
             }
             catch (Exception ex)
             {
@@ -102,8 +100,7 @@ namespace ProcessDirective.Check
         {
             try
             {
-                RETURN_CHECK_TYPE isExists = this.CheckPath(CHECK_TYPE.TYPE_IMAGE);
-                return isExists;
+                return this.CheckPath(CHECK_TYPE.TYPE_IMAGE);
             }
             catch (Exception ex)
             {
