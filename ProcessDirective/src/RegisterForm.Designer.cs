@@ -302,7 +302,7 @@ namespace ProcessDirective
       this.dgvPartsInfo.UserDeletingRow += new DataGridViewRowCancelEventHandler(this.dgvPartsInfo_UserDeletingRow);
       this.dgvPartsInfo.UserDeletedRow += new DataGridViewRowEventHandler(this.dgvPartsInfo_UserDeletedRow);
       this.dgvPartsInfo.CellStateChanged += new DataGridViewCellStateChangedEventHandler(this.dgvPartsInfo_CellStateChanged);
-      this.dgvPartsInfo.CellValidating += new DataGridViewCellValidatingEventHandler(this.dtGridPartsInfo_CellValidating);
+      this.dgvPartsInfo.CellValidating += new DataGridViewCellValidatingEventHandler(this.dgvPartsInfo_CellValidating);
       this.dgvPartsInfo.CellPainting += new DataGridViewCellPaintingEventHandler(this.dgvPartsInfo_CellPainting);
       this.dgvPartsInfo.EditingControlShowing += new DataGridViewEditingControlShowingEventHandler(this.dgvPartsInfo_EditingControlShowing);
       this.prcDetailId.HeaderText = "業務詳細ID";

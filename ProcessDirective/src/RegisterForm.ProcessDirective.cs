@@ -1004,7 +1004,7 @@ namespace ProcessDirective
         /// </summary>
         /// <param name="sender">発行元</param>
         /// <param name="e">データグリッドの行情報</param>
-        private void dtGridPartsInfo_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        private void dgvPartsInfo_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             // 11 rows means 10 parts plus the new-row placeholder; from there no more rows can be
             // added, keeping the grid within the ten part and image slots.

@@ -9,7 +9,7 @@ namespace ProcessDirective.Register
         /// <summary>
         /// 削除＋追加
         /// </summary>
-        public static bool DeleteANDInsert(業務マスターTableDataSetType Datas, List<業務詳細マスターTableDataSetType> manDayDatas, bool delFlag)
+        public static bool DeleteANDInsert(業務マスターTableDataSetType Datas, List<業務詳細マスターTableDataSetType> detailDatas, bool delFlag)
         {
             // Connect runs outside the try, so a failed connect skips both the rollback and
             // Disconnect.
@@ -19,7 +19,7 @@ namespace ProcessDirective.Register
             {
                 // False is returned only when both inputs are null, before any transaction begins;
                 // Disconnect still runs in finally.
-                if (Datas == null && manDayDatas == null)
+                if (Datas == null && detailDatas == null)
                 {
                     return false;
                 }
@@ -49,11 +49,11 @@ namespace ProcessDirective.Register
                     throw new Exception(errorMsg);
                 }
                 // 業務詳細マスターテーブルの登録                
-                foreach (var 業務詳細マスター in manDayDatas)
+                foreach (var 業務詳細マスター in detailDatas)
                 {
                     var accessor業務詳細マスター = new CommonClassLib.Accessor.Db.Tables.PostgreSQL.業務詳細マスターTableAccessor(CommonClassLib.Globals.Accessor.Db.PostgreSQL);
                     // The job's saved detail rows are deleted once, before its first new row.
-                    if (delFlag && 業務詳細マスター == manDayDatas[0])
+                    if (delFlag && 業務詳細マスター == detailDatas[0])
                     {
                         //　既存情報の削除
                         var detailDelResult = accessor業務詳細マスター.DeleteByKey(業務詳細マスター.業務ID);
