@@ -407,11 +407,11 @@ namespace WrkPln
             object up_Number_bufa = null;
             object Rank_buf = null;
             object up_Rank_bufa = null;
-            object defagFlag_buf = null;
-            object up_defagFlag_bufa = null;
+            object deleteFlag_buf = null;
+            object up_deleteFlag_bufa = null;
 
             // 削除フラグ比較用の値
-            object decValue = 0;
+            object notDeletedFlag = 0;
 
             // 選択行が0ならば
             if (currentRowsNumber == 0)
@@ -443,7 +443,7 @@ namespace WrkPln
             }
             if (WrkPlnGridView[5, currentRowsNumber].Value != null)
             {
-                defagFlag_buf = int.Parse(WrkPlnGridView[5, currentRowsNumber].Value.ToString());
+                deleteFlag_buf = int.Parse(WrkPlnGridView[5, currentRowsNumber].Value.ToString());
             }
 
             //上の行を一時保存用に退避
@@ -463,7 +463,7 @@ namespace WrkPln
             }
             if (WrkPlnGridView[5, currentRowsNumber - 1].Value != null)
             {
-                up_defagFlag_bufa = int.Parse(WrkPlnGridView[5, currentRowsNumber - 1].Value.ToString());
+                up_deleteFlag_bufa = int.Parse(WrkPlnGridView[5, currentRowsNumber - 1].Value.ToString());
             }
 
             //一時的に退避させていた今の行のデータを上の行に上げる
@@ -473,16 +473,16 @@ namespace WrkPln
             WrkPlnGridView[3, currentRowsNumber - 1].Value = Number_buf;
             WrkPlnGridView[4, currentRowsNumber - 1].Value = Rank_buf;
             // (上の行で)deleteFlagがnull、または0ならば、行の背景色を白色に設定。
-            if (defagFlag_buf == null || decValue.Equals(defagFlag_buf))
+            if (deleteFlag_buf == null || notDeletedFlag.Equals(deleteFlag_buf))
             {
                 WrkPlnGridView.Rows[(currentRowsNumber - 1)].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber - 1].Value = defagFlag_buf;
+                WrkPlnGridView[5, currentRowsNumber - 1].Value = deleteFlag_buf;
             }
             // (上の行で)それ以外ならば、行の背景色を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[(currentRowsNumber - 1) ].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber - 1].Value = defagFlag_buf;
+                WrkPlnGridView[5, currentRowsNumber - 1].Value = deleteFlag_buf;
             }
 
 
@@ -493,16 +493,16 @@ namespace WrkPln
             WrkPlnGridView[3, currentRowsNumber].Value = up_Number_bufa;
             WrkPlnGridView[4, currentRowsNumber].Value = up_Rank_bufa;
             // (現在の行で)deleteFlagがnull、または0ならば行の背景を白色に設定。
-            if (up_defagFlag_bufa == null || decValue.Equals(up_defagFlag_bufa))
+            if (up_deleteFlag_bufa == null || notDeletedFlag.Equals(up_deleteFlag_bufa))
             {
                 WrkPlnGridView.Rows[currentRowsNumber].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber].Value = up_defagFlag_bufa;
+                WrkPlnGridView[5, currentRowsNumber].Value = up_deleteFlag_bufa;
             }
             // (現在の行で)それ以外ならば行の背景を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[currentRowsNumber].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber].Value = up_defagFlag_bufa;
+                WrkPlnGridView[5, currentRowsNumber].Value = up_deleteFlag_bufa;
             }
             // The selection follows the moved row, so repeated clicks keep moving the same entry.
             WrkPlnGridView.CurrentCell = WrkPlnGridView.Rows[currentRowsNumber - 1].Cells[0];
@@ -523,10 +523,10 @@ namespace WrkPln
             object down_Number_bufa = null;
             object Rank_buf = null;
             object down_Rank_bufa = null;
-            object defagFlag_buf = null;
-            object down_defagFlag_bufa = null;
+            object deleteFlag_buf = null;
+            object down_deleteFlag_bufa = null;
             // 削除フラグ比較用の値
-            object decValue = 0;
+            object notDeletedFlag = 0;
 
             //予定の2行目がなしの状態
             if (rowNum - currentRowsNumber <= 2)
@@ -551,7 +551,7 @@ namespace WrkPln
             }
             if (WrkPlnGridView[5, currentRowsNumber].Value != null)
             {
-                defagFlag_buf = int.Parse(WrkPlnGridView[5, currentRowsNumber].Value.ToString());
+                deleteFlag_buf = int.Parse(WrkPlnGridView[5, currentRowsNumber].Value.ToString());
             }
             //下の行を一時保存
             object down_Production = WrkPlnGridView[0, currentRowsNumber + 1].Value;
@@ -570,7 +570,7 @@ namespace WrkPln
             }
             if (WrkPlnGridView[5, currentRowsNumber + 1].Value != null)
             {
-                down_defagFlag_bufa = int.Parse(WrkPlnGridView[5, currentRowsNumber + 1].Value.ToString());
+                down_deleteFlag_bufa = int.Parse(WrkPlnGridView[5, currentRowsNumber + 1].Value.ToString());
             }
             //一時的に退避させた今の行のデータを下の行に入れる
             WrkPlnGridView[0, currentRowsNumber + 1].Value = Production_buf;
@@ -579,16 +579,16 @@ namespace WrkPln
             WrkPlnGridView[3, currentRowsNumber + 1].Value = Number_buf;
             WrkPlnGridView[4, currentRowsNumber + 1].Value = Rank_buf;
             // (下の行で)deleteFlagがnull、または0ならば、行の背景色を白色に設定。
-            if (defagFlag_buf == null || decValue.Equals(defagFlag_buf))
+            if (deleteFlag_buf == null || notDeletedFlag.Equals(deleteFlag_buf))
             {
                 WrkPlnGridView.Rows[currentRowsNumber + 1].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber + 1].Value = defagFlag_buf;
+                WrkPlnGridView[5, currentRowsNumber + 1].Value = deleteFlag_buf;
             }
             // (下の行で)それ以外ならば、行の背景色を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[currentRowsNumber + 1].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber + 1].Value = defagFlag_buf;
+                WrkPlnGridView[5, currentRowsNumber + 1].Value = deleteFlag_buf;
             }
 
             //downに保存していた下の行のデータを今の行に入れる
@@ -598,16 +598,16 @@ namespace WrkPln
             WrkPlnGridView[3, currentRowsNumber].Value = down_Number_bufa;
             WrkPlnGridView[4, currentRowsNumber].Value = down_Rank_bufa;
             // (現在の行で)deleteFlagがnull、または0ならば行の背景を白色に設定。
-            if (down_defagFlag_bufa == null || decValue.Equals(down_defagFlag_bufa))
+            if (down_deleteFlag_bufa == null || notDeletedFlag.Equals(down_deleteFlag_bufa))
             {
                 WrkPlnGridView.Rows[(currentRowsNumber)].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber].Value = down_defagFlag_bufa;
+                WrkPlnGridView[5, currentRowsNumber].Value = down_deleteFlag_bufa;
             }
             // (現在の行で)それ以外ならば行の背景を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[(currentRowsNumber)].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber].Value = down_defagFlag_bufa;
+                WrkPlnGridView[5, currentRowsNumber].Value = down_deleteFlag_bufa;
             }
             WrkPlnGridView.CurrentCell = WrkPlnGridView.Rows[currentRowsNumber + 1].Cells[0];
         }
