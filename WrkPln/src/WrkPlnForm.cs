@@ -60,7 +60,7 @@ namespace WrkPln
                     staff.Add(_staff.Get社員());
                 }
 
-                string text = LoginUserData.getID().ToString();
+                string stfidText = LoginUserData.getID().ToString();
                 int stfid = LoginUserData.getID();
                 社員マスターTableAccessor staffAccessor = new 社員マスターTableAccessor(Globals.Accessor.Db.PostgreSQL);
                 string stfno = LoginUserData.getname();
@@ -90,13 +90,13 @@ namespace WrkPln
                 // Either every stale entry is removed or, through the catch block, none are.
                 Globals.Accessor.Db.PostgreSQL.Connect();
                 Globals.Accessor.Db.PostgreSQL.Transaction().Begin(IsolationLevel.Serializable);
-                foreach (DataRow drdr in dt.Rows)
+                foreach (DataRow dataRow in dt.Rows)
                 {
                     // The DataTable columns are read back by these lower-case names and unboxed as
                     // int. A column type other than integer would throw here and end the load in
                     // the catch block.
-                    rstfid = (int)drdr["社員id"];
-                    rseq = (int)drdr["seq"];
+                    rstfid = (int)dataRow["社員id"];
+                    rseq = (int)dataRow["seq"];
                     wrkplnAccessor.DeleteByKey2(rstfid, rseq);
                 }
                 Globals.Accessor.Db.PostgreSQL.Transaction().Commit();
@@ -106,7 +106,7 @@ namespace WrkPln
                 List<作業予定設定テーブルTableDataSetType> wrkPlnDatas;
                 // The grid is filled only after the cleanup has been committed, so finished work
                 // orders never show.
-                wrkPlnDatas = WrkPlnInfo.WrkPlnGetDatas(Int32.Parse(text));
+                wrkPlnDatas = WrkPlnInfo.WrkPlnGetDatas(Int32.Parse(stfidText));
                 wrkPlnDatas = AppendJobNames(wrkPlnDatas);
                 SetDataGridViewData(wrkPlnDatas);
                 // This assumes row 0 exists. The grid appears to keep a trailing new-entry row,
@@ -186,7 +186,7 @@ namespace WrkPln
         /// <summary>
         /// 列タイプ別コンボボックスのデータソースを初期化
         /// </summary>
-        private void CreateDataGridViewControlData(int rowcownt)
+        private void CreateDataGridViewControlData(int rowIndex)
         {
             List<DataGridViewControlData> lstData = new List<DataGridViewControlData>();
             // 工程(コンボ)
@@ -213,7 +213,7 @@ namespace WrkPln
             // Column indexes 0 to 4 passed above must match the grid's column order. Column 5
             // (Delete) is not managed by the control.
             dgvControl = new WrkPlnDataGridViewControl(WrkPlnGridView, true, lstData, dgvRowsHeaderMenu);
-            dgvControl.SetDataTable(rowcownt);
+            dgvControl.SetDataTable(rowIndex);
         }
 
         /// <summary>
@@ -333,13 +333,13 @@ namespace WrkPln
                 stfid = LoginUserData.getID();
 
                 // 作業予定テーブルのデータを削除。
-                作業予定設定テーブルTableAccessor staff = new 作業予定設定テーブルTableAccessor(Globals.Accessor.Db.PostgreSQL);
+                作業予定設定テーブルTableAccessor wrkplnAccessor = new 作業予定設定テーブルTableAccessor(Globals.Accessor.Db.PostgreSQL);
                 Globals.Accessor.Db.PostgreSQL.Connect();
                 Globals.Accessor.Db.PostgreSQL.Transaction().Begin(IsolationLevel.Serializable);
 
                  // Save replaces the whole plan. All rows for this employee are deleted first,
                  // then re-inserted inside the same transaction.
-                 staff.DeleteByKey(stfid);
+                 wrkplnAccessor.DeleteByKey(stfid);
                 
                 // データグリッドビューのデータをクエリ別のリストに入れる
                 List<作業予定設定テーブルTableDataSetType> datas = new List<作業予定設定テーブルTableDataSetType>();
@@ -354,7 +354,7 @@ namespace WrkPln
                     {
                         data.社員ID = stfid;
                         data.SEQ = index;
-                        staff.Insert(data);
+                        wrkplnAccessor.Insert(data);
                         index++;
                     }
                 }
@@ -376,8 +376,8 @@ namespace WrkPln
                 // 行の追加中に始まった編集（空の編集値）を、どの行にも書き込まずに閉じる
                 WrkPlnGridView.CancelEdit();
                 WrkPlnGridView.CurrentCell = WrkPlnGridView.Rows[0].Cells[0];
-                string message2 = string.Format("データ登録が完了しました");
-                MessageBox.Show(message2, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk
+                string completeMessage = string.Format("データ登録が完了しました");
+                MessageBox.Show(completeMessage, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk
                     , MessageBoxDefaultButton.Button1);
 
             }
