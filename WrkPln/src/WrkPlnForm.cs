@@ -145,30 +145,30 @@ namespace WrkPln
                     object[] row;
                     // Slot 5, the hidden Delete column, is never set, so loaded rows start with a
                     // null delete flag.
-                    row = new object[6];
-                    row[0] = wrkPlndata.工程ID;
-                    row[1] = wrkPlndata.作業ID;
+                    row = new object[StaticClass.COLS_MAX];
+                    row[StaticClass.IDX_工程ID] = wrkPlndata.工程ID;
+                    row[StaticClass.IDX_作業ID] = wrkPlndata.作業ID;
 
                     if (wrkPlndata.作業詳細ID.HasValue)
                     {
-                        row[2] = wrkPlndata.作業詳細ID;
+                        row[StaticClass.IDX_作業詳細ID] = wrkPlndata.作業詳細ID;
                     }
                     else
                     {
-                        row[2] = null;
+                        row[StaticClass.IDX_作業詳細ID] = null;
                     }
 
                     // This may be the combined display text built by AppendJobNames rather than
                     // the raw number.
-                    row[3] = wrkPlndata.作業指示書No;
+                    row[StaticClass.IDX_作業指示書No] = wrkPlndata.作業指示書No;
 
                     if (wrkPlndata.訪問ランクID != null)
                     {
-                        row[4] = Convert.ToInt32(wrkPlndata.訪問ランクID);
+                        row[StaticClass.IDX_訪問ランクID] = Convert.ToInt32(wrkPlndata.訪問ランクID);
                     }
                     else
                     {
-                        row[4] = null;
+                        row[StaticClass.IDX_訪問ランクID] = null;
                     }
 
                     // Each row is inserted at index 0. The row that ends up on top is therefore
@@ -191,23 +191,23 @@ namespace WrkPln
             List<DataGridViewControlData> lstData = new List<DataGridViewControlData>();
             // 工程(コンボ)
             lstData.Add(
-                new DataGridViewControlData(Data.GetDataCells.GetProductionData(), 0, true)
+                new DataGridViewControlData(Data.GetDataCells.GetProductionData(), StaticClass.IDX_工程ID, true)
             );
             // 作業(コンボ)
             lstData.Add(
-                new DataGridViewControlData(Data.GetDataCells.GetWorkData(), 1, false)
+                new DataGridViewControlData(Data.GetDataCells.GetWorkData(), StaticClass.IDX_作業ID, false)
             );
             // 作業詳細(コンボ)
             lstData.Add(
-                new DataGridViewControlData(Data.GetDataCells.GetWorkDetailData(), 2, false)
+                new DataGridViewControlData(Data.GetDataCells.GetWorkDetailData(), StaticClass.IDX_作業詳細ID, false)
             );
             // 作業指示書no(ﾃｷｽﾄ)
             lstData.Add(
-                new DataGridViewControlData(Data.GetDataCells.GetWorkIndicationNoData(), 3, false)
+                new DataGridViewControlData(Data.GetDataCells.GetWorkIndicationNoData(), StaticClass.IDX_作業指示書No, false)
             );
             // 訪問ランク(テキスト)
             lstData.Add(
-                new DataGridViewControlData(Data.GetDataCells.GetVisitRankData(), 4, false)
+                new DataGridViewControlData(Data.GetDataCells.GetVisitRankData(), StaticClass.IDX_訪問ランクID, false)
             );
 
             // Column indexes 0 to 4 passed above must match the grid's column order. Column 5
