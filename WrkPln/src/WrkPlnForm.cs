@@ -306,16 +306,16 @@ namespace WrkPln
                 // Delete value converts to 0 are checked, and a null value converts to 0.
                 for (i = 0; i < rowcount - 1; i++)
                 {
-                    if (Convert.ToInt32(WrkPlnGridView[5, i].Value) == 0)
+                    if (Convert.ToInt32(WrkPlnGridView[StaticClass.IDX_削除フラグ, i].Value) == 0)
                     {
-                        if (WrkPlnGridView[0, i].Value == null)
+                        if (WrkPlnGridView[StaticClass.IDX_工程ID, i].Value == null)
                         {
                             alertmsgproduction = string.Format("工程名が入力されていません。");
                             Check.Check.SetDataGridViewCellBackColor(WrkPlnGridView.Rows[i], Static.StaticClass.ALERT_COLOR);
                             MessageBox.Show(alertmsgproduction, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand, MessageBoxDefaultButton.Button1);
                             return;
                         }
-                        if (WrkPlnGridView[1, i].Value == null)
+                        if (WrkPlnGridView[StaticClass.IDX_作業ID, i].Value == null)
                         {
                             alertmsgwork = string.Format("作業名が入力されていません。");
                             Check.Check.SetDataGridViewCellBackColor(WrkPlnGridView.Rows[i], Static.StaticClass.ALERT_COLOR);
@@ -425,84 +425,84 @@ namespace WrkPln
             }
 
             //今の行を一時保存用に退避
-            object Production_buf = WrkPlnGridView[0, currentRowsNumber].Value;
-            object Work_buf = WrkPlnGridView[1, currentRowsNumber].Value;
-            if (WrkPlnGridView[2, currentRowsNumber].Value != null)
+            object Production_buf = WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber].Value;
+            object Work_buf = WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber].Value;
+            if (WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber].Value != null)
             {
                 // Values are re-parsed from their text form, so a non-numeric value in columns 2,
                 // 4 or 5 would throw. The click handler has no catch block to stop that.
-                Detail_buf = int.Parse(WrkPlnGridView[2, currentRowsNumber].Value.ToString());
+                Detail_buf = int.Parse(WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber].Value.ToString());
             }
-            if (WrkPlnGridView[3, currentRowsNumber].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber].Value != null)
             {
-                Number_buf = WrkPlnGridView[3, currentRowsNumber].Value.ToString();
+                Number_buf = WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber].Value.ToString();
             }
-            if (WrkPlnGridView[4, currentRowsNumber].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber].Value != null)
             {
-                Rank_buf = int.Parse(WrkPlnGridView[4, currentRowsNumber].Value.ToString());
+                Rank_buf = int.Parse(WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber].Value.ToString());
             }
-            if (WrkPlnGridView[5, currentRowsNumber].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value != null)
             {
-                deleteFlag_buf = int.Parse(WrkPlnGridView[5, currentRowsNumber].Value.ToString());
+                deleteFlag_buf = int.Parse(WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value.ToString());
             }
 
             //上の行を一時保存用に退避
-            object up_Production = WrkPlnGridView[0, currentRowsNumber - 1].Value;
-            object up_Work = WrkPlnGridView[1, currentRowsNumber - 1].Value;
-            if (WrkPlnGridView[2, currentRowsNumber - 1].Value != null)
+            object up_Production = WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber - 1].Value;
+            object up_Work = WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber - 1].Value;
+            if (WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber - 1].Value != null)
             {
-                up_Detail_bufa = int.Parse(WrkPlnGridView[2, currentRowsNumber - 1 ].Value.ToString());
+                up_Detail_bufa = int.Parse(WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber - 1 ].Value.ToString());
             }
-            if (WrkPlnGridView[3, currentRowsNumber - 1].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber - 1].Value != null)
             {
-                up_Number_bufa = WrkPlnGridView[3, currentRowsNumber - 1].Value.ToString();
+                up_Number_bufa = WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber - 1].Value.ToString();
             }
-            if (WrkPlnGridView[4, currentRowsNumber - 1].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber - 1].Value != null)
             {
-                up_Rank_bufa = int.Parse(WrkPlnGridView[4, currentRowsNumber - 1].Value.ToString());
+                up_Rank_bufa = int.Parse(WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber - 1].Value.ToString());
             }
-            if (WrkPlnGridView[5, currentRowsNumber - 1].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber - 1].Value != null)
             {
-                up_deleteFlag_bufa = int.Parse(WrkPlnGridView[5, currentRowsNumber - 1].Value.ToString());
+                up_deleteFlag_bufa = int.Parse(WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber - 1].Value.ToString());
             }
 
             //一時的に退避させていた今の行のデータを上の行に上げる
-            WrkPlnGridView[0, currentRowsNumber - 1].Value = Production_buf;
-            WrkPlnGridView[1, currentRowsNumber - 1].Value = Work_buf;
-            WrkPlnGridView[2, currentRowsNumber - 1].Value = Detail_buf;
-            WrkPlnGridView[3, currentRowsNumber - 1].Value = Number_buf;
-            WrkPlnGridView[4, currentRowsNumber - 1].Value = Rank_buf;
+            WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber - 1].Value = Production_buf;
+            WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber - 1].Value = Work_buf;
+            WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber - 1].Value = Detail_buf;
+            WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber - 1].Value = Number_buf;
+            WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber - 1].Value = Rank_buf;
             // (上の行で)deleteFlagがnull、または0ならば、行の背景色を白色に設定。
             if (deleteFlag_buf == null || notDeletedFlag.Equals(deleteFlag_buf))
             {
                 WrkPlnGridView.Rows[(currentRowsNumber - 1)].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber - 1].Value = deleteFlag_buf;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber - 1].Value = deleteFlag_buf;
             }
             // (上の行で)それ以外ならば、行の背景色を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[(currentRowsNumber - 1) ].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber - 1].Value = deleteFlag_buf;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber - 1].Value = deleteFlag_buf;
             }
 
 
             //上の行のデータを今の行に下げる
-            WrkPlnGridView[0, currentRowsNumber].Value = up_Production;
-            WrkPlnGridView[1, currentRowsNumber].Value = up_Work;
-            WrkPlnGridView[2, currentRowsNumber].Value = up_Detail_bufa;
-            WrkPlnGridView[3, currentRowsNumber].Value = up_Number_bufa;
-            WrkPlnGridView[4, currentRowsNumber].Value = up_Rank_bufa;
+            WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber].Value = up_Production;
+            WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber].Value = up_Work;
+            WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber].Value = up_Detail_bufa;
+            WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber].Value = up_Number_bufa;
+            WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber].Value = up_Rank_bufa;
             // (現在の行で)deleteFlagがnull、または0ならば行の背景を白色に設定。
             if (up_deleteFlag_bufa == null || notDeletedFlag.Equals(up_deleteFlag_bufa))
             {
                 WrkPlnGridView.Rows[currentRowsNumber].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber].Value = up_deleteFlag_bufa;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value = up_deleteFlag_bufa;
             }
             // (現在の行で)それ以外ならば行の背景を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[currentRowsNumber].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber].Value = up_deleteFlag_bufa;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value = up_deleteFlag_bufa;
             }
             // The selection follows the moved row, so repeated clicks keep moving the same entry.
             WrkPlnGridView.CurrentCell = WrkPlnGridView.Rows[currentRowsNumber - 1].Cells[0];
@@ -535,79 +535,79 @@ namespace WrkPln
             }
 
             //今の行を下の行に持っていくため、今の行を保存するための処理
-            object Production_buf = WrkPlnGridView[0, currentRowsNumber].Value;
-            object Work_buf = WrkPlnGridView[1, currentRowsNumber].Value;
-            if (WrkPlnGridView[2, currentRowsNumber].Value != null)
+            object Production_buf = WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber].Value;
+            object Work_buf = WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber].Value;
+            if (WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber].Value != null)
             {
-                Detail_buf = int.Parse(WrkPlnGridView[2, currentRowsNumber].Value.ToString());
+                Detail_buf = int.Parse(WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber].Value.ToString());
             }
-            if (WrkPlnGridView[3, currentRowsNumber].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber].Value != null)
             {
-                Number_buf = WrkPlnGridView[3, currentRowsNumber].Value.ToString();
+                Number_buf = WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber].Value.ToString();
             }
-            if (WrkPlnGridView[4, currentRowsNumber].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber].Value != null)
             {
-                Rank_buf = int.Parse(WrkPlnGridView[4, currentRowsNumber].Value.ToString());
+                Rank_buf = int.Parse(WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber].Value.ToString());
             }
-            if (WrkPlnGridView[5, currentRowsNumber].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value != null)
             {
-                deleteFlag_buf = int.Parse(WrkPlnGridView[5, currentRowsNumber].Value.ToString());
+                deleteFlag_buf = int.Parse(WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value.ToString());
             }
             //下の行を一時保存
-            object down_Production = WrkPlnGridView[0, currentRowsNumber + 1].Value;
-            object down_Work = WrkPlnGridView[1, currentRowsNumber + 1].Value;
-            if (WrkPlnGridView[2, currentRowsNumber + 1].Value != null)
+            object down_Production = WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber + 1].Value;
+            object down_Work = WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber + 1].Value;
+            if (WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber + 1].Value != null)
             {
-                down_Detail_bufa = int.Parse(WrkPlnGridView[2, currentRowsNumber + 1].Value.ToString());
+                down_Detail_bufa = int.Parse(WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber + 1].Value.ToString());
             }
-            if (WrkPlnGridView[3, currentRowsNumber + 1].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber + 1].Value != null)
             {
-                down_Number_bufa = WrkPlnGridView[3, currentRowsNumber + 1].Value.ToString();
+                down_Number_bufa = WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber + 1].Value.ToString();
             }
-            if (WrkPlnGridView[4, currentRowsNumber + 1].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber + 1].Value != null)
             {
-                down_Rank_bufa = int.Parse(WrkPlnGridView[4, currentRowsNumber + 1].Value.ToString());
+                down_Rank_bufa = int.Parse(WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber + 1].Value.ToString());
             }
-            if (WrkPlnGridView[5, currentRowsNumber + 1].Value != null)
+            if (WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber + 1].Value != null)
             {
-                down_deleteFlag_bufa = int.Parse(WrkPlnGridView[5, currentRowsNumber + 1].Value.ToString());
+                down_deleteFlag_bufa = int.Parse(WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber + 1].Value.ToString());
             }
             //一時的に退避させた今の行のデータを下の行に入れる
-            WrkPlnGridView[0, currentRowsNumber + 1].Value = Production_buf;
-            WrkPlnGridView[1, currentRowsNumber + 1].Value = Work_buf;
-            WrkPlnGridView[2, currentRowsNumber + 1].Value = Detail_buf;
-            WrkPlnGridView[3, currentRowsNumber + 1].Value = Number_buf;
-            WrkPlnGridView[4, currentRowsNumber + 1].Value = Rank_buf;
+            WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber + 1].Value = Production_buf;
+            WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber + 1].Value = Work_buf;
+            WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber + 1].Value = Detail_buf;
+            WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber + 1].Value = Number_buf;
+            WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber + 1].Value = Rank_buf;
             // (下の行で)deleteFlagがnull、または0ならば、行の背景色を白色に設定。
             if (deleteFlag_buf == null || notDeletedFlag.Equals(deleteFlag_buf))
             {
                 WrkPlnGridView.Rows[currentRowsNumber + 1].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber + 1].Value = deleteFlag_buf;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber + 1].Value = deleteFlag_buf;
             }
             // (下の行で)それ以外ならば、行の背景色を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[currentRowsNumber + 1].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber + 1].Value = deleteFlag_buf;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber + 1].Value = deleteFlag_buf;
             }
 
             //downに保存していた下の行のデータを今の行に入れる
-            WrkPlnGridView[0, currentRowsNumber].Value = down_Production;
-            WrkPlnGridView[1, currentRowsNumber].Value = down_Work;
-            WrkPlnGridView[2, currentRowsNumber].Value = down_Detail_bufa;
-            WrkPlnGridView[3, currentRowsNumber].Value = down_Number_bufa;
-            WrkPlnGridView[4, currentRowsNumber].Value = down_Rank_bufa;
+            WrkPlnGridView[StaticClass.IDX_工程ID, currentRowsNumber].Value = down_Production;
+            WrkPlnGridView[StaticClass.IDX_作業ID, currentRowsNumber].Value = down_Work;
+            WrkPlnGridView[StaticClass.IDX_作業詳細ID, currentRowsNumber].Value = down_Detail_bufa;
+            WrkPlnGridView[StaticClass.IDX_作業指示書No, currentRowsNumber].Value = down_Number_bufa;
+            WrkPlnGridView[StaticClass.IDX_訪問ランクID, currentRowsNumber].Value = down_Rank_bufa;
             // (現在の行で)deleteFlagがnull、または0ならば行の背景を白色に設定。
             if (down_deleteFlag_bufa == null || notDeletedFlag.Equals(down_deleteFlag_bufa))
             {
                 WrkPlnGridView.Rows[(currentRowsNumber)].DefaultCellStyle.BackColor = Color.White;
-                WrkPlnGridView[5, currentRowsNumber].Value = down_deleteFlag_bufa;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value = down_deleteFlag_bufa;
             }
             // (現在の行で)それ以外ならば行の背景を灰色に設定。
             else
             {
                 WrkPlnGridView.Rows[(currentRowsNumber)].DefaultCellStyle.BackColor = Color.Gray;
-                WrkPlnGridView[5, currentRowsNumber].Value = down_deleteFlag_bufa;
+                WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value = down_deleteFlag_bufa;
             }
             WrkPlnGridView.CurrentCell = WrkPlnGridView.Rows[currentRowsNumber + 1].Cells[0];
         }
