@@ -481,7 +481,7 @@ namespace WrkPln
             // (上の行で)それ以外ならば、行の背景色を灰色に設定。
             else
             {
-                WrkPlnGridView.Rows[(currentRowsNumber - 1) ].DefaultCellStyle.BackColor = Color.Gray;
+                WrkPlnGridView.Rows[(currentRowsNumber - 1) ].DefaultCellStyle.BackColor = StaticClass.DELETE_COLOR;
                 WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber - 1].Value = deleteFlag_buf;
             }
 
@@ -501,7 +501,7 @@ namespace WrkPln
             // (現在の行で)それ以外ならば行の背景を灰色に設定。
             else
             {
-                WrkPlnGridView.Rows[currentRowsNumber].DefaultCellStyle.BackColor = Color.Gray;
+                WrkPlnGridView.Rows[currentRowsNumber].DefaultCellStyle.BackColor = StaticClass.DELETE_COLOR;
                 WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value = up_deleteFlag_bufa;
             }
             // The selection follows the moved row, so repeated clicks keep moving the same entry.
@@ -587,7 +587,7 @@ namespace WrkPln
             // (下の行で)それ以外ならば、行の背景色を灰色に設定。
             else
             {
-                WrkPlnGridView.Rows[currentRowsNumber + 1].DefaultCellStyle.BackColor = Color.Gray;
+                WrkPlnGridView.Rows[currentRowsNumber + 1].DefaultCellStyle.BackColor = StaticClass.DELETE_COLOR;
                 WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber + 1].Value = deleteFlag_buf;
             }
 
@@ -606,7 +606,7 @@ namespace WrkPln
             // (現在の行で)それ以外ならば行の背景を灰色に設定。
             else
             {
-                WrkPlnGridView.Rows[(currentRowsNumber)].DefaultCellStyle.BackColor = Color.Gray;
+                WrkPlnGridView.Rows[(currentRowsNumber)].DefaultCellStyle.BackColor = StaticClass.DELETE_COLOR;
                 WrkPlnGridView[StaticClass.IDX_削除フラグ, currentRowsNumber].Value = down_deleteFlag_bufa;
             }
             WrkPlnGridView.CurrentCell = WrkPlnGridView.Rows[currentRowsNumber + 1].Cells[0];
