@@ -592,29 +592,25 @@ namespace WrkPln.Control
                     }
                     else if ("1".Equals(judgmentDivision))
                     {
-                        var wrkPlnDataGridViewControl = this.target;
-
                         this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_作業指示書No);
                         this.CellValidatingObject = null;
                         this.CellValidatingObject = string.Empty;
-                        wrkPlnDataGridViewControl.Rows[RowIndex].Cells[StaticClass.IDX_作業指示書No].Value = null;
+                        this.target.Rows[RowIndex].Cells[StaticClass.IDX_作業指示書No].Value = null;
                         this.SetComboBoxCellAuto(RowIndex , StaticClass.IDX_作業指示書No);
 
                         this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_訪問ランクID);
-                        wrkPlnDataGridViewControl.Rows[RowIndex].Cells[StaticClass.IDX_訪問ランクID].Value = null;
+                        this.target.Rows[RowIndex].Cells[StaticClass.IDX_訪問ランクID].Value = null;
 
                     }
                     else if ("2".Equals(judgmentDivision))
                     {
-                        var wrkPlnDataGridViewControl = this.target;
-
                         this.CellValidatingObject = null;
                         this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_作業指示書No);
                         this.CellValidatingObject = string.Empty;
-                        wrkPlnDataGridViewControl.Rows[RowIndex].Cells[StaticClass.IDX_作業指示書No].Value = null;
+                        this.target.Rows[RowIndex].Cells[StaticClass.IDX_作業指示書No].Value = null;
 
                         this.SetComboBoxCellAuto(RowIndex, StaticClass.IDX_訪問ランクID);
-                        wrkPlnDataGridViewControl.Rows[RowIndex].Cells[StaticClass.IDX_訪問ランクID].Value = null;
+                        this.target.Rows[RowIndex].Cells[StaticClass.IDX_訪問ランクID].Value = null;
                     }
                     else 
                     {
