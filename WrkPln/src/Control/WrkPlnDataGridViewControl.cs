@@ -580,7 +580,7 @@ namespace WrkPln.Control
                     // Judgment "0" clears instruction number and rank. "1" reloads the instruction
                     // number list and clears rank. "2" clears instruction number and reloads rank.
                     // Any other value is an error.
-                    if ("0".Equals(judgmentDivision))
+                    if (Check.Check.DIVISION_ZERO.Equals(judgmentDivision))
                     {
                         CellValidatingObject = null;
 
@@ -590,7 +590,7 @@ namespace WrkPln.Control
                         this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_訪問ランクID);
                         this.target.Rows[RowIndex].Cells[StaticClass.IDX_訪問ランクID].Value = null;
                     }
-                    else if ("1".Equals(judgmentDivision))
+                    else if (Check.Check.DIVISION_ONE.Equals(judgmentDivision))
                     {
                         this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_作業指示書No);
                         this.CellValidatingObject = null;
@@ -602,7 +602,7 @@ namespace WrkPln.Control
                         this.target.Rows[RowIndex].Cells[StaticClass.IDX_訪問ランクID].Value = null;
 
                     }
-                    else if ("2".Equals(judgmentDivision))
+                    else if (Check.Check.DIVISION_TWO.Equals(judgmentDivision))
                     {
                         this.CellValidatingObject = null;
                         this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_作業指示書No);
