@@ -212,11 +212,11 @@ namespace WrkPln.Control
             {
                 // Each selected row goes through the same toggle as the Delete key, so a mixed
                 // selection flips each row's mark on its own.
-                DataGridViewRowCancelEventArgs val;
+                DataGridViewRowCancelEventArgs cancelArgs;
                 foreach (DataGridViewRow row in this.target.SelectedRows)
                 {
-                    val = new DataGridViewRowCancelEventArgs(row);
-                    this.target_UserDeletingRow(this.target, val);
+                    cancelArgs = new DataGridViewRowCancelEventArgs(row);
+                    this.target_UserDeletingRow(this.target, cancelArgs);
                 }
             }
             catch (Exception Ex)
@@ -300,10 +300,10 @@ namespace WrkPln.Control
         {
             try
             {
-                DataGridViewRowsAddedEventArgs ee = (DataGridViewRowsAddedEventArgs)e;
+                DataGridViewRowsAddedEventArgs addedArgs = (DataGridViewRowsAddedEventArgs)e;
 
                 // Prepares each row the event names.
-                for (int i = ee.RowIndex; i < ee.RowIndex + ee.RowCount; i++)
+                for (int i = addedArgs.RowIndex; i < addedArgs.RowIndex + addedArgs.RowCount; i++)
                 {
                     SetDataTable(i);
                 }
@@ -496,7 +496,7 @@ namespace WrkPln.Control
                     // データセットの絞込み条件を変更して
                     this.SetComboBoxCellAuto(RowIndex, StaticClass.IDX_作業ID);
 
-                    string str = string.Empty;
+                    string processId = string.Empty;
                     // A new-entry row's cell reads as empty until its edit is committed, so the
                     // process chosen in its drop-down is taken from there.
                     object process = dstCell.Value;
@@ -508,13 +508,13 @@ namespace WrkPln.Control
                     // the lower columns are cleared below.
                     if (process != null)
                     {
-                        str = process.ToString();
+                        processId = process.ToString();
 
                         DataTable dt = (DataTable)changeWorkIdCell.DataSource;
                         // The value is inserted without quotes, so it must be numeric; for example
                         // process 3 gives the filter "工程ID = 3".
                         dt.DefaultView.RowFilter = string.Format("{0} = {1}",
-                            工程マスターTableFieldsType.工程ID.Name, str);
+                            工程マスターTableFieldsType.工程ID.Name, processId);
                     }
 
                     this.DeleteComboBoxCell(RowIndex, StaticClass.IDX_作業詳細ID);
@@ -655,12 +655,12 @@ namespace WrkPln.Control
             // grid's CurrentCell.
             DataGridViewComboBoxEditingControl cb = (DataGridViewComboBoxEditingControl)sender;
             //判定区分の為のイベントハンドラ
-            int co = this.target.CurrentCell.ColumnIndex;
-            int rw = this.target.CurrentCell.RowIndex;
+            int colIndex = this.target.CurrentCell.ColumnIndex;
+            int rowIndex = this.target.CurrentCell.RowIndex;
 
             try
             {
-                this.ChangedData(sender, rw, co);
+                this.ChangedData(sender, rowIndex, colIndex);
             }
             catch (Exception Ex)
             {
@@ -776,20 +776,20 @@ namespace WrkPln.Control
                 
                 List<object[]> dataSet = base.GetDatas();
 
-                foreach (var column in dataSet)
+                foreach (var row in dataSet)
                 {
                     作業予定設定テーブルTableDataSetType oItem;
                 
-                    if (column[StaticClass.IDX_削除フラグ] == null)
+                    if (row[StaticClass.IDX_削除フラグ] == null)
                     {
                         oItem = new 作業予定設定テーブルTableDataSetType();
                     }
-                    else if (Convert.ToInt32(column[StaticClass.IDX_削除フラグ]) == DFlg)
+                    else if (Convert.ToInt32(row[StaticClass.IDX_削除フラグ]) == DFlg)
                     {
                         continue;
                     }
 
-                    Datas.Add(this.ConvertToObjectData(column));
+                    Datas.Add(this.ConvertToObjectData(row));
                 }
             }
             catch (Exception Ex)
