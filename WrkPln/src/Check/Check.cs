@@ -845,29 +845,29 @@ namespace WrkPln.Check
                 int iHour = Convert.ToInt32(systemData.日付変更時刻[0] + "" + systemData.日付変更時刻[1]);
                 int iMin = Convert.ToInt32(systemData.日付変更時刻[2] + "" + systemData.日付変更時刻[3]);
                 // シフトタイム指定時刻内にある場合
-                DateTime dtStart = (DateTime)startDateMin.Value;
+                DateTime dtStart = startDateMin.Value;
                 dtStart = new DateTime(dtStart.Year, dtStart.Month, dtStart.Day, 0, 0, 0);
-                DateTime dtEnd = (DateTime)startDateMin.Value;
+                DateTime dtEnd = startDateMin.Value;
                 dtEnd = new DateTime(dtEnd.Year, dtEnd.Month, dtEnd.Day, iHour, iMin, 0);
                 if (dtStart <= startDateMin.Value && dtEnd > startDateMin.Value)
                 {
-                    startDateMin = ((DateTime)startDateMin.Value).AddDays(-1);
+                    startDateMin = startDateMin.Value.AddDays(-1);
                 }
-                startDateMin = new DateTime(((DateTime)startDateMin.Value).Year, ((DateTime)startDateMin.Value).Month, ((DateTime)startDateMin.Value).Day, iHour, iMin, 0);
+                startDateMin = new DateTime(startDateMin.Value.Year, startDateMin.Value.Month, startDateMin.Value.Day, iHour, iMin, 0);
 
                 // 日付変更時刻までを設定する (日付変更時刻)
-                DateTime dtChgStart = (DateTime)endDateMax.Value;
+                DateTime dtChgStart = endDateMax.Value;
                 dtChgStart = new DateTime(dtChgStart.Year, dtChgStart.Month, dtChgStart.Day, iHour, iMin, 0);
-                DateTime dtChgEnd = (DateTime)endDateMax.Value;
+                DateTime dtChgEnd = endDateMax.Value;
                 dtChgEnd = new DateTime(dtChgEnd.Year, dtChgEnd.Month, dtChgEnd.Day, 23, 59, 0);
                 //　シフトタイム指定時刻超え かつ 23時59分越えは日付を＋１日する
                 if ((dtChgStart <= endDateMax.Value) && (dtChgEnd <= endDateMax))
                 {
                     // 日付を進める
-                    endDateMax = ((DateTime)endDateMax.Value).AddDays(1);
+                    endDateMax = endDateMax.Value.AddDays(1);
                 }
                 // The time part is always replaced by the change time, and seconds are dropped.
-                endDateMax = new DateTime(((DateTime)endDateMax.Value).Year, ((DateTime)endDateMax.Value).Month, ((DateTime)endDateMax.Value).Day, iHour, iMin, 0);
+                endDateMax = new DateTime(endDateMax.Value.Year, endDateMax.Value.Month, endDateMax.Value.Day, iHour, iMin, 0);
             }
             catch (Exception ex)
             {
