@@ -666,13 +666,13 @@ namespace WrkPln.Check
 
                 #region 期間内にある最大、および最小時刻での日報データを抽出
                 string notInDatas = GetAppendSQLForNotEquals(Datas, deleteBuffer);
-                List<日報データテーブルTableDataSetType> json = DailyReportDataInfo.GetDatasByForRepetition(staffID, startDateMin.Value, endDateMax.Value, notInDatas);
+                List<日報データテーブルTableDataSetType> dbDatas = DailyReportDataInfo.GetDatasByForRepetition(staffID, startDateMin.Value, endDateMax.Value, notInDatas);
 
                 // ソートを行うリストを作成
                 SortedList<DateTime, 日報データテーブルTableDataSetType> sortList = new SortedList<DateTime, 日報データテーブルTableDataSetType>();
 
                 // DBから取得したデータを、空白と実働時間の確認用リストに登録する
-                foreach (日報データテーブルTableDataSetType data in json)
+                foreach (日報データテーブルTableDataSetType data in dbDatas)
                 {
                     // The list is keyed by start time and keeps the first row for a start.
                     // Database rows are added before grid rows, so a stored row wins over a grid
