@@ -103,11 +103,11 @@ namespace WrkPln.Data
                 }
 
                 //作業ごとに空白の作業詳細行を追加する（作業詳細IDはint.MaxValue）
-                List<作業マスターTableDataSetType> orgDatas2 = WorkInfo.GetDatas();
+                List<作業マスターTableDataSetType> workDatas = WorkInfo.GetDatas();
                 // One blank detail row is added for every work, taken from the unfiltered work
                 // list. Its ID int.MaxValue lets the row's work filter show the blank choice, and
                 // saving maps it to null.
-                foreach (var data in orgDatas2)
+                foreach (var data in workDatas)
                 {
                     retDatas.Rows.Add(new object[] { int.MaxValue, " ", data.工程ID, data.作業ID });
                 }
