@@ -26,8 +26,8 @@ namespace WrkPln.DataStorage {
         /// <summary>
         /// Throws KeyNotFoundException when no entry has this sequence number.
         /// </summary>
-        public WrkPlnBuffer GetBufferItem(int pry) {
-            return BufferItem[pry];
+        public WrkPlnBuffer GetBufferItem(int seq) {
+            return BufferItem[seq];
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace WrkPln.DataStorage {
         public void AddItem(WrkPlnBuffer addItem)
         {
             // First entry gets 1, the next 2, and so on.
-            MaxSeqence = MaxSeqence = MaxSeqence + 1;
+            MaxSeqence = MaxSeqence + 1;
             addItem.seq = MaxSeqence;
             BufferItem.Add(MaxSeqence, addItem);
         }
