@@ -97,7 +97,7 @@ namespace WrkPln.Control
             try
             {
                 //行が無ければ処理を抜ける
-                if (this.target.CurrentCell == null || this.target.Rows[this.target.CurrentCell.RowIndex].Cells[0].Value == null)
+                if (this.target.CurrentCell == null || this.target.Rows[this.target.CurrentCell.RowIndex].Cells[StaticClass.IDX_工程ID].Value == null)
                 {
                     foreach (ToolStripItem item in this.dgvRowsHeaderMenu.Items)
                     {
@@ -236,11 +236,11 @@ namespace WrkPln.Control
             {
                 DataGridView dgv = (DataGridView)sender;
                 //セルが[0][0]で行数が1以上で最終行でかつ行が削除される場合、行の値を0にしてデリートへ
-                if (dgv.CurrentCell.ColumnIndex == 0 && dgv.Rows.Count > 1 && e.Row.Cells[0].Value == null)
+                if (dgv.CurrentCell.ColumnIndex == StaticClass.IDX_工程ID && dgv.Rows.Count > 1 && e.Row.Cells[StaticClass.IDX_工程ID].Value == null)
                 {
                     // A row left without a process is removed instead of being marked.
                     int index = e.Row.Index;
-                    e.Row.Cells[0].Value = 0;
+                    e.Row.Cells[StaticClass.IDX_工程ID].Value = 0;
                     dgv.Rows.RemoveAt(index);
 
                     // 新規で追加された行の一つ上の行の選択を解除
