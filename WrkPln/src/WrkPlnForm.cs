@@ -714,10 +714,9 @@ namespace WrkPln
         {
             Rectangle headerBounds;
 
-            var p = e.RowBounds.Location;
             // Draws a 1-based row number, right-aligned in the row header. The 4-pixel margin
             // keeps the text clear of the header's right border.
-            headerBounds = new Rectangle(p.X, e.RowBounds.Location.Y, WrkPlnGridView.RowHeadersWidth - 4, e.RowBounds.Height);
+            headerBounds = new Rectangle(e.RowBounds.Location.X, e.RowBounds.Location.Y, WrkPlnGridView.RowHeadersWidth - 4, e.RowBounds.Height);
             TextRenderer.DrawText(e.Graphics, (e.RowIndex + 1).ToString(),
                         WrkPlnGridView.RowHeadersDefaultCellStyle.Font, headerBounds, WrkPlnGridView.RowHeadersDefaultCellStyle.ForeColor,
                         TextFormatFlags.Right | TextFormatFlags.VerticalCenter);
