@@ -62,7 +62,7 @@ namespace WrkPln.Action.Entry
         /// <param name="Hour"></param>
         /// <param name="Minute"></param>
         /// <returns></returns>
-        private static DateTime GetBusinessData(DateTime target, int Hour, int Minute)
+        private static DateTime GetBusinessDate(DateTime target, int Hour, int Minute)
         {
             try
             {
@@ -101,7 +101,7 @@ namespace WrkPln.Action.Entry
         {
             try
             {
-                DateTime dtBusiness = GetBusinessData((DateTime)target.開始時間, Hour, Minute);
+                DateTime dtBusiness = GetBusinessDate((DateTime)target.開始時間, Hour, Minute);
 
                 // シフトタイム指定時刻内にある場合
                 if ((target.開始時間.Value >= dtBusiness.Date)
