@@ -190,10 +190,10 @@ namespace Tests.P002
         }
 
         /// <summary>
-        /// Runs the action; while it runs, the first dialog of type T that opens is handed to fill
-        /// (message boxes are answered with OK). Returns the message box texts.
+        /// Runs the action, which answers its own message boxes and returns their texts (as Menu
+        /// does); while it runs, the first dialog of type T that opens is handed to fill.
         /// </summary>
-        protected static List<string> WithDialog<T>(Action action, Action<T> fill) where T : Form
+        protected static List<string> WithDialog<T>(Func<List<string>> action, Action<T> fill) where T : Form
         {
             bool filled = false;
             var timer = new Timer { Interval = 50 };
@@ -209,7 +209,7 @@ namespace Tests.P002
             timer.Start();
             try
             {
-                return Dialogs.Answer(action);
+                return action();
             }
             finally
             {
