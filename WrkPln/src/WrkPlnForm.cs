@@ -394,6 +394,8 @@ namespace WrkPln
 
         private void UpBtn_Click(object sender, EventArgs e)
         {
+            //開いている編集を確定してから、セルの値を入れ替える
+            WrkPlnGridView.EndEdit();
             //選択セル情報を取得
             int currentRowsNumber = WrkPlnGridView.CurrentCell.RowIndex;
             // The last row is the new-entry row. A current row equal to it cannot be moved up, and
@@ -511,6 +513,8 @@ namespace WrkPln
 
         private void DownBtn_Click(object sender, EventArgs e)
         {
+            //開いている編集を確定してから、セルの値を入れ替える
+            WrkPlnGridView.EndEdit();
             //選択セル情報を取得
             int currentColNum = WrkPlnGridView.CurrentCell.ColumnIndex;
             int currentRowsNumber = WrkPlnGridView.CurrentCell.RowIndex;

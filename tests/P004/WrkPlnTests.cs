@@ -341,21 +341,24 @@ namespace Tests.P004
             AddPlan(1, 94001, 1, 1, "B940", null);
             AddPlan(2, 94001, 3, null, null, null);
             AddPlan(3, 94001, 2, null, null, "94001");
+            AddPlan(4, 94002, 1, null, "B940", null);
             List<string> messages;
             var form = Open(out messages);
             var grid = Grid(form);
 
-            grid.CurrentCell = grid[0, 2];
+            // two clicks in a row move the same entry past rows of another 工程, which keep their cells
+            grid.CurrentCell = grid[0, 3];
+            Click(form, "UpBtn");
             Click(form, "UpBtn");
             Assert.Equal(1, grid.CurrentCell.RowIndex);
             grid.CurrentCell = grid[0, 0];
             Click(form, "DownBtn");
             // the last data row does not move below the new-entry row
-            grid.CurrentCell = grid[0, 2];
+            grid.CurrentCell = grid[0, 3];
             Click(form, "DownBtn");
             Click(form, "btnRegist", DialogResult.Yes, DialogResult.OK);
 
-            Assert.Equal(new[] { "1:94001/2///94001", "2:94001/1/1/B940/", "3:94001/3///" }, Saved());
+            Assert.Equal(new[] { "1:94002/1//B940/", "2:94001/1/1/B940/", "3:94001/3///", "4:94001/2///94001" }, Saved());
         }
 
         [Fact]
