@@ -42,13 +42,14 @@ namespace CommonClassLib.Db
         }
 
         /// <summary>
-        /// 修正する伝票の明細（指示書のある明細は売上詳細マスターの売上id・工程も）
+        /// 修正する伝票の明細（指示書のある明細は、この伝票の売上マスターに属する売上詳細マスターの売上id・工程も）
         /// </summary>
         public DataRowCollection Select売上明細テーブルFor伝票番号(int 伝票番号)
         {
             return Rows(
                 "SELECT m.*, d.売上id, d.工程, d.工程詳細no, d.工程詳細 FROM 売上明細テーブル m" +
                 " LEFT JOIN 売上詳細マスター d ON d.売上詳細id = m.売上詳細id" +
+                " AND d.売上id IN (SELECT 売上id FROM 売上マスター WHERE 伝票番号 = m.伝票番号)" +
                 " WHERE m.伝票番号 = @p0 ORDER BY m.詳細番号", 伝票番号);
         }
 

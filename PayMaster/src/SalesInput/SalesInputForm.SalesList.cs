@@ -96,7 +96,8 @@ namespace SalesInput
                     data.UnitPriceDol = line.IsNull("単価ドル") ? (double?)null : Convert.ToDouble(line["単価ドル"]);
                     data.Remarks = line["備考"].ToString();
                     data.InstructionsNo = line["指示書no"].ToString();
-                    data.SalesDetailsID = (int)line["売上詳細id"];
+                    // 売上の無い明細の売上詳細idは他の伝票の売上と重なり得るので、登録時に振り直す
+                    data.SalesDetailsID = line.IsNull("売上id") ? (int?)null : (int)line["売上詳細id"];
                     data.EarningsID = line.IsNull("売上id") ? (int?)null : (int)line["売上id"];
                     data.ProcessName = line["工程"].ToString();
                     data.ProcessDetailsNo = line.IsNull("工程詳細no") ? (int?)null : (int)line["工程詳細no"];
