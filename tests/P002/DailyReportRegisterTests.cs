@@ -335,14 +335,16 @@ namespace Tests.P002
         public void Register_KeepsASavedEntryBeforeTheDayChangeOnItsBusinessDay()
         {
             var form = Open();
-            Insert(form, 92001, 1, null, null, "2020-03-03 02:30", "2020-03-03 04:00");
+            Insert(form, 92001, 3, null, "92001", "2020-03-03 02:30", "2020-03-03 04:00");
             Click(form, "btnRegist", DialogResult.Yes);
-            // saved again, now as a stored entry
+            Assert.Equal(1, Count("SELECT count(*) FROM 工数詳細マスター WHERE 業務id = 92003"));
+            // saved again, now as a stored entry that has lost its rank and so its 業務
+            Pick(Grid(form), 0, WORK, 1);
             Grid(form).Rows[0].Cells[END].Value = "2020/03/03 03:30";
             Assert.Equal(new[] { Confirm, Saved }, Click(form, "btnRegist", DialogResult.Yes));
             Assert.Equal(1, Count("SELECT count(*) FROM 工数マスター WHERE 社員id = @p0", Staff));
             Assert.Equal(1, Count("SELECT count(*) FROM 工数詳細マスター d JOIN 工数マスター m ON m.工数id = d.工数id" +
-                " WHERE m.社員id = @p0 AND m.日付 = '2020-03-02' AND d.終了時間 = '2020-03-02 03:30'", Staff));
+                " WHERE m.社員id = @p0 AND m.日付 = '2020-03-02' AND d.終了時間 = '2020-03-02 03:30' AND d.業務id IS NULL", Staff));
         }
 
         [Fact]

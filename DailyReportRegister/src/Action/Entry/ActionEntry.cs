@@ -653,6 +653,9 @@ namespace DailyReportRegister.Action.Entry
         {
             try
             {
+                // 作業指示書Noも訪問ランクも無い日報は、前の業務IDを残さない
+                manDayDetailedData.業務ID = null;
+
                 if (!String.IsNullOrEmpty(dailyReportData.作業指示書No))
                 {
                     CommonClassLib.Types.Db.Tables.PostgreSQL.業務マスターTableDataSetType businessDataTmp = CommonProcessLib.Process.BusinessDataInfo.GetData2(dailyReportData.作業指示書No);
