@@ -19,7 +19,7 @@ namespace Tests.P002
     public class DailyReportRegisterTests : P002Base
     {
         // grid columns: 工程, 作業, 作業詳細, 作業指示書No, 訪問ランク, 開始, 終了, 工数ID, 削除, 日跨ぎ
-        private const int PROCESS = 0, WORK = 1, ORDER = 3, START = 5, END = 6, ID = 7, STATUS = 8, NEXT_DAY = 9;
+        private const int PROCESS = 0, WORK = 1, DETAIL = 2, ORDER = 3, START = 5, END = 6, ID = 7, STATUS = 8, NEXT_DAY = 9;
         private const string Confirm = "日報データを登録しますか？";
         private const string Saved = "データ登録が完了しました";
 
@@ -175,6 +175,12 @@ namespace Tests.P002
             Assert.StartsWith("正常な日時ではありません", Edit(form, 0, END, "2020/02/33 10:00").Single());
             Assert.Empty(Edit(form, 0, END, "2020/02/03 10:30"));
             Assert.Equal("2020/02/03 09:00", Cell(form, 0, START));
+
+            // another order typed into the cell, which is left; an emptied cell shows no error
+            Assert.Empty(Edit(form, 0, ORDER, "N92B(JobB)"));
+            Assert.Equal(new[] { Confirm, Saved }, Click(form, "btnRegist", DialogResult.Yes));
+            Assert.Equal(1, Count("SELECT count(*) FROM 工数詳細マスター WHERE 工数詳細id = 92101 AND 業務id = 92002"));
+            Assert.Empty(Edit(form, 0, ORDER, ""));
         }
 
         [Fact]
@@ -336,15 +342,16 @@ namespace Tests.P002
         {
             var form = Open();
             Insert(form, 92001, 3, null, "92001", "2020-03-03 02:30", "2020-03-03 04:00");
+            Pick(Grid(form), 0, DETAIL, 1);
             Click(form, "btnRegist", DialogResult.Yes);
-            Assert.Equal(1, Count("SELECT count(*) FROM 工数詳細マスター WHERE 業務id = 92003"));
-            // saved again, now as a stored entry that has lost its rank and so its 業務
+            Assert.Equal(1, Count("SELECT count(*) FROM 工数詳細マスター WHERE 業務id = 92003 AND 区分５ = '商談'"));
+            // saved again, now as a stored entry that has lost its rank, its 業務 and its 作業詳細
             Pick(Grid(form), 0, WORK, 1);
             Grid(form).Rows[0].Cells[END].Value = "2020/03/03 03:30";
             Assert.Equal(new[] { Confirm, Saved }, Click(form, "btnRegist", DialogResult.Yes));
             Assert.Equal(1, Count("SELECT count(*) FROM 工数マスター WHERE 社員id = @p0", Staff));
             Assert.Equal(1, Count("SELECT count(*) FROM 工数詳細マスター d JOIN 工数マスター m ON m.工数id = d.工数id" +
-                " WHERE m.社員id = @p0 AND m.日付 = '2020-03-02' AND d.終了時間 = '2020-03-02 03:30' AND d.業務id IS NULL", Staff));
+                " WHERE m.社員id = @p0 AND m.日付 = '2020-03-02' AND d.終了時間 = '2020-03-02 03:30' AND d.業務id IS NULL AND d.区分５ IS NULL", Staff));
         }
 
         [Fact]

@@ -32,7 +32,7 @@ namespace Tests.P002
             // 判定区分 0: detail only, 1: work order required, 2: visit rank required
             Sql("INSERT INTO 作業マスター (工程id, 作業id, 作業名, 判定区分, 送信区分) VALUES (92001, 1, '雑務', '0', '0')," +
                 " (92001, 2, '図面', '1', '0'), (92001, 3, '訪問', '2', '0'), (92002, 1, '加工', '1', '0')");
-            Sql("INSERT INTO 作業詳細マスター (工程id, 作業id, 作業詳細id, 作業詳細名, 送信区分) VALUES (92001, 1, 1, '清掃', '0')");
+            Sql("INSERT INTO 作業詳細マスター (工程id, 作業id, 作業詳細id, 作業詳細名, 送信区分) VALUES (92001, 1, 1, '清掃', '0'), (92001, 3, 1, '商談', '0')");
             Sql("INSERT INTO 訪問ランクマスター (訪問ランクid, 訪問ランク名) VALUES (92001, 'R92A')");
             Sql("INSERT INTO 業務マスター (業務id, 指示書no, 集計用指示書no, jobname) VALUES (92001, 'N92A-1', 'N92A', 'JobA')," +
                 " (92002, 'N92B-1', 'N92B', 'JobB'), (92003, 'R92A', 'R92A', 'rank'), (92004, 'share-92', 'share', 'S92')");

@@ -64,6 +64,11 @@ namespace DailyReportRegister.Control
 		protected object CellValidatingObject;
 
 		/// <summary>
+		/// 作業指示書Noの値をCommitEditで確定している間true
+		/// </summary>
+		private bool IsCommittingWorkIndicationNo;
+
+		/// <summary>
 		/// 
 		/// </summary>
 		private DataGridViewComboBoxEditingControl dataGridViewComboBox;
@@ -884,12 +889,18 @@ namespace DailyReportRegister.Control
                 {
                     case IDs.COLUMN_INDEX_WORK_INDICATION_NO:
                         {
+                            // Under Mono, the CommitEdit below validates the cell again; that
+                            // validation is let through.
+                            if (IsCommittingWorkIndicationNo)
+                            {
+                                break;
+                            }
                             DataGridView dgv = (DataGridView)sender;
 
                             //ドロップダウンセルを取得する
                             DataGridViewCell cellComp = dgv.Rows[e.RowIndex].Cells[e.ColumnIndex];
                             DataGridViewComboBoxCell cell = (DataGridViewComboBoxCell)cellComp;
-                            string formattedValueD = e.FormattedValue.ToString();
+                            string formattedValueD = Convert.ToString(e.FormattedValue);
 
                             //作業指示書Noがドロップダウンに存在するかチェックを行う
                             if (!cell.Items.Contains(e.FormattedValue))
@@ -934,7 +945,15 @@ namespace DailyReportRegister.Control
                                 dgv.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = this.CellValidatingObject;
                                 // The value is written and committed at once so that
                                 // CellValueChanged sees the typed entry.
-                                target.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                                IsCommittingWorkIndicationNo = true;
+                                try
+                                {
+                                    target.CommitEdit(DataGridViewDataErrorContexts.Commit);
+                                }
+                                finally
+                                {
+                                    IsCommittingWorkIndicationNo = false;
+                                }
                             }
                         }
                         break;

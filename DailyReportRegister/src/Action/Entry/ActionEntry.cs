@@ -311,6 +311,8 @@ namespace DailyReportRegister.Action.Entry
                         // Always moves the detail onto the master row resolved for this entry,
                         // even when the stored detail pointed elsewhere.
                         manDayDetailedData.工数ID = manDayData.工数ID;
+                        // The 作業詳細 name is set again below only when the entry has a 作業詳細.
+                        manDayDetailedData.区分５ = null;
                         manDayDetailedData.工数詳細ID = dailyReportData.工数ID.Value;
                         manDayDetailedData.開始時間 = dailyReportData.開始時刻;
                         manDayDetailedData.終了時間 = dailyReportData.終了時刻;
