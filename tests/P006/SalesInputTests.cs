@@ -281,6 +281,8 @@ namespace Tests.P006
             // A slip of typed lines: the 売上詳細ids kept for its lines are taken by the next two slips' sales records.
             Open();
             Fill(new object[] { "試作品T", 1, 100 }, new object[] { "試作品U", 1, 100 });
+            Edit(0, "clm_Detail", 96501);
+            Edit(1, "clm_Detail", 96501);
             Register(DialogResult.No, DialogResult.OK);
             int typed = int.Parse(Get<TextBox>("tbx_SlipNum").Text);
             int first = save("S96501"), second = save("S96502");
@@ -297,14 +299,16 @@ namespace Tests.P006
             Assert.Equal("登録が完了しました", Register(DialogResult.No, DialogResult.OK).Last());
 
             // The typed slip, edited, loses its first line and gives its second an instruction
-            // number: the other slips' sales records stay, and its own group gets new ids.
+            // number, keeping its 詳細: the other slips' sales records stay, and its own group gets
+            // new ids and the 工程 of that 詳細.
             form = new SalesInputForm(typed);
             Dialogs.Answer(() => form.Show());
             GridInput.ClickRowHeader(Grid, 0, MouseButtons.Left);
             Dialogs.Answer(() => GridInput.Press(Grid, Keys.Delete));
             Edit(0, "clm_InstructionsNumber", "S96503");
-            Edit(0, "clm_Detail", 96501);
             Assert.Equal("登録が完了しました", Register(DialogResult.No, DialogResult.OK).Last());
+            Assert.Equal("設計/2/3D設計", Scalar("SELECT d.工程 || '/' || d.工程詳細no || '/' || d.工程詳細 FROM 売上マスター m" +
+                " JOIN 売上詳細マスター d ON d.売上id = m.売上id WHERE m.伝票番号 = @p0", typed));
 
             Assert.Equal("96501:1,96502:2,96503:1,96503:3", Scalar("SELECT string_agg(m.業務id || ':' || CASE m.伝票番号 WHEN @p0 THEN 1 WHEN @p1 THEN 2 WHEN @p2 THEN 3 END, ','" +
                 " ORDER BY m.業務id, m.伝票番号 = @p2) FROM 売上マスター m JOIN 売上詳細マスター d ON d.売上id = m.売上id WHERE m.業務id BETWEEN 96500 AND 96599", first, second, typed));

@@ -107,6 +107,15 @@ namespace SalesInput
                     {
                         data.RevenueItemId = revenueItemId;
                     }
+                    // 売上の無い明細は、詳細を選んだ時と同じく詳細（手入力の詳細は「その他」）の工程を持つ
+                    if (line.IsNull("売上id") && data.MoreContent != string.Empty)
+                    {
+                        DataRow detailDataRow = this._DetailDatas.Find(data.RevenueItemId ?? OtherCode);
+                        data.ProcessName = detailDataRow["工程名"].ToString();
+                        data.ProcessDetailsNo = int.Parse(detailDataRow["工程詳細no"].ToString());
+                        data.ProcessMoreName = detailDataRow["工程詳細名"].ToString();
+                        data.RevenueItemId = int.Parse(detailDataRow["売上項目id"].ToString());
+                    }
                     this._SalesListDatas.Add(data);
                     this.setGridData(data);
                 }
