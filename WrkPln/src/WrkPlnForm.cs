@@ -394,6 +394,11 @@ namespace WrkPln
 
         private void UpBtn_Click(object sender, EventArgs e)
         {
+            //行ヘッダーで選ばれた行を、今の列のまま今の行にする
+            if (WrkPlnGridView.SelectedRows.Count > 0)
+            {
+                WrkPlnGridView.CurrentCell = WrkPlnGridView[WrkPlnGridView.CurrentCell.ColumnIndex, WrkPlnGridView.SelectedRows[0].Index];
+            }
             //開いている編集を確定してから、セルの値を入れ替える
             WrkPlnGridView.EndEdit();
             //選択セル情報を取得
@@ -513,6 +518,11 @@ namespace WrkPln
 
         private void DownBtn_Click(object sender, EventArgs e)
         {
+            //行ヘッダーで選ばれた行を、今の列のまま今の行にする
+            if (WrkPlnGridView.SelectedRows.Count > 0)
+            {
+                WrkPlnGridView.CurrentCell = WrkPlnGridView[WrkPlnGridView.CurrentCell.ColumnIndex, WrkPlnGridView.SelectedRows[0].Index];
+            }
             //開いている編集を確定してから、セルの値を入れ替える
             WrkPlnGridView.EndEdit();
             //選択セル情報を取得

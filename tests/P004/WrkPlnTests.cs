@@ -346,8 +346,9 @@ namespace Tests.P004
             var form = Open(out messages);
             var grid = Grid(form);
 
-            // two clicks in a row move the same entry past rows of another 工程, which keep their cells
-            grid.CurrentCell = grid[0, 3];
+            // the entry is selected by its row header; two clicks in a row move it past rows of
+            // another 工程, which keep their cells
+            GridInput.ClickRowHeader(grid, 3, MouseButtons.Left);
             Click(form, "UpBtn");
             Click(form, "UpBtn");
             Assert.Equal(1, grid.CurrentCell.RowIndex);
