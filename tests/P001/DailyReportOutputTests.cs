@@ -233,7 +233,6 @@ namespace Tests.P001
         [Fact]
         public void Cancel_DuringTheOutput_ClosesTheDialogAndShowsTheMessage()
         {
-            var texts = new List<string>();
             var progress = new DailyReportOutputProgressForm("全員",
                 new List<CommonClassLib.Types.Db.Tables.PostgreSQL.社員マスターTableDataSetType> { CommonProcessLib.Process.StaffInfo.GetData(91001).Get社員() },
                 new CommonClassLib.Types.Range<DateTime> { Start = new DateTime(2024, 6, 10), End = new DateTime(2024, 6, 16) });
@@ -249,19 +248,14 @@ namespace Tests.P001
                 Find<Button>(progress, "btnCancel").PerformClick();
                 openAfterClick = progress.Visible && progress.DialogResult == DialogResult.None;
             };
-            Dialogs.Answer(() => progress.ShowDialog());
+            // Takes the quit that an earlier test's closed window posted (its Application.ExitThread),
+            // which would otherwise end this dialog's loop at once.
+            Application.DoEvents();
+            List<string> texts = Dialogs.Answer(() => progress.ShowDialog());
             Assert.True(clicked);
             // The worker closes the dialog once it has stopped; 中止 closing it first made the
             // worker's own close fail and end the program.
             Assert.True(openAfterClick);
-
-            DateTime limit = DateTime.Now.AddSeconds(30);
-            while (texts.Count == 0 && DateTime.Now < limit)
-            {
-                Application.DoEvents();
-                Dialogs.CloseOpenBoxes(texts, new[] { DialogResult.OK });
-                Thread.Sleep(20);
-            }
             Assert.Equal(new[] { "日報出力を中断しました" }, texts);
             Assert.False(progress.Visible);
         }
