@@ -79,6 +79,11 @@ namespace Tests.P006
             Edit(0, "clm_InstructionsNumber", "S96501");
             Edit(0, "clm_Detail", 96501);
             Edit(0, "clm_Unit", 1);
+            // A 詳細 not in the list, typed into the editor and left with Tab.
+            Grid.CurrentCell = Grid["clm_Detail", 1];
+            Grid.BeginEdit(true);
+            Grid.EditingControl.Text = "手加工";
+            Assert.Empty(Dialogs.Answer(() => GridInput.Press(Grid.EditingControl, Keys.Tab)));
 
             // The customer brings its first billing address, its terms and its tax.
             Assert.Equal("96501", Get<TextBox>("tbx_CustomerCode").Text);
@@ -99,8 +104,8 @@ namespace Tests.P006
             int slip = int.Parse(Get<TextBox>("tbx_SlipNum").Text);
             Assert.Equal(1L, Scalar("SELECT count(*) FROM 売上管理テーブル WHERE 伝票番号 = @p0 AND 顧客id = 96501 AND 請求先no = 96502" +
                 " AND 営業担当id = 1 AND 入力社員id = 1 AND 請求flag = 0 AND 請求日 = '2026-10-10' AND 通貨flag = 0", slip));
-            Assert.Equal("試作品A,3,1,1000,1100,S96501|試作品B,2,0,500,550,", Scalar(
-                "SELECT string_agg(concat_ws(',', 品名, 数量, 単位, 単価, 単価消費税, 指示書no), '|' ORDER BY 詳細番号) FROM 売上明細テーブル WHERE 伝票番号 = @p0", slip));
+            Assert.Equal("試作品A,3,1,1000,1100,S96501,96501|試作品B,2,0,500,550,,手加工", Scalar(
+                "SELECT string_agg(concat_ws(',', 品名, 数量, 単位, 単価, 単価消費税, 指示書no, 明細内容), '|' ORDER BY 詳細番号) FROM 売上明細テーブル WHERE 伝票番号 = @p0", slip));
             Assert.Equal("3,設計,2,3,1000", Scalar("SELECT concat_ws(',', d.工程no, d.工程, d.工程詳細no, d.数量, d.アットマーク) FROM 売上マスター m" +
                 " JOIN 売上詳細マスター d ON d.売上id = m.売上id WHERE m.業務id = 96501 AND m.伝票番号 = @p0", slip));
         }

@@ -44,6 +44,12 @@ namespace SalesInput
                     }
                     else
                     { 
+                        // A typed 詳細 can reach here as its text: it is turned into its id first.
+                        int typedCode;
+                        if (!int.TryParse(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out typedCode))
+                        {
+                            this.setGridClmDetail(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), e.RowIndex);
+                        }
                         int moreContentCode = int.Parse(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
                         string moreContent = this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
 
