@@ -45,10 +45,11 @@ namespace SalesInput
                     else
                     { 
                         // A typed 詳細 can reach here as its text: it is turned into its id first.
+                        string typedDetail = this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
                         int typedCode;
-                        if (!int.TryParse(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), out typedCode))
+                        if (!int.TryParse(typedDetail, out typedCode))
                         {
-                            this.setGridClmDetail(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString(), e.RowIndex);
+                            this.setGridClmDetail(typedDetail, e.RowIndex);
                         }
                         int moreContentCode = int.Parse(this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString());
                         string moreContent = this.grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString();
